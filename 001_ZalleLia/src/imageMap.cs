@@ -1,0 +1,2632 @@
+using ICSharpCode.SharpZipLib.Zip;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Globalization;
+using System.IO;
+using System.Runtime.Serialization;
+using System.Windows.Forms;
+using SnapUtils;
+using System.Collections.ObjectModel;
+
+namespace ZalleLia
+{
+    /// <summary>
+    /// Contains all the information in one or more image maps (.ims files).
+    /// </summary>
+    [System.Serializable()]
+    public class imageMap : ISerializable, IDeserializationCallback
+    {
+        private enum eImageFormat
+        {
+            none,
+            Gif,
+            Jpeg,
+            Bmp,
+            Png
+        }
+        #region Members
+        // store serialization info during load,
+        // we need it to call OnDeSerialization later
+        private SerializationInfo _savedSI = null;
+        /// <summary>Should the image map be in results mode (shows data)?</summary>
+        public bool isResultsMode = false;
+        public bool isGradientSeriesMode;
+        /// <summary>
+        /// For drawing new shapes on the map
+        /// </summary>
+        [System.NonSerialized()]
+        public IShape currShape = null;
+        /// <summary>
+        /// File path for the main picture preview (background picture).
+        /// </summary>
+        public string filePath = null;
+        //some picturebox images eg zoombox produce smaller images for their picture boxes
+        public string filePathPicboxImage = null;
+        /// <summary>
+        /// File path of the background picture before it was enlarged or shrunk as per changes to image size.
+        /// </summary>
+        public string filePathBeforeResize = null;
+        /// <summary>
+        /// Background picture before it was enlarged or shrunk  as per changes to image size.
+        /// </summary>
+        [NonSerialized()]
+        public Bitmap bmpOriginal = null;
+        /// <summary>
+        /// Main background image for preview (sized as per imagePercentSize).
+        /// </summary>
+        [NonSerialized()]
+        private Bitmap m_bmpForPreview = null;
+        /// <summary>
+        /// Main background image for shapes (sized as per original image).
+        /// </summary>
+        [NonSerialized()]
+        private Image m_ImgForShapes = null;
+        public bool isInclusiveSingleBarScale;
+        /// <summary>Where all the temporary image files are located.</summary>
+        public string tempFolderPath = null;
+        /// <summary>Width of map image before scaling to preview.</summary>
+        public int mapWidth;
+        /// <summary>Height of map image before scaling to preview.</summary>
+        public int mapHeight;
+        [NonSerialized()]
+        internal snapVariable varBackupToCompareCodes = null;
+        // image format for the shapes when converted to bitmaps.
+        [NonSerialized()]
+        private ImageFormat imFormat = ImageFormat.Png;
+        /// <summary>
+        /// Can lines be drawn with anti-aliasing?
+        /// </summary>
+        public bool antiAliaseLine = false;
+        [NonSerialized()]
+        public string selectedQname = null;
+        [NonSerialized()]
+        public string surveyPath = null;
+        public System.Version version;
+        public gradientFiller gradientFill;
+        /// <summary>
+        /// Is prog to select a point by showing the outline of the polygon and any text?
+        /// </summary>
+        public bool drawLine = false;
+        /// <summary>
+        /// The .txt file with the settings that has been zipped up (in the temp folder)
+        /// </summary>
+        [NonSerialized()]
+        public string settingsPath = null;
+        public bool loadedSSSfromSettings = false;
+        #endregion
+        #region Properties
+        /// <summary>
+        /// Scale for how much the image is shrunk or made bigger.
+        /// The preview image is either enlarged or shrunk.
+        /// </summary>
+        public int imagePercentSize = 100;
+        /// <summary>Collection containing the polygons being drawn on the map (.e.g the responses on the image preview).</summary>
+        public shapeCollection shapes = new shapeCollection();
+        /// <summary>the polygons selected with the mouse.</summary>
+        public shapeCollection selectedShapes = new shapeCollection();
+        [NonSerialized()]
+        public shapeCollection shapeColl = null;
+        /// <summary>
+        /// Stores shape creation and modification records
+        /// </summary>
+        [NonSerialized()]
+        public historyCollection history = new historyCollection();
+        #endregion
+        [NonSerialized()]
+        private string transPixelPathAbsLocal = null;
+        [NonSerialized()]
+        private string transPixelPathAbsUrlLocal = null;
+        [NonSerialized()]
+        private string imageSubPath;
+        [NonSerialized()]
+        private string htmlExportComment =
+        "<!--__Preview/export HTML generated by " + global.progName + "__-->";
+        public bool isReversedScale = true;
+        /// <summary>
+        /// Can children shapes see when one of their siblings shape has been hovered on?
+        /// </summary>
+        public bool showShapeOnHover = true;
+        /// <summary>If the mouse is hovered over the top of the image, shows any hint in a popup that has been attributed to each shape ('code label').</summary>
+        public bool showTooltipsOnHover = true;
+
+        public int pageNum;
+        private byte[] originalBytes;
+        [NonSerialized()]
+        internal List<int> varMapping;
+
+        /// <summary>
+        /// The map that the user is working on in memory.
+        /// This is the one that needs to be saved.
+        /// </summary>
+        public bool isModified = false;
+        /// <summary>
+        /// The preview/export map HTML (and image?) that is written to the import file path.
+        /// </summary>
+        [NonSerialized]
+        public string publishedMapFilePath = null;
+        [NonSerialized()]
+        public snapVariable snapVar = new snapVariable();
+        [NonSerialized()]
+        public Hashtable variablesHashTable = new Hashtable();
+        [NonSerialized()]
+        public string[] analysisDataValues = null;
+        [NonSerialized()]
+        public bool isSnapVarLoaded;
+        [NonSerialized()]
+        public bool isSavingVariableCodes;
+        public int legendDecimalPlaces;
+        private snapVariable varTemp;
+        public int[] customColours = new int[0];
+        [NonSerialized()]
+        public snapVariable styleVar = new snapVariable();
+
+        #region Construction
+        /// <summary>Constructor requires path to main background image of image map as string.</summary>
+        public imageMap(string filePathOfMainImage)
+        {
+            this.filePath = filePathOfMainImage;
+        }
+
+        public imageMap()
+        {
+        }
+        #endregion
+
+        #region Serialization Methods
+        protected imageMap(SerializationInfo info, StreamingContext context)
+        {
+            // get SerializationInfo for later, when the preinitialization data is available
+            _savedSI = info;
+        }
+
+        void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            // all of the preinitialization information for the entire object
+            // graph is available now.
+            info.AddValue("version", global.version);
+            shapeCollection sshapes = this.shapes.clone(true, false);
+            if (isResultsMode)
+                sshapes.removeFiltersExcept(new outlineClass());
+            sshapes.SetOffset(new Point(0, 0));
+            info.AddValue("shapes", sshapes);
+            info.AddValue("filePath", this.filePath);
+            
+            if (isSavingVariableCodes)
+            {
+                if (this.snapVar != null && !snapVar.isCodesEmpty())
+                    info.AddValue("currVariable", this.snapVar);
+                else
+                    info.AddValue("currVariable", this.styleVar);
+            }
+            else if (styleVar != null && !styleVar.isCodesEmpty())
+                info.AddValue("currVariable", this.styleVar);
+            else
+                info.AddValue("currVariable", this.currVariable);
+            info.AddValue("bmpOriginal", this.originalBytes);
+            info.AddValue("isResultsMode", this.isResultsMode);
+            info.AddValue("mapWidth", this.mapWidth);
+            info.AddValue("mapHeight", this.mapHeight);
+            info.AddValue("imagePercentSize", this.imagePercentSize);
+            info.AddValue("showShapeOnHover", this.showShapeOnHover);
+            info.AddValue("showTooltipsOnHover", this.showTooltipsOnHover);
+            info.AddValue("antiAliaseLine", this.antiAliaseLine);
+            info.AddValue("gradientFill", this.gradientFill);
+            info.AddValue("drawLine", this.drawLine);
+            info.AddValue("customColours", this.customColours);
+            info.AddValue("loadedSSSfromSettings", this.loadedSSSfromSettings);
+            info.AddValue("pageNum", pageNum);
+            info.AddValue("isModified", isModified);
+
+            info.AddValue("isInclusiveSingleBarScale", isInclusiveSingleBarScale);
+            info.AddValue("isReversedScale", isReversedScale);
+            info.AddValue("isGradientSeriesMode", isGradientSeriesMode);
+            info.AddValue("legendDecimalPlaces", legendDecimalPlaces);
+        }
+
+        void IDeserializationCallback.OnDeserialization(Object sender)
+        {// Called after all objects are deserialized - see constructor.
+            // Objects can be complicated to deserialize.
+            // access your private members and assign them with this method.
+            shapes = (shapeCollection)_savedSI.GetValue("shapes", typeof(shapeCollection));
+            filePath = _savedSI.GetString("filePath");
+            Version reqVersion = new Version(1, 0, 10, 2);
+
+            if (global.versionTemp.CompareTo(reqVersion) >= 0)
+            {
+                originalBytes = (byte[])_savedSI.GetValue("bmpOriginal", typeof(byte[]));
+                if (originalBytes != null)
+                {
+                    MemoryStream ms = new MemoryStream(originalBytes);
+                    bmpOriginal = (Bitmap)Image.FromStream(ms);
+                }
+            }
+            else
+            {
+                this.bmpOriginal = (Bitmap)_savedSI.GetValue("bmpOriginal", typeof(Bitmap));
+            }
+            m_bmpForPreview = null;
+            m_ImgForShapes = null;
+            Version reqVersion2 = new Version(1, 0, 10, 13);
+            if (global.versionTemp.CompareTo(reqVersion2) >= 0)
+            {
+                styleVar = (snapVariable)_savedSI.GetValue("currVariable", typeof(snapVariable));
+            }
+            Version reqVersion3 = new Version(1, 0, 10, 10);
+            if (global.versionTemp.CompareTo(reqVersion3) >= 0)
+            {
+                isResultsMode = _savedSI.GetBoolean("isResultsMode");
+            }
+            if (shapes != null && isResultsMode)
+            {
+                shapes.removeFiltersExcept(new outlineClass());
+                foreach (IShape s in shapes) s.absoluteCounts = null;
+            }
+            mapWidth = _savedSI.GetInt32("mapWidth");
+            mapHeight = _savedSI.GetInt32("mapHeight");
+            imagePercentSize = _savedSI.GetInt32("imagePercentSize");
+            this.showShapeOnHover = _savedSI.GetBoolean("showShapeOnHover");
+            this.showTooltipsOnHover = _savedSI.GetBoolean("showTooltipsOnHover");
+            antiAliaseLine = _savedSI.GetBoolean("antiAliaseLine");
+            gradientFill = (gradientFiller)_savedSI.GetValue("gradientFill", typeof(gradientFiller));
+            //in archived analysed maps these values are null.
+            if (gradientFill != null && gradientFill.legend != null)
+            {
+                gradientFill.legend.grad = gradientFill;
+                gradientFill.legend.unknownLocation = true;
+            }
+            drawLine = _savedSI.GetBoolean("drawLine");
+            customColours = (int[])_savedSI.GetValue("customColours", typeof(int[]));
+            loadedSSSfromSettings = _savedSI.GetBoolean("loadedSSSfromSettings");
+
+            pageNum = _savedSI.GetInt32("pageNum");
+            isModified = _savedSI.GetBoolean("isModified");
+            Version reqVersion4 = new Version(1, 0, 0, 20040);
+            if (global.version.CompareTo(reqVersion4) >= 0)
+            {
+                this.isInclusiveSingleBarScale = _savedSI.GetBoolean("isInclusiveSingleBarScale");
+                this.isGradientSeriesMode = _savedSI.GetBoolean("isGradientSeriesMode");
+            }
+            Version reqVersion5 = new Version(1, 0, 10, 23);
+            if (global.versionTemp.CompareTo(reqVersion5) >= 0)
+            {
+                this.isReversedScale = _savedSI.GetBoolean("isReversedScale");
+            }
+            Version reqVersion6 = new Version(1, 0, 10, 50);
+            if (global.versionTemp.CompareTo(reqVersion6) >= 0)
+            {
+                legendDecimalPlaces = _savedSI.GetInt32("legendDecimalPlaces");
+            }
+            _savedSI = null;
+        }
+        #endregion Serialization Methods
+        #region drawing
+
+        /// <summary>
+        /// The metafile for the preview/datview images - with the shape objects.
+        /// </summary>
+        public System.Drawing.Imaging.Metafile getPreviewMetaFile(int targetWidth, bool isDataView)
+        {
+            return getMetaFileInternal(false, targetWidth, isDataView);
+        }
+        /// <summary>
+        /// The bitmap for the preview/datview images - with the shape objects.
+        /// </summary>
+        public Bitmap getPreviewBitmap(int targetWidth, bool isDataView)
+        {
+	        return getBitmapInternal(false, targetWidth, isDataView, false);
+	    }
+        /// <summary>
+        /// The bitmap for the analysis images - with the shape objects and legend.
+        /// </summary>
+        public Bitmap getAnalysisBitmap(int targetWidth, bool isForMetaFile)
+        {
+            return getBitmapInternal(true, targetWidth, false, isForMetaFile);
+        }
+        /// <summary>
+        /// The metafile for the analysis images - with the shape objects and legend.
+        /// </summary>
+        public System.Drawing.Imaging.Metafile getAnalysisMetafile(int targetWidth)
+        {
+            return getMetaFileInternal(true, targetWidth, false);
+        }
+
+        /// <summary>
+        /// Used to create the metafile for the analysis and also the preview
+        /// </summary>
+        /// <param name="isAnalysis">If true, function returns metafile with contents of results analysis.
+        /// If false, returns metafile with preview map</param>
+        /// <returns></returns>
+        private System.Drawing.Imaging.Metafile getMetaFileInternal(Boolean isAnalysis,
+            int targetWidth, bool isDataView)
+        {
+            System.Drawing.Imaging.Metafile previewMetafile = null;
+            #region Setup background bitmap
+            Bitmap backgroundBitmap = null;
+            if (isAnalysis)
+            {
+                backgroundBitmap = getAnalysisBitmap(targetWidth, true);
+            }
+            else
+            {
+                backgroundBitmap = getBackgroundBitmap(isAnalysis);
+            }
+            #endregion
+            if (backgroundBitmap != null )
+            {
+                Rectangle rect = new Rectangle(0, 0, backgroundBitmap.Width, backgroundBitmap.Height);
+                using (Graphics dummyGraphics = Graphics.FromImage(backgroundBitmap))
+                {
+                    dummyGraphics.SetClip(rect);
+                    IntPtr hdc = dummyGraphics.GetHdc();
+                    previewMetafile = new System.Drawing.Imaging.Metafile(hdc,
+                        rect, MetafileFrameUnit.Pixel, EmfType.EmfOnly);
+                    dummyGraphics.ReleaseHdc(hdc);
+                }
+
+                if (previewMetafile != null)
+                {
+                    using (Graphics g = Graphics.FromImage(previewMetafile))
+                    {
+                        g.DrawImage(backgroundBitmap, new Point(0, 0));
+                        g.SetClip(rect);
+
+                        #region Draw image (to the correct size)
+                        if (isAnalysis)
+                        {
+                            drawAnalysisOutlineAndLegend(g);
+                        }
+                        else
+                        {
+                            drawPreviewImage(g, isDataView);
+                        }
+                        #endregion Draw image (to the correct size)
+                    }
+                }
+            }
+            return previewMetafile;
+        }
+
+        /// <summary>
+        /// Used to draw analysis and previews.
+        /// </summary>
+        /// <param name="isAnalysis">If true, function returns bitmap of contents of preview surface with contents of results analysis.
+        /// If false, returns bitmap preview surface.</param>
+        /// <param name="isForMetaFile">true if the image is needed as a dummy for metafile creation.</param>
+        /// <returns></returns>
+        private System.Drawing.Bitmap getBitmapInternal(Boolean isAnalysis,
+            int targetWidth, bool isDataView, bool isForMetaFile)
+        {
+            Bitmap result = null;
+            Bitmap backgroundBitmap = getBackgroundBitmap(isAnalysis);
+            if (backgroundBitmap != null)
+            {
+                result = new Bitmap(backgroundBitmap.Width, backgroundBitmap.Height);
+                Graphics g = Graphics.FromImage(result);
+                if (isAnalysis)
+                    drawAnalysisImage(g, isForMetaFile);
+                else
+                    drawPreviewImage(g, isDataView);
+                g.Dispose();
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Draw the image for the recorded shapes
+        /// </summary>
+        /// <param name="dc"></param>
+        private void drawPreviewImage(Graphics dc, bool isDataView)
+        {
+            #region Setup background
+            Bitmap bmpMain = getBackgroundBitmap(false);
+            if (bmpMain != null)
+            {
+
+                dc.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.High;
+                dc.DrawImage(bmpMain, new Rectangle(0, 0, bmpMain.Width, bmpMain.Height));
+                if (isDataView)
+                {
+                    //crop because mouse can move outside the window, thus the scrollImage will go beyond the edge
+                    //of the image.
+                    shapes.crop(GetImageForShapes(), false);
+                    eDrawShapeFlags flags = (isDataView) ? eDrawShapeFlags.dataView :
+                        eDrawShapeFlags.qdesign;
+                    redrawExistingShapes(dc, flags, false, false);
+                }
+            }
+            #endregion
+        }
+
+
+        /// <summary>
+        /// Draw the image for the recorded shapes - used also for metafiles,
+        /// thus a separate method was needed.
+        /// </summary>
+        /// <param name="dc"></param>
+        /// <param name="isForMetafile">true if the image is for creating a metafile.</param>
+        private void drawAnalysisImage(Graphics dc, bool isForMetafile)
+        {
+
+            #region Setup background
+            Bitmap bmpMain = getBackgroundBitmap(false);
+            if (bmpMain != null)
+            {
+                mapHeight = bmpMain.Height;//save the data for metafile.
+                mapWidth = bmpMain.Width;
+
+                dc.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.High;
+                dc.DrawImage(bmpMain, new Rectangle(0, 0, bmpMain.Width, bmpMain.Height));
+
+                //crop because mouse can move outside the window, thus the scrollImage will go beyond the edge
+                //of the image.
+                shapes.crop(GetImageForShapes(), false);
+                global.imap.shapes.setGradientFill(gradientFill);
+                // Update the minimum and maximum legend values of the gradientFiller in case shapes were edited.
+                if (gradientFill != null && gradientFill.legend != null)
+                {
+                    gradientFill.legend.grad = gradientFill;
+                    gradientFill.legend.unknownLocation = true;
+                }
+                redrawExistingShapes(dc, eDrawShapeFlags.excludeUnassigned, false,isForMetafile);
+            }
+            #endregion
+        }
+
+        /// <summary>Draws the results shapes outlines and attachs and also the legends
+        /// Used for drawing on metafiles when the option to show results by colour
+        /// is selected (this is an option in the view shortcut menu).</summary>
+        private void drawAnalysisOutlineAndLegend(Graphics dc)
+        {
+            Rectangle destRect = new Rectangle(0, 0, mapWidth, mapHeight);
+            foreach (IShape s2 in shapes)
+            {
+                if (includeShape(s2, eDrawShapeFlags.excludeUnassigned))
+                {
+                    if (s2.includeOutline)
+                        s2.draw(dc, 1, destRect);
+                }
+            }
+            if (isResultsMode && gradientFill != null && gradientFill.legend != null)
+                gradientFill.legend.drawLegend(dc);
+        }
+
+        /// <summary>
+        /// The snapVariable info for the current active question/variable.
+        /// </summary>
+        public snapVariable currVariable
+        {
+            get
+            {
+                if (isResultsMode || (snapVar != null && !snapVar.isCodesEmpty()))
+                    return snapVar;
+                else
+                    return styleVar;
+            }
+        }
+        /// <summary>
+        /// Get an image in Bmp format with the contents of the background bitmap. Used for cropping shapes.
+        /// </summary>
+        public Image GetImageForShapes()
+        {
+            if (m_ImgForShapes == null)
+            {
+                Bitmap bmpMain = getBackgroundBitmap(false);
+                if (bmpMain != null)
+                {
+                    byte[] buffer = bitmapToBuffer(bmpMain);
+                    m_ImgForShapes = Image.FromStream(new MemoryStream(buffer));
+                }
+            }
+            return m_ImgForShapes;
+        }
+
+        /// <summary>
+        /// This is the bitmap that displays in map window.
+        /// </summary>
+        /// <param name="forceRecalc">If false, it generate the bitmap the first time only.</param>
+        public Bitmap getBackgroundBitmap(bool forceRecalc)
+        {
+            if (forceRecalc)
+                m_bmpForPreview = null;
+
+            if (m_bmpForPreview == null && bmpOriginal != null)
+            {
+                float scale;
+                if (imagePercentSize != 100)
+                {
+                    scale = (imagePercentSize / 100f);
+                    this.m_bmpForPreview =
+                        (Bitmap)resizer.scaleByPercent(this.bmpOriginal, scale);
+                }
+                else
+                    this.m_bmpForPreview = new Bitmap(bmpOriginal);
+
+                Point offset = new Point(0, 0);
+                if (isResultsMode && this.gradientFill != null && this.gradientFill.legend != null)
+                    offset = this.gradientFill.legend.checkExtendImage(ref m_bmpForPreview);
+                this.shapes.SetOffset(offset);
+                m_ImgForShapes = null;
+            }
+            return this.m_bmpForPreview;
+        }
+        internal enum eDrawShapeFlags
+        {
+            /// <summary>Draw all shapes to the image.</summary>
+            AllShapes = 0,
+            /// <summary>Do not draw the shapes that are currently selected with the mouse.</summary>
+            excludeSelected = 1,
+            /// <summary>Only draw shapes that already have a 'code' or category assigned.</summary>
+            excludeUnassigned = 2,
+            /// <summary>Do not draw any shapes that are not currently selected with the mouse.</summary>
+            excludeUnchecked = 4,
+            qdesign = excludeUnassigned,
+            dataView = excludeUnassigned | excludeUnchecked,
+            analysis = excludeUnassigned
+        }
+        /// <summary>Determine if the shape should be excluded or not for drawing operation</summary>
+        private Boolean includeShape(IShape shap, eDrawShapeFlags shapeMethod)
+        {
+            Boolean result = (shap != null);
+            if (result && (shapeMethod != eDrawShapeFlags.AllShapes))
+            {
+                if ((shapeMethod & eDrawShapeFlags.excludeSelected) == eDrawShapeFlags.excludeSelected)
+                {
+                    result = selectedShapes.IndexOf(shap) < 0;
+                }
+                if (result && (shapeMethod & eDrawShapeFlags.excludeUnassigned) == eDrawShapeFlags.excludeUnassigned)
+                {
+                    result = (shap.varCode != null) && shap.varCode.isAssigned;
+                }
+                if (result && (shapeMethod & eDrawShapeFlags.excludeUnchecked) == eDrawShapeFlags.excludeUnchecked)
+                {
+                    result = (shap.varCode != null) && shap.varCode.dataViewIsChecked;
+                }
+            }
+            return result;
+        }
+        /// <summary>Go through the shapelist and draw all of them to the background bitmap.
+        /// Works when creating cropped images as well (the cropped temp image).</summary>
+        internal void redrawExistingShapes(Graphics dc, eDrawShapeFlags shapeMethod, bool forceUsePen , bool excludeOutlineAndLegend)
+        {
+            shapeCollection sorted = this.shapes.getSortedCopy(false);
+            //decreasing z-order.
+            for (Int32 i2 = 0; i2 < sorted.Count; i2++)
+            {
+                IShape s2 = sorted[i2];
+                if (includeShape(s2, shapeMethod))
+                {
+                    #region Draw image and shape on top of image with pen stroke.
+
+                    outlineClass oc = new outlineClass();
+                    ITransform trans = s2.transformations.getItemExcept(oc);
+
+                    Rectangle destRect = new Rectangle(0, 0, mapWidth, mapHeight);
+                    if (s2.selectionBitmap != null)
+                    {// the selection bitmap is drawn first
+                        Point topLeft = new Point(s2.containingRectangle.X - (int)(s2.pen.Width / 2),
+                            s2.containingRectangle.Y - (int)(s2.pen.Width / 2));
+                        dc.DrawImage(s2.selectionBitmap, topLeft);
+                    }
+                    else if (trans != null || s2.bitmap != null)
+                    {
+                        //added in mono update 2009_09_02
+                        //below we use the explicit constructor since it's in the mono work.
+                        Point topLeft = new Point(s2.containingRectangle.X - (int)(s2.pen.Width / 2),
+                            s2.containingRectangle.Y - (int)(s2.pen.Width / 2));
+                        dc.DrawImage(s2.bitmap, topLeft);
+                    }
+                    if (forceUsePen || s2.includeOutline)
+                    {
+                        if (!excludeOutlineAndLegend)//Avoid a duplicate outline to be drawn on top
+                            s2.draw(dc, 1, destRect);
+                    }
+                    #endregion Draw image and shape on top of image with pen stroke.
+                }
+            }
+            #region Draw Legends
+            if (isResultsMode && this.gradientFill != null && this.gradientFill.legend != null && !excludeOutlineAndLegend)
+                this.gradientFill.legend.drawLegend(dc);
+            #endregion Draw Legends
+        }
+        #endregion drawing
+
+        #region Results Functions
+
+        //gets a data value based on the supplied code value
+        internal double? getAnalysisData(string codeValue)
+        {
+            for (int c = 0; c < this.currVariable.codes.Count; c++)
+            {
+                if (this.currVariable.codes[c].codeValue == codeValue)
+                {
+                    return this.currVariable.codes[c].analysisData;
+                }
+            }
+            return null;
+        }
+
+
+        /// <summary> Called from the dataview mouse click and assigns a numeric value for the shape (and its code) on the map.
+        /// Does nothing unless the values are numeric since for now the gradientFiller doesnt feature ordinal value display. </summary>
+        public void setAnalysisData()
+        {
+            double? minAnalysisData = null;
+            double? maxDataBar = null;
+            if (gradientFill == null)
+                gradientFill = new gradientFiller();
+            if (currVariable != null && currVariable.codes != null)
+            {
+                //find the min and max of all points and create a data point at each end that can be
+                //edited to fix the scale.  data points in-between can be entered by the user.
+                for (int c = 0; c < currVariable.codes.Count; c++)
+                {
+                    snapVariableCode currCode = currVariable.codes[c];
+                    if (currCode.analysisData < minAnalysisData || !minAnalysisData.HasValue)
+                        minAnalysisData = currCode.analysisData;
+                    if (currCode.analysisData > maxDataBar || !maxDataBar.HasValue)
+                        maxDataBar = currCode.analysisData;
+                    //get the matching shape for this code.
+                    for (int s = 0; s < shapes.Count; s++)
+                    {
+                        IShape currShape = shapes[s];
+                        if (currShape.varCode.codeValue != null && currShape.varCode.codeValue == currCode.codeValue)
+                        {
+                            currShape.absoluteCounts = (double?)currCode.analysisData;// Web stores doubles
+                        }
+                    }
+                }
+                if (minAnalysisData.HasValue)
+                {
+                    this.gradientFill.minDataValue = (double)minAnalysisData.Value;
+                    this.gradientFill.maxDataValue = (double)maxDataBar.Value;
+                    if (this.gradientFill.dataPoints.Count == 0)
+                    {
+                        this.gradientFill.dataPoints.Add(new dataPoint(minAnalysisData.Value, "{min}"));
+                        this.gradientFill.dataPoints.Add(new dataPoint(maxDataBar.Value, "{max}"));
+                        this.gradientFill.setDefaultColours();
+                    }
+                    else
+                    {
+                        this.gradientFill.updateDataPointsMinMax();
+                        this.gradientFill.updateDataPoints();
+                    }
+                    this.gradientFill.originalNumCodes = this.currVariable.codes.Count;//do not save new codes - they are created by survey codebook.
+                }
+            }
+        }
+        /// <summary>Take the supplied path from the user and uses the StreamReader object to open and read
+        /// the contents of the .csv file
+        /// </summary>
+        public void loadCsvData(string csvFilePath)
+        {
+            fileUtils fUtils = new fileUtils();
+            List<string> sar = fUtils.getFileLines2(csvFilePath);
+            stringUtils sUtils = new stringUtils();
+            StringCollection fields = new StringCollection();
+            fields = sUtils.getCsvFields(sar[0],true);
+            //display the drop down field choose for the data fields.
+            frmFieldChooser fc = new frmFieldChooser(fields);
+            Int32 numNotFound = 0;
+            String notFoundStr = null;
+            if (gradientFill == null)
+                gradientFill = new gradientFiller();
+
+            if (fc.ShowDialog() == DialogResult.OK)
+            {
+                double minValue = 0;
+                double maxValue = 0;
+                //start field 2 to ignore columns header in loop
+                for (Int32 i2 = 1; i2 < sar.Count; i2++)
+                {
+                    String currLine = sar[i2];
+                    fields = sUtils.getCsvFields(currLine, true);//get all fields on row
+                    if (this.gradientFill.CsvCodeLabelFieldIndex < fields.Count &&
+                        this.gradientFill.CsvDataFieldIndex < fields.Count)
+                    {
+                        String codeLabel = fields[this.gradientFill.CsvCodeLabelFieldIndex];
+                        String dataStr = fields[this.gradientFill.CsvDataFieldIndex];
+                        if (codeLabel != null && dataStr != null)
+                        {
+                            codeLabel = codeLabel.Trim();
+                            dataStr = dataStr.Trim();
+                            double val = Convert.ToDouble(dataStr);
+                            if (codeLabel.Length > 0 && dataStr.Length > 0)
+                            {
+                                shapeCollection foundShapes = shapes.getByCodeLabel(codeLabel,false);
+                                if (foundShapes.Count > 0)
+                                {
+                                    foreach (IShape s in foundShapes)
+                                    {
+                                        if (s != null)
+                                            s.absoluteCounts = val;// old Web
+                                        if (s.varCode != null)
+                                            s.varCode.analysisData = val;
+                                    }
+                                    if (i2 == 1 || val < minValue)
+                                        minValue = val;
+                                    if (i2 == 1 || val > maxValue)
+                                        maxValue = val;
+                                }
+                                else
+                                {//no match
+                                    numNotFound++;
+                                    notFoundStr = notFoundStr + codeLabel + "\n";
+                                }
+                            }
+                        }//field found
+                    }
+                }
+                //Reset the min and max values in the gradientFiller.
+                gradientFill.minDataValue = minValue;
+                gradientFill.maxDataValue = maxValue;
+                gradientFill.dataPoints.Clear();
+                gradientFill.dataPoints.Add(new dataPoint(minValue, "{min}"));
+                gradientFill.dataPoints.Add(new dataPoint(maxValue, "{max}"));
+                gradientFill.originalNumCodes = this.currVariable.codes.Count;
+                //display msg for code labels not matched.
+                if (numNotFound == shapes.Count)
+                    global.msgBox_Excl("None of the code labels in the CSV file were matched to the shapes");
+                else if (notFoundStr != null)
+                    global.msgBox_Excl("The following code labels in the CSV file were not matched to shapes:\n" + notFoundStr);
+                else
+                    global.msgBox("The data has been imported.", MessageBoxIcon.Asterisk);
+
+            }//were we OK?
+        }
+
+        #endregion
+
+        #region History
+
+        /// <summary>
+        /// Deletes all history
+        /// </summary>
+        internal void ResetHistory()
+        {
+            this.history.Clear();
+        }
+
+        #endregion History
+
+        #region Load/Save
+        /// <summary>
+        /// Load SSS file as an xml variable collection into the clients.
+        /// One Variable is visible at a time in this REMOTE/WEB (ims) version.
+        /// </summary>
+        /// <param name="surveyFilePath">The .sss file as xml</param>
+        /// <param name="updateExisting"></param>
+        public void loadSSSVariables(string surveyFilePath, Boolean updateExisting)
+        {
+            fileUtils fUtils = new fileUtils();
+            qNames.Clear();
+            Hashtable hash = new Hashtable();
+            if (!fUtils.checkFileExists(surveyFilePath)) {
+                global.msgBox("Cannot find the survey file at:\n" + surveyFilePath + "\nPlease browse for the survey file."
+                    , MessageBoxIcon.Warning);
+                surveyFilePath = global.getOpenFilePath("", "Web:Html published survey file (.htm)|*htm;");
+                }
+
+            if (surveyFilePath != null)
+            {
+                this.surveyPath = surveyFilePath;
+                List<string> sar = fUtils.getFileLines2(surveyFilePath);
+                stringUtils sUtils = new stringUtils();
+                string typeAttr = null;
+                string qName = null;
+                string val = null;
+                snapVariable v = new snapVariable();
+                bool startValues = false;
+                for (Int32 c = 0; c < sar.Count; c++)
+                {
+                    string buffer = sar[c];
+                    if (buffer != null && buffer.Length > 0)
+                    {
+                        if (buffer.IndexOf("<sss") >= 0)
+                        {
+                            val = sUtils.getHtmlTag(buffer, 0, "<sss", ">");
+                            val = sUtils.getTagPropertyValue(val, "version");
+                        }
+                        else if (buffer.IndexOf("<variable") >= 0)
+                        {
+                            val = sUtils.getHtmlTag(buffer, 0, "<variable", ">");
+                            typeAttr = sUtils.getTagPropertyValue(val, "type");
+
+                            if (typeAttr == "multiple" || typeAttr == "single")
+                            {
+                                v = new snapVariable();
+                                v.codes = new List<snapVariableCode>();
+                                v.qName = qName;
+                                v.isSingleResponse = (typeAttr == "single");
+                                qNames.Add(qName);
+                            }
+                        }
+                        if (buffer.IndexOf("<name") >= 0)
+                        {
+                            if (typeAttr == "multiple" || typeAttr == "single")
+                            {
+                                qName = sUtils.getMidStrOrdered(buffer, 0, "<name>", "</name>",false,false,true);
+                                qNames.Add(qName);
+                                v.qName = qName;
+                            }
+                        }
+                        if (buffer.IndexOf("<values>") >= 0)
+                        {//end of declaration
+                            startValues = true;
+                        }
+                        else if (buffer.IndexOf("</values>") >= 0)
+                        {//end
+                            startValues = false;
+                            if (v.codes.Count > 0)
+                            {
+                                hash.Add(qName, v);
+                            }
+                            typeAttr = null;
+                            qName = null;
+                        }
+                        else if (startValues)
+                        {
+                            if (typeAttr == "single" || typeAttr == "multiple")
+                            {
+                                if (buffer.IndexOf("<value ") > 0)
+                                {
+                                    val = sUtils.getHtmlTag(buffer, 0, "<value", ">");
+                                    string codeVal = sUtils.getTagPropertyValue(val, "code");
+                                    string codeLab = sUtils.getMidStrOrdered(buffer, 0, ">", "<",false,false,true);
+                                    snapVariableCode c2 = new snapVariableCode();
+                                    c2.codeLabel = sUtils.decodeHtml(codeLab,true);
+                                    c2.codeValue = codeVal;
+                                    v.codes.Add(c2);
+                                }
+                            }
+                        }
+                    }
+                }
+                if (hash.Count > 0)
+                {
+                    string[] keys = new string[hash.Keys.Count];
+                    hash.Keys.CopyTo(keys, 0);
+                    surveyPath = surveyFilePath;
+                    varTemp = null;
+                    if (keys != null && keys.Length > 0)
+                    {
+                        selectedQname = keys[keys.Length - 1];//save last question loaded
+                        string oldVname = this.currVariable.vName;
+                        if (global.isStandAloneMode)
+                        {
+                            styleVar = (snapVariable)hash[selectedQname];
+                            if (oldVname != null && !global.isStandAloneMode)
+                                this.currVariable.vName = oldVname;//stand alone users can choose their own variable name.
+                        }
+                        else
+                        {//get temp variable - it does not overwrite vName, codeLabels etc, but sets attribution and checked status of shapes
+                            varTemp = (snapVariable)hash[selectedQname];
+                        }
+                    }
+                    if (updateExisting && global.isStandAloneMode)
+                        this.shapes.updateAssignmentsByCodeLabel(this.currVariable);
+                    else if (updateExisting && !global.isStandAloneMode)
+                        this.shapes.updateAssignmentsByCodeLabel(this.varTemp);
+                    else
+                    {
+                        variablesHashTable = hash;
+                    }
+                }
+            }
+        }
+
+        [NonSerialized()]
+        public Hashtable qNameVNameLookup = new Hashtable();
+        [NonSerialized()]
+        public List<string> qNames = new List<string>();
+        /// <summary>Takes the supplied .sss uncompressed file as a path and opens a StreamReader in order to read entire
+        /// variables into a snapVariable object and then storing into a hashtable
+        /// this is a remote control/Web version that processes question by question
+        /// some values that don't apply to remote control mode, e.g. snapVar.vname
+        /// are stored into a new snapVariable object and retrieved later.</summary>
+        public void loadSurvey(string surveyFilePath)
+        {
+            variablesHashTable = new Hashtable();
+            fileUtils fUtils = new fileUtils();
+            qNameVNameLookup = new Hashtable();
+            qNames.Clear();
+            if (!fUtils.checkFileExists(surveyFilePath))
+            {
+                global.msgBox("Cannot find the survey file at:\n" + surveyFilePath + "\nPlease browse for the survey file."
+                    , MessageBoxIcon.Warning);
+                surveyFilePath = global.getOpenFilePath("", "Web:Html published survey file (.htm)|*htm;");
+            }
+            if (surveyFilePath != null)
+            {
+                this.surveyPath = surveyFilePath;
+                List<string> sar = fUtils.getFileLines2(surveyFilePath);
+                stringUtils sUtils = new stringUtils();
+                for (Int32 c = 0; c < sar.Count; c++)
+                {
+                    string buffer = sar[c];
+                    int pos1 = buffer.IndexOf("new snapVariable(");
+                    int searchPos = buffer.IndexOf("<label for=");//look for label containing variables
+                    if (pos1 >= 0)
+                    {
+                        if (buffer.IndexOf("gHeader = new snapVariable") < 0)
+                        {
+                            buffer = buffer.Replace("new snapVariable(", null);
+                            buffer = buffer.Replace("\"", null);
+                            buffer = buffer.Replace(" ", null);
+                            string[] fields = sUtils.split(buffer, ",");
+                            if (fields != null && fields.Length > 4)
+                            {
+                                string rType = fields[3];
+                                string multStr = fields[4];
+                                string vname = fields[0];
+                                string qName = fields[1];
+                                bool isMulti = false;
+                                bool isSingle = false;
+                                if ((rType == "checkbox" || rType == "select") && multStr == "M")
+                                {
+                                    isMulti = true;
+                                    isSingle = false;
+                                }
+                                else if ((rType == "radio" || rType == "select") && multStr == "S")
+                                {
+                                    isMulti = true;
+                                    isSingle = true;
+                                }
+                                if (isMulti)
+                                {
+                                    snapVariable v = new snapVariable();
+                                    v.codes = new List<snapVariableCode>();
+                                    v.qName = qName;
+                                    v.vName = vname;
+                                    v.isSingleResponse = isSingle;
+                                    qNames.Add(qName);
+                                    qNameVNameLookup.Add(qName, vname);
+                                    variablesHashTable.Add(vname, v);
+                                }
+                            }//qdesign4 file.
+                        }
+                    }
+                    else if (searchPos >= 0)//look for labels with codes
+                    {//parse a new code while in stand alone mode
+                        string labelTag = sUtils.getHtmlTag(buffer, searchPos, "<label", ">");
+                        string forAtt = sUtils.getTagPropertyValue(labelTag, "for");
+                        if (forAtt != null)
+                        {
+                            int us = forAtt.IndexOf("_");
+                            if (us >= 0)
+                            {
+                                string vname = forAtt.Substring(0, us);
+                                string qCodeValue = forAtt.Substring(us + 1);
+                                snapVariable q = (snapVariable)(variablesHashTable[vname]);
+                                if (q != null && q.qName != null)
+                                {
+                                    Int32 startPos = searchPos + labelTag.Length;
+                                    Int32 endPos = buffer.IndexOf("</label>", startPos);
+                                    if (endPos > searchPos)
+                                    {
+                                        string cLabel = buffer.Substring(startPos, (endPos - startPos));
+                                        snapVariableCode c2 = new snapVariableCode();
+                                        c2.codeLabel = sUtils.decodeHtml(cLabel,true);
+                                        c2.codeValue = qCodeValue;
+                                        q.codes.Add(c2);
+                                    }
+                                }
+                            }
+                        }
+                    }//labels need codes
+                }//for loop end
+
+            }
+        }
+
+        /// <summary>
+        /// Deletes the temporary shape images and the temporary folder.
+        /// </summary>
+        public void deleteTmpFiles()
+        {
+            fileUtils fUtils = new fileUtils();
+            for (Int32 i = 0; i < shapes.Count; i++)
+            {
+                fUtils.deleteFile(shapes[i].tempFilePath);
+            }
+            if (tempFolderPath != null && fUtils.checkDirExists(tempFolderPath))
+                Directory.Delete(tempFolderPath, true);
+        }
+
+        /// <summary>
+        /// Load and overwrite the current ims file but don't swap image files.
+        /// Called for graph comparison feature on a established imap object (looking at a locked sim).
+        /// </summary>
+        public bool loadSettingsFromZip(string settFilePath)
+        {
+            ICSharpCode.SharpZipLib.Zip.iZipUtils zUtils = new ZipUtils();
+            fileUtils fUtils = new fileUtils();
+            ArrayList fileTypes = new ArrayList();
+            fileTypes.Add(".txt");
+            fileTypes.Add(".png");
+            fileTypes.Add(".sss");
+            deleteTmpFiles();
+            shapes.Clear();
+            try
+            {
+                zUtils.extractFilesToTempFolder(fileTypes, "", settFilePath);
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+            string txtFilePath = zUtils.tempFolder + "\\settings.txt";
+            string filenameBuffer = null;
+            Boolean codeMatchMade = false;
+            Boolean loadedText = false;
+            string[] files = Directory.GetFiles(zUtils.tempFolder);
+            Boolean loadedPNG = false;
+            foreach (string file in files)
+            {
+                string ext = fUtils.getFileExtension(file);
+                if (ext == ".png")
+                {
+                    filenameBuffer = zUtils.tempFolder + "\\" + fUtils.getFileName(file);
+                }
+                else if (ext == ".sss")
+                {// this is the code that needs to be flat - for drop down.
+                    surveyPath = zUtils.tempFolder + "\\" + fUtils.getFileName(file);
+                }
+            }
+
+            if (fUtils.checkFileExists(surveyPath))
+            {
+                this.loadSSSVariables(surveyPath, !global.isStandAloneMode);
+                this.loadedSSSfromSettings = true;
+            }
+            if (fUtils.checkFileExists(txtFilePath))
+            {
+                loadedText = true;
+                loadSettingsTxtFile(txtFilePath, ref codeMatchMade);
+                checkCopyStyleCodes();
+            }
+            if (fUtils.checkFileExists(filenameBuffer))
+            {
+                loadedPNG = true;
+                filePath = filenameBuffer;
+                Bitmap bmpBuffer = new Bitmap(filePath);
+                bmpOriginal = new Bitmap(bmpBuffer);
+                bmpBuffer.Dispose();
+                this.tempFolderPath = zUtils.tempFolder;
+            }
+            zUtils = null;
+            File.Delete(txtFilePath);
+            string codeNotLoadedMsg = null;
+            if (!loadedPNG) codeNotLoadedMsg += "Could not locate PNG image file in settings file.\n\n";
+            if (!loadedText) codeNotLoadedMsg += "Could not locate the settings text file with the ims file.\n\n";
+            if (codeNotLoadedMsg != null)
+            {
+                global.msgBox_Excl(codeNotLoadedMsg);
+                return loadedPNG;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Teh codes were not matched so loaded to styleVar sinstead of currVariable.
+        /// </summary>
+        private void checkCopyStyleCodes() {
+            bool codesWereEmpty = false;
+            if (!global.isStandAloneMode)
+            {
+                if ((currVariable != null && currVariable.codes == null)
+                    || currVariable.codes.Count == 0)
+                {
+                    codesWereEmpty = true;
+                    if (styleVar != null && !styleVar.isCodesEmpty())
+                    {
+                        currVariable.codes = new List<snapVariableCode>();
+                        foreach (snapVariableCode r in styleVar.codes)
+                            currVariable.codes.Add(r.clone());
+                    }
+                }
+            }
+            if (!codesWereEmpty && !global.isStandAloneMode && styleVar != null && 
+                !styleVar.isCodesEmpty()) {
+                frmCodes fc = new frmCodes(true, true);
+                fc.styleVar = styleVar.clone();
+                fc.snapVar = snapVar.clone();
+                if (styleVar.codes != null)
+                    setDefaultVarMapping(styleVar.codes.Count);
+                if (varMapping != null && varMapping.Count > 0)
+                    shapes.setAssignmentByVarMapping(varMapping, snapVar);
+            }
+            if (global.isStandAloneMode)
+                styleVar.setVarAssignments(shapes);
+            else
+                snapVar.setVarAssignments(shapes);
+        }
+
+        /// <summary>
+        /// creates a default variable mapping to be used when the user opens a new .ims file. 
+        /// the code will already have been loaded from the .jsv file but we don't know the existing variables
+        /// as there could be any number. Eg Open COD Edit .ims for a 6 point scale and a 7 point scale
+        /// loads in the variable codes for the .jsv - which may be a 7 point scale but when a new variable is
+        /// selected, need varMapping set appropriately so shapes are assigned into the right sequence.
+        /// </summary>
+        private void setDefaultVarMapping(Int32 pointCount) {
+            varMapping = new List<int>();
+            for (Int32 l = 0; l < pointCount; l++)
+                varMapping.Add(l);
+        }
+
+        /// <summary>Save image to temporary folder for the Preview mode.
+        /// Assigns the 'temporary preview path' private member.
+        /// Web version overloaded.</summary>
+        public bool calcPreviewPath(bool doSave)
+        {
+            fileUtils fUtils = new fileUtils();
+            string outputFileName = GetMapImageFileName(true);
+            if (this.tempFolderPath == null)
+            {
+                this.tempFolderPath = createTempFolder();
+                this.filePath = this.tempFolderPath + "\\" + GetMapImageFileName(true);
+            }
+            string newFP = this.tempFolderPath + "\\" + outputFileName;
+
+            if (fUtils.checkFileExists(newFP))
+                File.Delete(newFP);
+            if (doSave)
+            {
+                Bitmap b1 = getBackgroundBitmap(true);
+                if (b1 != null)
+                {
+                    mapWidth = b1.Width;
+                    mapHeight = b1.Height;
+                    b1.Save(newFP, ImageFormat.Png);
+                }
+            }
+            return true;
+        }
+        /// <summary>Load image png from file path for boundary of image map.
+        /// assigns the 'filePath' of imageMap object, not the temporary preview path.
+        /// normal WPF version overloaded.</summary>
+        public bool loadImage(string imgFilePath)
+        {
+            fileUtils fUtils = new fileUtils();
+            Bitmap bmpBuffer = null;
+            originalBytes = fUtils.readBinaryFile2(imgFilePath);
+            bmpBuffer = (Bitmap)Image.FromFile(imgFilePath);
+            this.bmpOriginal = new Bitmap(bmpBuffer, bmpBuffer.Width, bmpBuffer.Height);
+            bmpBuffer.Dispose();
+            this.m_bmpForPreview = null;
+            this.m_ImgForShapes = null;
+            this.filePath = imgFilePath;
+            calcPreviewPath(false);
+            return true;
+        }
+
+
+        /// <summary>
+        /// Initiates loading of image, while displaying error message for file not found.
+        /// </summary>
+        /// <param name="imgFilePath">File path for image.</param>
+        /// <returns>true if successful</returns>
+        public bool checkLoadImage(string imgFilePath)
+        {
+            fileUtils fUtils = new fileUtils();
+            if (!fUtils.checkFileExists(imgFilePath))
+            {
+                global.msgBox_Excl("Cannot find the file specified at,\n\n" + imgFilePath);
+                return false;
+            }
+            return loadImage(imgFilePath);
+        }
+
+        /// <summary>
+        /// Loads the htm (esa item) for an ims.
+        /// </summary>
+        /// <param name="htmlFilePath">File path to Web:Html/REMOTE/isa item.</param>
+        /// <returns>File path of image to load</returns>
+        public string loadImageMapFromHtml(string htmlFilePath)
+        {
+            fileUtils fUtils = new fileUtils();
+            stringUtils sUtils = new stringUtils();
+            string buf = fUtils.getFileContents(htmlFilePath);
+            string imgSrcDir = fUtils.getDirOnly(htmlFilePath,false,true);
+            string mapDeclarationStr =
+                sUtils.getMidStrOrdered(buf, 0, "<map", "</map>",true,true,true);//include tags
+            string imgStr = null;
+            if (mapDeclarationStr != null)
+            {
+                bool isPreviewMode = (buf.IndexOf(htmlExportComment) >= 0);
+                string bufLower = buf.ToLower();
+                string mapDecLower = mapDeclarationStr.ToLower();
+                if (isPreviewMode == true)//preview
+                {
+                    imgSrcDir = sUtils.getMidStrOrdered(buf, 0, "var mapImgSrc = '", "'", false, false, true);
+                }
+                //look for the image 'usemap' that is connected to the map name.
+                string imapVname = null;
+                string usemapAtt = null;
+                string mapTag = sUtils.getHtmlTag(mapDeclarationStr, 0, "<map", ">");
+                string mapName = sUtils.getTagPropertyValue(mapTag, "name");
+                string wantMapUsemap = "#" + mapName;//what we are looking for
+                Int32 pos1 = bufLower.IndexOf("<img");
+                string imgTag = sUtils.getHtmlTag(buf, pos1, "<img", ">");
+                while (imgTag != null && sUtils.getTagPropertyValue(imgTag, "usemap") != wantMapUsemap)
+                {//find the image that uses this map
+                    pos1 = bufLower.IndexOf("<img", pos1 + 1);
+                    imgTag = sUtils.getHtmlTag(buf, pos1, "<img", ">");
+                }
+                if (!isPreviewMode)
+                {
+                    imapVname = sUtils.getMidStrOrdered(mapDecLower, 0, "imap_hoveron('", ",", false, false, true);
+                    if (imapVname != null && imapVname.Length > 0)
+                    {//preview variation
+                        string preStr = "imaps[" + "'" + imapVname;//dont record prelogic calls
+                        Int32 preLogicPos = bufLower.IndexOf(preStr, 0);//find prelogic call to pagemap - Web version
+                        if (preLogicPos > 0)
+                        {//presetValuesOf(v1) is a prelogic call
+                            string func = sUtils.getMidStrOrdered(bufLower, preLogicPos, "setAlphaImg(", ")", false, false, true);
+                            if (func.Length > 0)
+                            {
+                                func = sUtils.getMidStrOrdered(func, 0, "'", "'", false, false, true);
+                                if (func.Length > 0)
+                                {
+                                    if (func.IndexOf(":") < 0)//not a full local/remote path
+                                        imgSrcDir += func;
+                                    else
+                                        imgSrcDir = func;
+                                    isPreviewMode = true;
+                                }
+                            }
+                        }
+                    }
+                }
+                if (imgTag != null)
+                {
+
+                    usemapAtt = sUtils.getTagPropertyValue(imgTag, "usemap");
+                    if (usemapAtt == wantMapUsemap)
+                    {
+                        if (!isPreviewMode)
+                        {
+                            imgStr = sUtils.getTagPropertyValue(imgTag, "src");
+                            if (imgStr != null && imgStr.IndexOf(":") < 0)
+                            {//not a absolute file path with full drive
+                                imgSrcDir += imgStr;
+                            }
+                            else
+                            {
+                                imgSrcDir = imgStr;
+                            }
+                        }
+                        imgSrcDir = fUtils.changePathFormatToLocal(imgSrcDir);
+
+                        //get the shapes.
+                        Int32 aPos = mapDecLower.IndexOf("<area");
+                        string areaTag = sUtils.getHtmlTag(mapDeclarationStr, aPos, "<area", ">");
+                        while (areaTag != null)
+                        {
+                            string shapeAtt = sUtils.getTagPropertyValue(areaTag, "shape");
+                            string coordsAtt = sUtils.getTagPropertyValue2(areaTag, "coords");
+                            string[] coordsSar = sUtils.split(coordsAtt, ",");
+                            IShape s = null;
+                            if (shapeAtt == "poly" || shapeAtt == "polygon")
+                            {
+                                s = new polygon(100);
+                            }
+                            else if (shapeAtt == "circle" || shapeAtt == "circ")
+                            {
+                                s = new circle(100);
+                            }
+                            else if (shapeAtt == "rect" || shapeAtt == "rectangle")
+                            {
+                                s = new rectangle(100);
+                            }
+                            bool success = s != null && s.setFromHtmlCoords(coordsSar, global.imap.shapes.Count + 1);
+                            if (success)
+                            {
+                                s.pen = new Pen(global.myPen.Color, global.myPen.Width);
+                                s.transformations.Add(new outlineClass(s, s.pen));
+                                global.imap.shapes.Add(s);
+                            }
+                            //find the next area tag
+                            aPos = mapDecLower.IndexOf("<area", aPos + 1);
+                            areaTag = sUtils.getHtmlTag(mapDecLower, aPos, "<area", ">");
+                        }//while there are more area tags
+                        return imgSrcDir;
+                    }
+                }
+                global.msgBox("There was a problem loading the map control.\nCould not find the map image."
+                    , MessageBoxIcon.Warning);
+            }
+            else
+            {
+                global.msgBox("Cannot find a map control in this file.", MessageBoxIcon.Warning);
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Read the settings.txt instructions file that is in the root of the zipped up ims file.
+        /// </summary>
+        /// <param name="txtFilePath"></param>
+        /// <returns></returns>
+        public bool loadSettingsTxtFile(string txtFilePath, ref bool codeMatchMade)
+        {
+            fileUtils fUtils = new fileUtils();
+            List<string> sar = fUtils.getFileLines2(txtFilePath);
+            IShape s = null;
+            stringUtils sUtils = new stringUtils();
+            string val = "";
+            Boolean insertCodeValue = false;
+            styleVar = new snapVariable();
+            //clear current codes
+            styleVar.codes = new List<snapVariableCode>();
+            for (Int32 c = 0; c < sar.Count; c++)
+            {
+                string buffer = sar[c];
+                settingsLine sLine = new settingsLine(buffer);
+                sLine.loadStr("survey path", ref val);
+                sLine.loadInt("image size", ref imagePercentSize);
+                Boolean bVal = false;
+                if (sLine.loadStr("custom colours", ref val))
+                {
+                    string[] strAR = sUtils.split(val, ",");
+                    this.customColours = new Int32[16];
+                    for (Int32 j2 = 0; j2 < strAR.Length; j2++)
+                    {
+                        customColours[j2] = Convert.ToInt32(strAR[j2]);
+                    }
+                }
+                if (sLine.loadBool("include line", ref bVal))
+                {
+                    s.includeOutline = bVal;
+                }
+                if (sLine.loadBool("single response", ref bVal))
+                {
+                    if (global.isStandAloneMode)
+                    {
+                        this.currVariable.isSingleResponse = bVal;
+                        this.currVariable.responseType = SnVarResponse.N_VR_SINGLE;
+                    }
+                }
+                if (sLine.loadBool("showShapeOnHover", ref bVal))
+                {
+                    this.showShapeOnHover = bVal;
+                }
+                if (sLine.loadBool("showTooltipsOnHover", ref bVal))
+                {
+                    this.showTooltipsOnHover = bVal;
+                }
+                if (sLine.loadBool("isInclusiveSingleBarScale", ref bVal))
+                {
+                    this.isInclusiveSingleBarScale = bVal;
+                }
+                if (sLine.loadBool("isReversedScale", ref bVal))
+                {
+                    this.isReversedScale = bVal;
+                }
+                if (sLine.loadStr("htmlShapeType", ref val))
+                {
+                    s = CShape.getNewShape(val, 100);
+                    s.transformations.Clear();
+                }
+                else if (s != null && sLine.loadStr("coords", ref val))
+                {//load up points for poly or containingrect for circ and rect.
+                    if (s is polygon)
+                    {
+                        polygon poly = (polygon)s;
+                        poly.points = new List<Point>();
+                        string[] strAR = sUtils.split(val, ",");
+                        for (Int32 j2 = 0; j2 < strAR.Length; j2 += 2)
+                        {
+                            if (j2 + 1 < strAR.Length)
+                            {
+                                Int32 x2 = Convert.ToInt32(strAR[j2]);
+                                Int32 y2 = Convert.ToInt32(strAR[j2 + 1]);
+                                Point p2 = new Point(x2, y2);
+                                poly.points.Add(p2);
+                            }
+                        }
+                        poly.setContainingRect();
+                    }
+                    else
+                    {
+                        string[] strAR = sUtils.split(val, ",");
+                        if (strAR.Length > 3)
+                        {
+                            s.containingRectangle = new Rectangle(Convert.ToInt32(strAR[0]),
+                                Convert.ToInt32(strAR[1]),
+                                Convert.ToInt32(strAR[2]),
+                                Convert.ToInt32(strAR[3]));
+                        }
+                    }
+                }
+                else if (s != null && sLine.loadStr("pen color", ref val))
+                {
+                    Int32 iVal = Convert.ToInt32(val);
+                    s.pen = new Pen(Color.FromArgb(iVal));
+                }
+                else if (s != null && sLine.loadStr("pen width", ref val))
+                {
+                    float fVal = Convert.ToSingle(val, NumberFormatInfo.InvariantInfo);
+                    s.pen = new Pen(s.pen.Color, fVal);
+                    s.handles = new List<handleControl>();
+                    s.createHandles(1);
+                    s.setGrapPath();//before new shape added to collection.
+                    global.imap.shapes.Add(s);
+                }
+                else if (sLine.loadStr("code", ref val))
+                {
+                    snapVariableCode cod = new snapVariableCode();
+                    cod.codeLabel = val;
+                    cod.codeValue = (styleVar.codes.Count+1).ToString();
+                    styleVar.codes.Add(cod);
+                }
+                else if (s != null && sLine.loadStr("code value", ref val))
+                {
+                    if (styleVar.codes != null)
+                    {
+                        for (Int32 l = 0; l < styleVar.codes.Count; l++)
+                        {
+                            snapVariableCode cod = styleVar.codes[l];
+                            cod.pointIndex = l;
+                            if (cod.codeValue == val)
+                            {
+                                cod.isAssigned = true;
+                                s.varCode = cod;
+                                codeMatchMade = true;
+                            }
+                        }
+                    }
+                    if (s.varCode.codeValue == null)
+                        insertCodeValue = true;
+                }
+                else if (s != null && sLine.loadStr("code label", ref val))
+                {
+                    if (styleVar.codes != null)
+                    {
+                        for (Int32 l = 0; l < styleVar.codes.Count; l++)
+                        {
+                            snapVariableCode cod = styleVar.codes[l];
+                            if (cod.codeLabel == val)
+                            {
+                                cod.isAssigned = true;
+                                s.SetInitialCode(cod);
+                                s.absoluteCounts = s.varCode.analysisData;
+                            }
+                        }
+                    }
+                    if (s.varCode.codeLabel == null)
+                        insertCodeValue = true;
+                }
+                else if (s != null)//must check that there is an s first
+                {
+                    if (sLine.loadStr("outlineClass", ref val))
+                        s.transformations.Add(new outlineClass(s, sUtils, val));
+                    else if (!this.isResultsMode && sLine.loadStr("brightnessClass", ref val))
+                        s.transformations.Add(new brightnessClass(s, val));
+                    else if (!this.isResultsMode && sLine.loadStr("contrastClass", ref val))
+                        s.transformations.Add(new contrastClass(s, val));
+                    else if (!this.isResultsMode && sLine.loadStr("blurClass", ref val))
+                        s.transformations.Add(new blurClass(s, sUtils, val));
+                    else if (!this.isResultsMode && sLine.loadStr("randomJitterClass", ref val))
+                        s.transformations.Add(new randomJitterClass(s, sUtils, val));
+                    else if (!this.isResultsMode && sLine.loadStr("embossFilterClass", ref val))
+                        s.transformations.Add(new embossFilterClass(s, sUtils, val));
+                    else if (!this.isResultsMode && sLine.loadStr("edgeDetectionFilterClass", ref val))
+                        s.transformations.Add(new edgeDetectionFilterClass(s, sUtils, val));
+                    else if (!this.isResultsMode && sLine.loadStr("grayScaleClass", ref val))
+                        s.transformations.Add(new grayScaleClass(s, sUtils, val));
+                    else if (!this.isResultsMode && sLine.loadStr("inverterClass", ref val))
+                        s.transformations.Add(new inverterClass(s, sUtils, val));
+                    else if (!this.isResultsMode && sLine.loadStr("fillerClass", ref val))
+                        s.transformations.Add(new fillerClass(s, sUtils, val));
+                    else if (!this.isResultsMode && sLine.loadStr("colourFilterClass", ref val))
+                        s.transformations.Add(new colourFilterClass(s, sUtils, val));
+                }//s was initialized
+            }//for loop
+            return insertCodeValue;
+        }
+
+        /// <summary>
+        /// Checks all the codes in the variable in question have been matched with
+        /// shapes on the map.
+        /// </summary>
+        internal bool checkAllCodesAssigned()
+        {
+            //setup
+            currVariable.setVarAssignments(shapes);
+            for (Int32 c = 0; c < this.currVariable.codes.Count; c++)
+            {
+                if (!this.currVariable.codes[c].isAssigned)
+                    return false;
+            }
+            return true;
+        }
+        /// <summary>
+        /// This method creates a folder with a new guid and creates the folder in 
+        /// the machine and returns a string of the folder path.
+        /// </summary>
+        private string createTempFolder()
+        {
+            string tempPath = Path.GetTempFileName();
+            File.Delete(tempPath);
+            Directory.CreateDirectory(tempPath);
+            return tempPath;
+        }
+
+        /// <summary>
+        /// Creates an empty zip file at the given path.
+        /// </summary>
+        private void createZipFile(string zipFilePath)
+        {
+            ZipOutputStream zipStream = new ZipOutputStream(File.Create(zipFilePath));
+            zipStream.Finish();
+            zipStream.Close();
+        }
+
+        /// <summary>
+        /// Saves out the settings.txt and the images (main and temp shape images if needed, no unassigned ones),
+        /// to zip file for local users only.  For the server user runed versions, the main image is saved on the server seperately.
+        /// </summary>
+        /// <param name="settingsPath"></param>
+        /// <returns></returns>
+        public bool saveSettings(string settingsPath) {
+            this.settingsPath = settingsPath;
+            Int32 origSize = this.imagePercentSize;
+            shapeCollection savedShapes = this.shapes.clone(true, false);
+            savedShapes.SetOffset(new Point(0,0));//Offset not applicable with .sss file
+            if (this.imagePercentSize != 100)//it will be scaled down the size it was created.
+                savedShapes.scale((Int32)100);
+            List<string> fLines = global.imap.getSaveFileLines(savedShapes);
+            if (this.imagePercentSize != 100)
+                savedShapes.scale((Int32)(origSize));
+            string absPath = createTempFolder();
+            string txtFile = absPath + "\\settings.txt";
+            fileUtils fUtils = new fileUtils(txtFile);
+            fUtils.writeLines(fLines);
+            string zipFilePath = absPath + "\\settings.zip";
+            ICSharpCode.SharpZipLib.Zip.iZipUtils zUtils = new ICSharpCode.SharpZipLib.Zip.ZipUtils();
+            zUtils.createZipFile(zipFilePath);//create empty zip file
+            zUtils.addFileToZip(zipFilePath, txtFile, "settings.txt");
+            if (this.bmpOriginal != null)
+            {
+                //save temporary image (enlarged or shrunk versions) of picture preview.
+                string imgTempFile = Path.GetTempFileName();
+                this.bmpOriginal.Save(imgTempFile);//gets deleted in cleanup
+                zUtils.addFileToZip(zipFilePath, imgTempFile, fUtils.getFileName(this.filePath));
+                File.Delete(imgTempFile);
+            }
+            else
+            {
+                zUtils.addFileToZip(zipFilePath, this.filePath, fUtils.getFileName(this.filePath));
+            }
+            if (fUtils.checkFileExists(this.surveyPath))//addition
+            {
+                zUtils.addFileToZip(zipFilePath, this.surveyPath, fUtils.getFileName(this.surveyPath));
+            }
+            if (File.Exists(settingsPath))
+                File.Delete(settingsPath);
+            File.Copy(zipFilePath, settingsPath);
+            File.Delete(txtFile);
+            File.Delete(zipFilePath);
+            Directory.Delete(absPath);
+            savedShapes = null;
+            return true;
+        }
+        /// <summary>Compose the actual lines that are written to the file.</summary>
+        public List<string> getSaveFileLines(shapeCollection savedShapes)
+        {
+            List<string> sar = new List<string>();
+            sar.Add(global.appSett.programName + " settings file");
+            sar.Add("Program version=" + global.version.ToString());
+            sar.Add("image size=" + this.imagePercentSize.ToString());
+            string customColStr = null;
+            foreach (Int32 c in this.customColours)
+            {
+                customColStr += c.ToString() + ",";
+            }
+            if (customColStr != null)
+                customColStr = customColStr.Substring(0, customColStr.Length - 1);
+            sar.Add("custom colours=" + customColStr);
+
+            //save code labels - these are in SSS save file as well.
+            if (currVariable != null && !currVariable.isCodesEmpty())
+            {
+                foreach (snapVariableCode qCode in this.currVariable.codes)
+                {
+                    sar.Add("code=" + qCode.codeLabel);
+                }
+            }
+            sar.Add("single response=" + this.currVariable.isSingleResponse.ToString());
+            sar.Add("showShapeOnHover=" + this.showShapeOnHover.ToString());
+            sar.Add("showTooltipsOnHover=" + this.showTooltipsOnHover.ToString());
+            sar.Add("isInclusiveSingleBarScale=" + this.isInclusiveSingleBarScale.ToString());
+            sar.Add("isReversedScale=" + this.isReversedScale.ToString());
+            for (Int32 i = 0; i < savedShapes.Count; i++)
+            {
+                IShape s = savedShapes[i];
+                sar.Add("htmlShapeType=" + s.htmlShapeType);
+                sar.Add("include line=" + s.includeOutline.ToString());
+                //write out the coords, varies for shape
+                string coordStr = "coords=";
+                if (s is polygon)
+                {
+                    polygon poly = (polygon)s;
+                    for (Int32 j2 = 0; j2 < poly.points.Count; j2++)
+                    {
+                        coordStr = coordStr + poly.points[j2].X + "," + poly.points[j2].Y;
+                        if (j2 < (poly.points.Count - 1))
+                        {
+                            coordStr += ",";
+                        }
+                    }
+                }
+                else
+                {
+                    coordStr = coordStr + s.containingRectangle.X + "," + s.containingRectangle.Y + "," +
+                        s.containingRectangle.Width + "," + s.containingRectangle.Height;
+                }
+                //write out the coords, varies for shape
+                sar.Add(coordStr);
+                //draw style settings that affect the image and are not transforamtions
+                sar.Add("pen color=" + s.pen.Color.ToArgb().ToString());
+                sar.Add("pen width=" + s.pen.Width.ToString(NumberFormatInfo.InvariantInfo));
+                //s.varCodeValueov preferred inplace of svs.varIdStr, where things like _ex or blank-1 can be inserted.
+                sar.Add("code value=" + s.varCode.codeValue);
+                sar.Add(s.transformations.getSaveSettingsStr());
+            }
+            return sar;
+        }
+        #endregion Load/Save
+
+        #region Javascript / Web:Html Preparation - Generating code
+
+        /// <summary>
+        /// Returns any helper functions required for the JavaScript
+        /// section by the image maps.
+        /// </summary>
+        public string getGeneralJS(Boolean resultsMode, Boolean isPreviewMode, Boolean isMsf)
+        {
+            string output = "var ie = navigator.userAgent.toLowerCase().indexOf('msie') >= 0;\r\n";
+            output += "var imaps = new Array();\r\n";//we need one canvas/image map per qname, actually one per variable
+            output += "var imap_firstLoad = true;\r\n";
+            output += "var displayTemp = '';\r\n";//debug variable used for image map window.status,etc.
+            output += "var resultsMode = " + resultsMode.ToString().ToLower() + ";\r\n";
+            output += "var currImapVname = '';\r\n";//for qdesign...but dont know what vname is until a code is selected.
+
+            output += "snapAddEvent(document.body, 'mouseout', imap_hoveroff);\r\n";
+            output += "function initAreaDiv(imap, divId, left, top, imgPath)\r\n";
+            output += "{\r\n";
+            output += "\tleft += imap.left;\r\n";
+            output += "\ttop += imap.top;\r\n";
+            output += "\tvar disp = 'block';\r\n";
+            output += "\tvar areaDiv = document.getElementById(divId);\r\n";
+            output += "\tsetAlphaImg(areaDiv, imgPath);\r\n";
+            output += "\tareaDiv.style.top = top + 'px';\r\n";
+            output += "\tareaDiv.style.left = left + 'px';\r\n";
+            output += "\tareaDiv.style.display = disp;\r\n";
+            output += "\tareaDiv.style.position = 'relative';\r\n";
+            output += "\tif (!resultsMode)\r\n";//only want to see them in results mode.
+            output += "\t{\r\n";
+            output += "\t\tareaDiv.style.visibility = 'hidden';\r\n";
+            output += "\t}\r\n";
+            output += "\timap.areaDivs[imap.areaDivs.length] = areaDiv;\r\n";
+            output += "}\r\n";//fn 2
+            if (!isMsf && !isPreviewMode)
+            {
+                output += "function ImapInitVar(vName)\r\n";
+                output += "{\r\n";
+                output += "\tvar sVar = snapVars[vName];\r\n";
+                output += "\tif (sVar)\r\n";
+                output += "\t{\r\n";
+                output += "\t\tsVar.OnChangeFn = function(){loadImap(vName)};\r\n";
+                output += "\t\tif (sVar.OnChangeFn)\r\n";//could be null if page hasnt loaded
+                output += "\t\t\tsVar.OnChangeFn();\r\n";
+                output += "\t}\r\n";
+                output += "}\r\n";//fn 2a - REMOTE/Web:Html/esa only
+            }
+            //generic-generate the pairs of codes that should be tested before emptying the shape image
+            //As an example 4 point multi bar scale, only if then code value matches should the state be reversed.
+            //thus in-between codes should not reverse the shape state (off then on or on then off).
+            //This is no longer an issue in the multi case where every shape is immediately and correctly dealt with.
+            output += "function imap_CodesMatch(imap, codeValue, codeValue2)\r\n";
+            output += "{\r\n";
+            output += "\tvar match = false;\r\n";
+            output += "\tif (codeValue == codeValue2)\r\n";
+            output += "\t\tmatch = true;\r\n";
+            output += "\telse if (imap.isInclusiveSingleBarScale)\r\n";
+            output += "\t{\r\n";
+            output += "\t\tif (imap.isForwardScale)\r\n"; //inclusive and forward direction
+            output += "\t\t\tmatch = (codeValue2 < codeValue);\r\n";
+            output += "\t\telse\r\n"; //inclusive and reverse direction
+            output += "\t\t\tmatch = (codeValue2 > codeValue);\r\n";
+            output += "\t}\r\n";
+            output += "\treturn match;\r\n";
+            output += "}\r\n";
+            output += "function imap_multiOnChange(vName, codeValue)\r\n";
+            //codeValue: for old style questions may not actually be the code value,
+            //or the pubisher may have changed existing code labels without updating the ims file without using Reset "COD'e' Convert utility."
+            output += "{\r\n";
+            output += "\tif (!resultsMode)\r\n"; //only want map to controled to be input mode not results mode.
+            output += "\t{\r\n";
+            output += "\t\tvar imap = imaps[vName];\r\n";//may not exist... if(imap){...}
+            output += "\t\tvar varId = vName + \"_\" + codeValue;\r\n";
+            output += "\t\tvar mapId = varId.substring(0, varId.indexOf('_'));\r\n";
+            output += "\t\tvar map = imaps[mapId];\r\n";
+            output += "\t\tif (map)\r\n";
+            output += "\t\t{\r\n";
+            output += "\t\t\tfor (var i = 0; i < map.areaDivs.length; i++)\r\n";
+            output += "\t\t\t{\r\n";
+            output += "\t\t\t\tvar areaDiv = map.areaDivs[i];\r\n";
+            output += "\t\t\t\tvar codeValue2 = getCodeValueFromImapDivId(vName, areaDiv.id);\r\n";
+            output += "\t\t\t\tif (imap_CodesMatch(imap, codeValue, codeValue2))\r\n";
+            output += "\t\t\t\t{\r\n";
+            output += "\t\t\t\t\tif (map.isChecked[i])\r\n";
+            output += "\t\t\t\t\t\tareaDiv.style.visibility = 'hidden';\r\n"; //hide the shape
+            output += "\t\t\t\t\telse\r\n";
+            output += "\t\t\t\t\t\tareaDiv.style.visibility = 'visible';\r\n"; //show the shape
+            output += "\t\t\t\t\tmap.isChecked[i] = !map.isChecked[i];\r\n"; //toggle the checked flag
+            output += "\t\t\t\t}\r\n";
+            output += "\t\t\t}\r\n";
+            output += "\t\t\tvar formEl = document.getElementById(varId);\r\n";
+            output += "\t\t\tif (formEl)\r\n";
+            output += "\t\t\t{\tformEl.checked = !formEl.checked;\r\n";//toggle checkbox on/off
+            if (!isPreviewMode)
+            {
+                output += "\t\t\t\tif (typeof snapCheckValueOf != 'undefined')snapCheckValueOf(formEl);\r\n"; //is checkbox value - does isChecked, lastChecked, etc
+            }
+            output += "\t\t\t}\r\n";
+            if (!isPreviewMode)
+            {
+                output += "\t\t\tif (typeof snapOnChange != 'undefined')snapOnChange(vName);\r\n"; //call event for question
+            }
+            output += "\t\t}\r\n";
+            output += "\t}\r\n";
+            output += "}\r\n";//fn 3
+            output += "function imap_singleOnChange(vName, codeValue)\r\n";//fn 4
+            output += "{/*Handler for single response image map*/\r\n";
+            output += "\tif (!resultsMode)\r\n";//only want map to controled to be input mode not results mode.
+            output += "\t{\r\n";
+            output += "\t\tvar varId = vName + \"_\" + codeValue;\r\n";
+            output += "\t\tvar imap = imaps[vName];\r\n";
+            //* for radio button selected, turn off anything else alreaady active and hide all divs in map
+            output += "\t\tfor (var i = 0; i < imap.areaDivs.length; i++)\r\n";
+            output += "\t\t{\r\n";
+            output += "\t\t\tareaDiv = imap.areaDivs[i];\r\n";
+            output += "\t\t\tvar codeValue2 = getCodeValueFromImapDivId(vName, areaDiv.id);\r\n";
+            output += "\t\t\timap.isChecked[i] = false;\r\n";
+            //* Go through all the area divs. If the one that we need, turn on.
+            output += "\t\t\tif (imap_CodesMatch(imap, codeValue, codeValue2))\r\n";
+            output += "\t\t\t{\r\n";
+            output += "\t\t\t\tareaDiv.style.visibility = 'visible';\r\n";
+            output += "\t\t\t\timap.isChecked[i] = true;\r\n";
+            output += "\t\t\t}\r\n";
+            output += "\t\t\telse\r\n";
+            output += "\t\t\t{\r\n";
+            output += "\t\t\t\tareaDiv.style.visibility = 'hidden';\r\n";
+            output += "\t\t\t}\r\n";
+            output += "\t\t}\r\n";
+            output += "\t\tvar formEl = document.getElementById(varId);\r\n";
+            output += "\t\tif (formEl)\r\n";
+            output += "\t\t\tformEl.checked = true;\t/*radio button*/\r\n";
+            output += "\t\tif (typeof snapOnChange != 'undefined')snapOnChange(vName);\r\n";//essentially call event
+            output += "\t}\r\n";
+            output += "}\r\n";//fn 4
+            output += "function snapAddEvent(obj, evType, fn)\r\n";
+            output += "{/*Web:Html format should already have this function.*/\r\n";
+            output += "\tvar result=false;\r\n";
+            output += "\tif (obj)\r\n";
+            output += "\t{\r\n";
+            output += "\t\tif (obj.attachEvent)\r\n";
+            output += "\t\t{\r\n";
+            output += "\t\t\tresult=obj.attachEvent('on'+evType, fn);\r\n";
+            output += "\t\t} else if (obj.addEventListener)\r\n";
+            output += "\t\t{\r\n";
+            output += "\t\t\tobj.addEventListener(evType, fn, true);\r\n";
+            output += "\t\t\tresult=true;\r\n";
+            output += "\t\t}\r\n";
+            output += "\t}\r\n";
+            output += "\treturn result;\r\n";
+            output += "}\r\n";//fn 5
+            output += "function findObjX(obj)\r\n";
+            output += "{\r\n";
+            output += "\tvar curleft = 0;\r\n";
+            output += "\tif (obj.offsetParent)\r\n";
+            output += "\t{\r\n";
+            output += "\t\twhile (obj.offsetParent)\r\n";
+            output += "\t\t{\r\n";
+            output += "\t\t\tcurleft += obj.offsetLeft;\r\n";
+            output += "\t\t\tobj = obj.offsetParent;\r\n";
+            output += "\t\t}\r\n";
+            output += "\t}\r\n";
+            output += "\telse if (obj.x)\r\n";
+            output += "\t{\r\n";
+            output += "\t\tcurleft += obj.x;\r\n";
+            output += "\t}\r\n";
+            output += "\treturn curleft;\r\n";
+            output += "}\r\n";//fn 6
+            output += "function findObjY(obj)\r\n";
+            output += "{/*Web:Html format should already have this function.*/\r\n";
+            output += "\tvar curtop = 0;\r\n";
+            output += "\tif (obj.offsetParent)\r\n";
+            output += "\t{\twhile (obj.offsetParent)\r\n";
+            output += "\t\t{\r\n";
+            output += "\t\t\tcurtop += obj.offsetTop;\r\n";
+            output += "\t\t\tobj = obj.offsetParent;\r\n";
+            output += "\t\t}\r\n";
+            output += "\t}\r\n";
+            output += "\telse if (obj.y)\r\n";
+            output += "\t\tcurtop = obj.y;\r\n";
+            output += "\treturn curtop;\r\n";
+            output += "}\r\n";//fn 7
+            output += "function resetImap()\r\n";
+            output += "{\r\n";
+            output += "\tfor (var i = 0; i < this.areaDivs.length; i++)\r\n";
+            output += "\t{\r\n";
+            output += "\t\tthis.areaDivs[i].style.visibility = 'hidden';\r\n";
+            output += "\t\tthis.isChecked[i] = false;\t\t/*We can assume that there is one isChecked elem for each area.*/\r\n";
+            output += "\t}\r\n";
+            output += "}\r\n";//fn 8
+            output += "function imageMap(vName, divMap, transparentDiv)\r\n";
+            output += "{\r\n";
+            output += "\tthis.divMap = divMap;\r\n";
+            output += "\tthis.transDiv = transparentDiv;\r\n";
+            output += "\tthis.areaDivs = new Array();\r\n";
+            output += "\tthis.left = parseInt(transparentDiv.style.left);\r\n";
+            output += "\tthis.top = parseInt(transparentDiv.style.top);\r\n";
+            output += "\tthis.firstLeft = this.left;\r\n";
+            output += "\tthis.firstTop = this.top;\r\n";
+            output += "\tthis.rollover = false;\r\n";
+            output += "\tthis.pageNum = 0;\r\n";
+            output += "\tthis.isChecked = new Array();\r\n";
+            output += "\tthis.reset = resetImap;\r\n";
+            output += "\timaps[vName] = this;\r\n";
+            output += "}\r\n";//fn 9
+            output += "function getNextNonTextSibling(node)\r\n";
+            output += "{\r\n";
+            output += "\tvar ob = null;\r\n";
+            output += "\tif (node && node.nextSibling)\r\n";
+            output += "\t{\r\n";
+            output += "\t\tob = node.nextSibling;\r\n";
+            output += "\t\twhile (ob && ob.nodeName == '#text' && ob.nextSibling)\r\n";
+            output += "\t\t{\r\n";
+            output += "\t\t\tob = ob.nextSibling;\r\n";
+            output += "\t\t}\r\n";
+            output += "\t}\r\n";
+            output += "\treturn ob;\r\n";
+            output += "}\r\n";//fn 10
+            output += "function getIeVersion()\r\n";
+            output += "{\r\n";
+            output += "\tvar pos = navigator.userAgent.indexOf('MSIE');\r\n";
+            output += "\tvar ieVersion = 0;\r\n";
+            output += "\tif (pos >= 0)\r\n";
+            output += "\t\tieVersion = parseFloat(navigator.userAgent.substring(pos + 4));\r\n";
+            output += "\treturn ieVersion;\r\n";
+            output += "}\r\n";//fn 11
+            //set PNG alpha transparency depending on the browser supported.
+            output += "function setAlphaImg(divObj, imgPath)\r\n"; //pngs have some ugly alpha quirks (bright bits around the edge) especially in IE 6
+            output += "{\r\n";
+            output += "\tif (!ie || getIeVersion() > 6)\r\n";//real browsers and IE7
+            output += "\t{\r\n";//IE7 can handle pngs...so it probably handles any alpha images though bmps shown with an alpha channel don't work well.
+            output += "\t\tdivObj.innerHTML = '<img src=\"' + imgPath + '\">';\r\n";
+            output += "\t}\r\n";
+            output += "\telse\r\n";
+            output += "\t{\r\n";//for IE....maybe a quirk in IE that needs parentheses are altered.
+            output += "\timgPath = imgPath.replace(')', '%29');\r\n";
+            output += "\timgPath = imgPath.replace('(', '%28');\r\n";
+            output += "\t\tdivObj.style.filter = \"progid:DXImageTransform.Microsoft.AlphaImageLoader(src='\" + imgPath + \"');\";\r\n";
+            output += "\t}\r\n";
+            output += "\treturn divObj;\r\n";
+            output += "}\r\n";//fn 12
+            output += "function getPreviousNonTextSibling(node)\r\n";
+            output += "{\r\n";
+            output += "\tvar ob = null\r\n";
+            output += "\tif (node && node.previousSibling)\r\n";
+            output += "\t{\r\n";
+            output += "\t\tob = node.previousSibling;\r\n";
+            output += "\t\twhile (ob && ob.nodeName == '#text' && ob.previousSibling)\r\n";
+            output += "\t\t{\r\n";
+            output += "\t\t\tob = ob.previousSibling;\r\n";
+            output += "\t\t}\r\n";
+            output += "\t}\r\n";
+            output += "\treturn ob;\r\n";
+            output += "}\r\n";//fn 13
+            //REMOTE/Web:Html only!!! =========================================
+            output += "function imap_hoveron(vName, codeValue)\r\n";
+            output += "{\r\n";
+            output += "\tif (!resultsMode)\r\n";//no sense in doing anything in results mode.
+            output += "\t{\r\n";
+            output += "\tvar imap = imaps[vName];\r\n";
+            output += "\tcurrImapVname = vName;\r\n";//so we know which image map to turn off on the exit event
+            output += "\tif (imap != null)\r\n";
+            output += "\t{\r\n";
+            output += "\t\tfor (var i = 0; i < imap.areaDivs.length; i++)\r\n";
+            output += "\t\t{\r\n";
+            output += "\t\t\tareaDiv = imap.areaDivs[i];\r\n";
+            output += "\t\t\tvar codeValue2 = getCodeValueFromImapDivId(vName, areaDiv.id);\r\n";
+            output += "\t\t\tif (imap_CodesMatch(imap, codeValue, codeValue2))\r\n";
+            output += "\t\t\t{\r\n";
+            output += "\t\t\t\tareaDiv.style.visibility = 'visible';\r\n";
+            output += "\t\t\t}\r\n";
+            output += "\t\t}\r\n";
+            output += "\t}\r\n";
+            output += "\t}\r\n";
+            output += "}\r\n";//fn 14
+            output += "function imap_hoveroff()\r\n";
+            output += "{\r\n";
+            output += "\tif (imaps != null)\r\n";
+            output += "\t{\r\n";
+            output += "\t\tvar imap = imaps[currImapVname];\r\n";
+            output += "\t\tif (imap != null && imap.areaDivs != null)\r\n";
+            output += "\t\t{\r\n";
+            output += "\t\t\tfor (var i=0; i < imap.areaDivs.length; i++)\r\n";
+            output += "\t\t\t{\r\n";
+            output += "\t\t\t\tif (imap.isChecked[i])\r\n";
+            //this logic might fail now when a triple scale contains a number of shapes with codes 1 to 3
+            // then the off shapes are fine but the selected on shapes will be hovered off
+            //as they don't know that they need to be displaying.
+            output += "\t\t\t\t\timap.areaDivs[i].style.visibility = 'visible';\r\n";
+            output += "\t\t\t\telse\r\n";
+            output += "\t\t\t\t\timap.areaDivs[i].style.visibility = 'hidden';\r\n";
+            output += "\t\t\t}\r\n";
+            output += "\t\t}\r\n";
+            output += "\t}\r\n";
+            output += "}\r\n";//fn 15
+            //===================================================================
+            output += "function getCurrPage()\r\n";
+            output += "{/* Cross-version compatible function. Can be used by sliderbar as well */\r\n";
+            output += "\tif (typeof snapMappedPage == 'function')\r\n";
+            output += "\t\treturn snapMappedPage(pageNumber);\r\n";
+            output += "\telse if (typeof pageMapping != 'undefined')\r\n";//v3.1.3
+            output += "\t\treturn pageMapping(pageNumber)\r\n";
+            output += "\telse\r\n";//WPF version no page mapping capability
+            output += "\t\treturn pageNumber;\r\n";
+            output += "}\r\n";//fn 16
+            output += "function resetImaps(allPages)\r\n";
+            output += "{\r\n";
+            output += "\tvar currPage = getCurrPage();\r\n";
+            output += "\tfor (vName in imaps)\r\n";//==========
+            output += "\t{\r\n";
+            output += "\t\timap = imaps[vName];\r\n";
+            output += "\t\tif (imap != null)\r\n";
+            output += "\t\t{\r\n";
+            output += "\t\t\tif ((allPages!=true && currPage==imap.pageNum) || allPages==true)\r\n";
+            output += "\t\t\t{\r\n";
+            output += "\t\t\t\tif (globalDoc()[vName])globalDoc()[vName].value = '';\r\n";
+            output += "\t\t\t\tif (localDoc()[vName])localDoc()[vName].value='';\t/*quantities*/\r\n";
+            output += "\t\t\t\tif (typeof snapOnChange != 'undefined')snapOnChange(vName);\r\n";//why do we need this - maybe to update index page condition nav.
+            output += "\t\t\t\timap.reset();\r\n";//not sure if this needs to be done at all since restart spectron done.
+            output += "\t\t\t}\r\n";
+            output += "\t\t}\r\n";
+            output += "\t}\r\n";//=========
+            output += "}\r\n";//fn 17
+            output += "function localDoc(){return document.forms['SnapForm'].elements;}\r\n";//handles global vars too.
+            output += "function globalDoc(){return document.forms['SnapForm'].elements;}\r\n";//some processes required bypassing old global/local checks
+            // of variable existence.
+            output += "function resetAllImaps(){ resetImaps(true);}\r\n";//entire map collection.
+            output += "function init_ImageMaps()\r\n"; //call onload. Switches on those images with a 'checked' attribute.
+            output += "{\r\n";//inv - there is already a transparent image on the page.
+            output += "\tvar transImages = document.getElementsByName('trans');\r\n";//we will find all images in the iframe if there is multiple
+            output += "\tif (imap_firstLoad)\r\n";
+            output += "\t\timaps = new Array();\r\n";
+            output += "\tif (transImages && transImages.length)\r\n";
+            output += "\t{\r\n";
+            output += "\t\tfor (var i = 0; i < transImages.length; i++)\r\n";
+            output += "\t\t{\r\n";
+            output += "\t\t\tvar transIm = transImages[i];\r\n";
+            output += "\t\t\tif (imap_firstLoad || (transIm.id != null && transIm.id.substring(0, transIm.id.indexOf('_')) == pageNumber))\r\n";
+            output += "\t\t\t{\r\n";
+            output += "\t\t\t\tvar divTrans = transIm.parentNode;\t\t//Get the DIV that wraps the transparent image.\r\n";
+            output += "\t\t\t\tvar divMap = getPreviousNonTextSibling(divTrans);\r\n";
+            output += "\t\t\t\tif (divTrans)\r\n";
+            output += "\t\t\t\t{\r\n";
+            output += "\t\t\t\t\tvar vName = divTrans.id.substring(6, divTrans.id.length);\r\n";
+            output += "\t\t\t\t\tif (imap_firstLoad)\r\n";
+            output += "\t\t\t\t\t\tnew imageMap(vName, divMap, divTrans);\r\n";
+            output += "\t\t\t\t\telse\r\n";
+            output += "\t\t\t\t\t{\r\n";
+            output += "\t\t\t\t\t\timaps[vName].left = parseInt(divTrans.style.left);\r\n";
+            output += "\t\t\t\t\t\timaps[vName].top = parseInt(divTrans.style.top);\r\n";
+            output += "\t\t\t\t\t}\r\n";
+            output += "\t\t\t\t}\r\n";
+            output += "\t\t\t}\r\n";
+            output += "\t\t}\r\n";
+            output += "\t}\r\n";//init images class variable.
+            if (!isMsf)
+            {//all imap divs are already loaded otherwise - no need to run.
+                output += "\tif (imap_firstLoad)\r\n";
+                output += "\t\tinitImapAreas();\r\n";
+                output += "\timap_firstLoad = false;\r\n";
+                output += "\tif (typeof linkButton != 'undefined')\r\n"; //contains reset / restart fns.
+                output += "\t{\r\n";
+                output += "\t\tlinkButton('b_reset', resetImaps);\r\n";
+                output += "\t\tlinkButton('b_restart', resetAllImaps);\r\n";
+                output += "\t}\r\n";
+            }
+            output += "}\r\n";//fn 18
+            output += "function getCodeValueFromImapDivId(vName, areaDivId)\r\n";
+            output += "{//format: 'd_V1_2' or 'd_V1_2_3' - returns 2\r\n";
+            output += "\tvar ValStr = areaDivId.substring(vName.length + 3)\r\n";
+            output += "\tvar val = parseInt(ValStr);\r\n";
+            output += "\tif (ValStr.indexOf('x')>0){val = -val;}\r\n";
+            output += "\treturn val;}\r\n";//fn 20
+            output += "function loadImap(vName)\r\n";//called as a callback on postback for missing image maps
+            output += "{\r\n";
+            output += "\tvar formOb = document.getElementsByName(vName);\r\n";
+            output += "\tvar imap = imaps[vName];\r\n";
+            output += "\tvar IsOn = new Array();\r\n";
+            output += "\tfor (var i = 0; i < formOb.length; i++)\r\n";
+            output += "\t{\r\n";
+            output += "\t\tif (formOb[i].checked)\r\n"; //find all the checked shapes
+            output += "\t\t{\r\n";
+            output += "\t\t\tvar codeValue = formOb[i].value;\r\n";
+            output += "\t\t\tfor (divIndex = 0; divIndex < imap.areaDivs.length; divIndex++)\r\n";
+            output += "\t\t\t{\r\n";
+            output += "\t\t\t\tvar areaDiv = imap.areaDivs[divIndex];\r\n";
+            output += "\t\t\t\tvar codeValue2 = getCodeValueFromImapDivId(vName, areaDiv.id);\r\n";
+            output += "\t\t\t\tif (imap_CodesMatch(imap, codeValue, codeValue2))\r\n";
+            output += "\t\t\t\t{\r\n";
+            output += "\t\t\t\t\tIsOn[divIndex] = true;\r\n";
+            output += "\t\t\t\t}\r\n";
+            output += "\t\t\t}\r\n";
+            output += "\t\t}\r\n";
+            output += "\t}\r\n";
+            //show the shapes / hide the shapes.
+            output += "\tfor (divIndex = 0; divIndex < imap.areaDivs.length; divIndex++)\r\n";
+            output += "\t{\r\n";
+            output += "\t\tif (IsOn[divIndex])\r\n";
+            output += "\t\t{\timap.areaDivs[divIndex].style.visibility = \"visible\";\r\n";//show the shape
+            output += "\t\t\timap.isChecked[divIndex] = true;\r\n";
+            output += "\t\t}else\r\n";
+            output += "\t\t{\timap.areaDivs[divIndex].style.visibility = \"hidden\";\r\n"; //hide the shape
+            output += "\t\t\timap.isChecked[divIndex] = false;\r\n";
+            output += "\t\t}\r\n";
+            output += "\t}\r\n";
+            output += "}\r\n";
+            if (isPreviewMode)//preview/export mode only
+            {
+                output += "init_ImageMaps();/*For Web:Html this line should be moved to function snapNextPage.*/\r\n";
+            }
+            return output;
+        }
+
+        /// <summary>
+        /// Get the filename for the question preview and also for the web iframe export.
+        /// </summary>
+        internal string GetMapImageFileName(Boolean isPreview)
+        {
+            fileUtils fUtils = new fileUtils();
+            if (this.publishedMapFilePath != null)
+                //should be filePath! Bug, changes image to preview when settings file switching and then back
+                return fUtils.getFileName(publishedMapFilePath);
+            string result = fUtils.getFileName(filePath);
+            if (!isPreview)
+                result = getCurrVarName() + result;
+            result = fUtils.changeFileExtension(result, ".png");//image may not be png
+            return result;
+        }
+        /// <summary>
+        /// Reduces the complexity of encoding character set.
+        /// For now we will take teh characters and put them into the hex format.
+        /// Background to this:
+        /// A glyph or diacritic in Unicode is not considered a 'non-ASCII' character.
+        /// Microsoft client protocol analyser says ASCII %u7aa5 is too big to fit it ASCII logical memory - WRONG!!
+        /// By default ims files on disk are not encoded in UTF-16 though now they can be, but conversion is too complex.
+        /// We had problems with BeginTable conversion (BeginTable character set and ours). 
+        /// Now we have an actual problem where non-ASCII uni graphemes don't display.
+        /// </summary>
+        private string convertToAscii(string stringWithNonAscii)
+        {
+            string result = null;
+            if (stringWithNonAscii != null)
+            {
+                char[] chArray = stringWithNonAscii.ToCharArray();
+                foreach (char c in chArray)
+                {
+                    Int32 val = Convert.ToInt32(c);
+                    if (val < 128)
+                    {
+                        result += c;
+                    }
+                    else
+                    {
+                        string hexStr = String.Format("{0:X}", val);
+                        result += hexStr;
+                    }
+                }
+            }    
+            return result;
+        }
+
+        /// <summary>
+        /// new ims method - don't use temp image files(?)
+        /// return the JavaScript needed for image area mapping for a certain run list.
+        /// </summary>
+        /// <param name="accessName">answer file name if it has been passed as a URL</param>
+        public string getVariableJavaScript(fileUtils fUtils, Boolean useLocalPaths, string accessName, bool isPreview, bool isMsf)
+        {
+            accessName = convertToAscii(accessName);
+            //get the shapes for the run list
+            snapVariable v1 = this.currVariable;
+            if (v1 != null && v1.vName == null && this.snapVar != null)
+                v1 = this.snapVar;//in Web:esa answers exist as applied variables only
+            if (this.bmpOriginal != null && shapeColl != null)
+            {//map variable that has been prepared for publishing
+                
+                string jsStr = "\tvar currMap = imaps['" + v1.vName + "'];\r\n";
+                jsStr += "\tif (currMap){\r\n";
+                jsStr += "\tcurrMap.rollover = " + showShapeOnHover.ToString().ToLower() + ";\r\n";
+                jsStr += "\tcurrMap.isInclusiveSingleBarScale = " + GetInclusiveSingleBarScale().ToString().ToLower() + ";\r\n";
+                jsStr += "\tcurrMap.isForwardScale = " + this.isReversedScale.ToString().ToLower() + ";\r\n";
+                jsStr += "\tcurrMap.pageNum = " + v1.pageNum.ToString() + ";\r\n";
+                //Web:Html question preview images are local when ims is being built, they are relative when export is running.}
+                string relImgPath = null;
+                if (useLocalPaths)
+                    relImgPath = fUtils.getDirOnly(filePath, true, true) + this.GetMapImageFileName(isPreview);
+                else
+                    relImgPath = imageSubPath + GetMapImageFileName(isPreview);
+                if (isMsf)
+                    relImgPath = global.msfImagePlaceholder + relImgPath;
+                jsStr += "\tsetAlphaImg(currMap.divMap, '" + relImgPath + "');\r\n";
+                Int32 maxVarCode = 0;
+                if (v1 != null && v1.codes != null)
+                    maxVarCode = v1.codes.Count;
+                for (Int32 j2 = 0; j2 < this.shapeColl.Count; j2++)
+                {//collection must be assigned a variable else nothing is subtracted when it gets to the else if block
+                    IShape s2 = this.shapeColl[j2];
+                    //only include this if we are in preview mode or if the code value matches the variable code sequence.
+                    //variable could have 7 points when the shapes collection could have 8 - an olf shape corresponds to 8 old codes
+                    if (isPreview && global.isStandAloneMode || (s2.varCode.codeValue != null &&
+                        Convert.ToInt32(s2.varCode.codeValue) <= maxVarCode))
+                    {
+                        Int32 mTopOrig = -mapHeight;//required for placing guid-named images that have overlaps to Web:Html, esa, etc.
+                        for (Int32 j3 = (this.shapeColl.Count - 1); j3 > j2; j3--)
+                        {
+                            
+                            if (this.shapeColl[j3] != null && this.shapeColl[j3].bitmap != null &&
+                                this.shapeColl[j3].varCode != null && this.shapeColl[j3].varCode.getCodeValue() > 0)
+                            {
+                                mTopOrig -= this.shapeColl[j3].bitmap.Height;
+                            }
+                        }
+                        Int32 mLeft = s2.containingRectangle.Left - (Int32)s2.pen.Width / 2;
+                        Int32 mTop = mTopOrig + (s2.containingRectangle.Top - (Int32)s2.pen.Width / 2);
+                        string mLeftStr = mLeft.ToString();
+                        string mTopStr = mTop.ToString();
+                        string divIdStr = "'" + s2.divId + "'";
+                        string src = fUtils.getFileName(s2.tempFilePath);
+                        if (accessName != null)
+                        {
+                            if (s2.publishedFilePath != null)
+                                src = imageSubPath + fUtils.getFileName(s2.publishedFilePath);
+                            else
+                                src = imageSubPath + accessName + "_" + s2.varIdStr + ".png";
+                        }
+                        if (useLocalPaths)
+                        {
+                            if (fUtils == null)
+                                fUtils = new fileUtils();
+                            src = fUtils.getDirOnly(s2.tempFilePath, true, true) + src;
+                        }
+                        if (isMsf)
+                        {
+                            src = global.msfImagePlaceholder + src;
+                        }
+                        jsStr += "\tinitAreaDiv(currMap, " + divIdStr + ", " + mLeftStr + ", " + mTopStr +
+                            ", '" + src + "');\r\n";
+                    }
+                }//for
+                if (isMsf)
+                    jsStr = jsStr + "\tloadImap('" + getCurrVarName() + "');";
+                else if (!isPreview)
+                    jsStr = jsStr + "\tImapInitVar('" + getCurrVarName() + "');\r\n";
+                jsStr += "\t}\r\n";
+                return jsStr;
+            } else {
+                return null;
+            }
+        }
+
+        /// <returns>Png format.</returns>
+        public byte[] bitmapToBuffer(Bitmap bmp) {
+            if (bmp != null)
+            {
+                MemoryStream mstr = new MemoryStream();
+                bmp.Save(mstr, ImageFormat.Png);
+                byte[] result = mstr.GetBuffer();
+                return result;
+            }
+            return null;
+        }
+        #endregion Javascript / Web:Html Preparation - Generating code
+
+
+        /// <summary>
+        /// Used to create a new map in the same settings file.
+        /// </summary>
+        public imageMap clone()
+        {
+            imageMap ieft = new imageMap();
+            ieft.antiAliaseLine = this.antiAliaseLine;
+            if (this.m_bmpForPreview != null)
+                ieft.m_bmpForPreview = new Bitmap(this.m_bmpForPreview);
+            this.m_ImgForShapes = null;
+            if (this.currShape != null)
+                ieft.currShape = currShape.clone(false);
+            if (this.snapVar != null)
+                ieft.snapVar = this.snapVar.clone();
+            if (this.styleVar != null)
+                ieft.styleVar = this.styleVar.clone();
+            if (this.customColours != null)
+                ieft.customColours = (Int32[])this.customColours.Clone();
+            ieft.drawLine = this.drawLine;
+            if (this.originalBytes != null)
+                ieft.originalBytes = (byte[])this.originalBytes.Clone();
+            ieft.filePath = this.filePath;
+            ieft.gradientFill = (gradientFiller)global.cloneObjectBySerialize(this.gradientFill);
+            if (ieft.gradientFill != null && ieft.gradientFill.legend != null)
+            {
+                ieft.gradientFill.legend.grad = ieft.gradientFill;
+                ieft.gradientFill.legend.unknownLocation = true;
+            }
+            ieft.imageSubPath = this.imageSubPath;
+            ieft.imagePercentSize = this.imagePercentSize;
+            ieft.imFormat = this.imFormat;
+            ieft.isInclusiveSingleBarScale = this.isInclusiveSingleBarScale;
+            ieft.isReversedScale = this.isReversedScale;
+            ieft.isModified = false;
+            ieft.isResultsMode = this.isResultsMode;
+            ieft.isGradientSeriesMode = this.isGradientSeriesMode;
+            ieft.loadedSSSfromSettings = this.loadedSSSfromSettings;
+            if (this.bmpOriginal != null)
+                ieft.bmpOriginal = new Bitmap(this.bmpOriginal);
+            ieft.mapHeight = this.mapHeight;
+            ieft.mapWidth = this.mapWidth;
+            ieft.pageNum = this.pageNum;
+            ieft.qNames = new List<string>(this.qNames);
+            if (this.qNameVNameLookup != null)
+                ieft.qNameVNameLookup = (Hashtable)this.qNameVNameLookup.Clone();
+            ieft.selectedQname = this.selectedQname;
+            ieft.selectedShapes = new shapeCollection();
+            ieft.settingsPath = this.settingsPath;
+            ieft.shapeColl = null;//recreated in publish.
+            if (this.shapes != null)
+                ieft.shapes = this.shapes.clone(true, false);
+            ieft.showShapeOnHover = this.showShapeOnHover;
+            ieft.showTooltipsOnHover = this.showTooltipsOnHover;
+            ieft.surveyPath = this.surveyPath;
+            ieft.tempFolderPath = null;//wont be needed for other im map in single settings file
+            ieft.transPixelPathAbsLocal = null;//recreated with shapes.setDivListStr
+            if (this.variablesHashTable != null)
+                ieft.variablesHashTable = (Hashtable)this.variablesHashTable.Clone();
+            ieft.legendDecimalPlaces = legendDecimalPlaces;
+            return ieft;
+        }
+
+
+
+        /// <summary>
+        /// Writes out the original ims background image to the file system as png.
+        /// This writes out the final temp image cropping for active shapes to the file system as png.
+        /// OffsetX and OffsetY changed for legends.
+        /// The custom script to do HTML for the image preview, webi export and esa export are
+        /// nearly the same - this method replaces those.
+        /// </summary>
+        /// <param name="absImagePath">Path of export image and shape images in export directory - images to be written as png files.
+        /// If null then path is not modified.</param>
+        /// <param name="relImagePath">
+        /// Relative path of image.  Can be appended with documet.location.href to form the path' 
+        /// to the image for the img 'src' attribute. 
+        /// </param>
+        /// <param name="useLocalAbsPaths">
+        /// The location of all images in the preview html document: absolute path if true, 
+        /// relative path if false. Can be useful for
+        /// previewing the file in a browser without changing path structure.</param>
+        /// <param name="accessName">The filename of the esa for esa HTML exports.</param>
+        public void preparePublish(fileUtils fUtils, Boolean useLocalAbsPaths, string absImagePath,
+            string relImagePath, string accessName,
+            ref StringCollection pubImages)
+        {//image can be cropped in 3 ways: Absolute file path, relative file path and base64 data url image.
+            accessName = convertToAscii(accessName);
+            if (this.bmpOriginal != null)
+            {//there is a background image to export - unlike case for Web:Html/REMOTE which allows multiple image maps/canvases...on one webpage
+                if (relImagePath != null) relImagePath = relImagePath.Replace("\\", "/");
+                if (absImagePath != null && absImagePath.Length > 0 && absImagePath.Substring(absImagePath.Length - 1, 1) != "\\")
+                    absImagePath = absImagePath + "\\";
+                if (relImagePath != null && relImagePath.Length > 0 && relImagePath.Substring(relImagePath.Length - 1, 1) != "/")
+                    relImagePath = relImagePath + "/";
+                this.imageSubPath = relImagePath;//if relative then original image will be copied to subdir of output file
+                this.transPixelPathAbsLocal = global.appSett.transparent_gif_name;
+                this.transPixelPathAbsUrlLocal = fUtils.getDirOnly(global.appSett.appPath, true, true) + transPixelPathAbsLocal;
+                this.transPixelPathAbsLocal = fUtils.getDirOnly(global.appSett.appPath, false, true) + transPixelPathAbsLocal;
+                //assemble the div list for the checkboxes
+                shapes.setDivListStr(getCurrVarName());
+                #region ======= If Cropping - Up to three cropWebIShapes are available for each variable ==========
+                if (absImagePath != null)
+                {//calcPreviewImage needed for crop...rather use cannotCropData flag in the future.
+                    if (this.isModified || m_bmpForPreview == null)
+                    {
+                        shapes.crop(this.GetImageForShapes(), false);
+                        shapes.save();
+                    }
+                    //get the cropped png/base64 images - it also creates PNGS for primary cropping or converts url references to base64 data urls.
+                    string shapeAccessName = null;
+                    if (accessName != null)
+                        shapeAccessName = accessName;
+                    StringCollection shapeImages = shapes.saveImages(absImagePath, currVariable, shapeAccessName);
+                    foreach (string str in shapeImages) { pubImages.Add(str); }
+                    this.deleteTmpFiles();
+                    #endregion ======= create the preview image ==========
+                    #region ======= create preview map =========
+                    string svf = null;
+                    if (publishedMapFilePath == null)
+                    {
+                        svf = GetMapImageFileName(false);
+                        if (!useLocalAbsPaths)
+                            svf = fUtils.getDirOnly(filePath, true, true) + svf;
+                        if (this.m_bmpForPreview != null)
+                            this.m_bmpForPreview.Save(absImagePath + svf);
+                        pubImages.Add(absImagePath + svf);
+                        File.Copy(transPixelPathAbsLocal, absImagePath + global.appSett.transparent_gif_name, true);
+                        pubImages.Add(absImagePath + global.appSett.transparent_gif_name);//is global gif
+                        this.publishedMapFilePath = svf;
+                    }
+                    #endregion ======= create preview map ========
+                }//if importDir is null - don't crop but iterate through all shapes
+                shapeColl = shapes.getSortedCopy(true);
+            }//currApp is not null
+        }
+
+        /// <summary>
+        /// Returns a string with the HTML area maps for a shapecollection.
+        /// </summary>
+        /// <param name="useLocalPaths"></param>
+        /// <param name="sUtils"></param>
+        /// <param name="varIndex">An index for this variable - when there are multiple variables in an HTML page:
+        /// used eg for image map names.</param>
+        /// <param name="addInputs">Should inputs be added as in Night Run modes.</param>
+        public string getVariableCodeArea(Boolean useLocalPaths, stringUtils sUtils, Int32 varIndex,
+            Boolean addInputs, Boolean isPreview, Boolean isMsf)
+        {//get html for image area maps - create the magic strings
+            string mapStr = null;
+            if (this.bmpOriginal != null && shapeColl != null)
+            {
+                string dq = (isMsf && !isPreview) ? "\\" : null;
+                string lfStr = (!isMsf) ? "\r\n" : null;
+                string imageIdStr = currVariable.pageNum.ToString() + "_" + varIndex.ToString();
+                if (sUtils == null)
+                    sUtils = new stringUtils();
+
+                mapStr = "<div style='width:" + this.mapWidth + "px; height:" + this.mapHeight + "px; overflow: hidden; text-align: left'>" + lfStr;
+                mapStr = mapStr + "<div style='width:" + this.mapWidth + "px; height:" + this.mapHeight + "px;'></div>" + lfStr;//
+                mapStr = mapStr + "\t<div id='trans_" + getCurrVarName() + "' usemap='#map_main" + varIndex.ToString() + "' style='position:relative; width:" +
+                    this.mapWidth.ToString() + "px; height:" + this.mapHeight.ToString() + "px; z-index:1000; left: 0px; top: " +
+                    (-this.mapHeight).ToString() + "px'>" + lfStr;
+                string transImagePath = null;
+                if (!useLocalPaths)
+                    transImagePath = this.imageSubPath + global.appSett.transparent_gif_name;
+                else
+                    transImagePath = this.transPixelPathAbsUrlLocal;
+                if (isMsf && !isPreview)
+                    transImagePath = global.msfImagePlaceholder + transImagePath;
+                mapStr = mapStr + "<img name='trans' src='" + transImagePath + "' usemap='#map_main" + varIndex.ToString() + "' width='" + this.mapWidth.ToString() +
+                    "' height='" + this.mapHeight.ToString() + "' border='0' id='" + imageIdStr + "'>";
+                mapStr = mapStr + "</div>" + lfStr;
+                mapStr = mapStr + "<map name='map_main" + varIndex.ToString() + "'>" + lfStr;
+                //for new cursor hand in default ie7 browser an empty area is required before new valid area.
+                string areaStr = "<area shape='rect' coords='0,0,0,0'>" + lfStr;
+                //reverse z-order because in Web:Html only tooltips change to visible on rollover. Otherwise big circle in
+                //the background occludes smaller shape tooltips that should be on top.
+                //var code values always increment with file order from 1, with no ties
+                //file order is in sequential z-Orders, eg 1,2,3 - so just count backwards...
+                Int32 z = -shapeColl.Count;
+                for (Int32 j2 = 0; j2 < shapeColl.Count; j2++)
+                {
+                    IShape s = this.shapeColl[j2];
+                    string jsEvents = null;
+                    string codeValOrZOrder = "";
+                    string vName = s.varCode.codeValue != null ? s.varCode.codeValue : z.ToString();
+                    z++;
+                    //only publish ('active') shapes when in Web:Html question export mode, or when code value matches the
+                    //current variable scale. Other shapes (e.g. code values outside the single or multi bar scale) are 'inactive'.
+                    if (isPreview || (s.varCode.codeValue != null && s.varCode.isAssigned))
+                    {
+                        codeValOrZOrder = "'" + getCurrVarName() + "'," + vName; //codevalue2 is z-order if no codeValue /value used in where not needed at runtime
+                        if (currVariable.isSingleResponse)
+                            jsEvents = "imap_singleOnChange(" + codeValOrZOrder + ")";
+                        else
+                            jsEvents = "imap_multiOnChange(" + codeValOrZOrder + ")";
+
+                        areaStr = areaStr + "\t<area ";
+                        if (!s.isInactive)
+                        {
+                            areaStr = areaStr + "onmouseup=" + dq + "\"" + jsEvents + dq + "\" ";
+                            if (showShapeOnHover)
+                            {
+                                areaStr = areaStr + " onmouseover=" + dq + "\"imap_hoveron(" + codeValOrZOrder + ")" + dq + "\" ";
+                                areaStr = areaStr + " onmouseout=" + dq + "\"imap_hoveroff()" + dq + "\" ";
+                            }
+                        }
+                        //display tooltip text on rollover of shape
+                        if (s.varCode.codeLabel != null && showTooltipsOnHover)
+                        {
+                            string label = s.varCode.codeLabel.Replace("&&", "&");
+                            label = sUtils.encodeHtmlAvoidMsfTags(label);//we can pass param to call here
+                            areaStr = areaStr + "title=" + dq + "\"" + label + dq + "\" ";
+                        }
+                        if (s.divId != null && s.divId.Length > 0 && s.divId[0] == 'd')
+                        {
+                            areaStr = areaStr + "id=" + dq + "\"" + "a";
+                            areaStr += s.divId.Substring(1);
+                            areaStr = areaStr + dq + "\" ";
+                        }
+                        
+                        areaStr = areaStr + "shape='" + s.getHtmlShapeStr + "' coords='" + s.getHtmlCoordsStr(true) + "'>" + lfStr;
+                    }
+                }//shape for method
+                mapStr = mapStr + areaStr;//may be blank or contain one line if all shapes are hidden
+                //allow the user to move up shapes, so we have to deal with null appended values itereated up to insert unknown code value.
+                string inputType = (currVariable.isSingleResponse) ? "radio" : "checkbox";
+                string inputTags = null;
+                StringCollection checkboxRecords = new StringCollection();//done to prevent multiple checkboxes for same code
+                //value in the export html (will probably only occur in labels for border or other areas that are not assigned to a value??
+                z = 0;
+                //reverse the z-order  see above in areas. so bottom shape (biggest circle) is last in hmtl
+                for (Int32 j2 = shapeColl.Count - 1; j2 > -1; j2--)
+                {//gradient fill doesnt use inactives currently so this code can be used for the analysis too.
+                    IShape s = this.shapeColl[j2];
+                    if (s.varCode != null && s.varCode.getCodeValue() > 0)
+                    {
+                        z--;
+                        string jsEvent = null;
+                        string codeValOrZOrder = s.varCode.codeValue != null ? s.varCode.codeValue : z.ToString();
+                        if (currVariable.isSingleResponse)
+                            jsEvent = "imap_singleOnChange('" + getCurrVarName() + "'," + codeValOrZOrder + ")";
+                        else
+                        {
+                            jsEvent = "imap_multiOnChange('" + getCurrVarName() + "'," + codeValOrZOrder + ")";
+                        }
+                        if (addInputs && s.varCode.codeValue != null && checkboxRecords.IndexOf(s.varCode.codeValue) < 0)
+                        {//for the radio button one has to index the code value for Qdesign, for checkboxes this displays all turnons
+                            inputTags = inputTags + "<input type=" + dq + "\"" + inputType + dq + "\" name=" + dq + "\"" + currVariable.vName +
+                                dq + "\" value=" + dq + "\"" + s.varCode.codeValue + dq + "\"";
+                            inputTags = inputTags + " style=" + dq + "\"display:none" + dq + "\" id=" + dq + 
+                            "\"" + currVariable.vName + "_" + s.varCode.codeValue + 
+                                dq + "\">";
+                            checkboxRecords.Add(s.varCode.codeValue);
+                        }
+                        if (s.varCode.codeValue != null || isPreview)
+                        {
+                            mapStr = mapStr + "\t<div id='" + s.divId + "' onclick=" + dq + "\"" + jsEvent + dq + "\" ";
+                            Int32 height1 = s.containingRectangle.Height;
+                            if (s.bitmap != null)
+                                height1 = s.bitmap.Height;
+                            mapStr = mapStr + "style=" + dq + "\"width:" + s.containingRectangle.Width.ToString() + "px; height: " + height1.ToString()
+                                + "px; position: relative;";
+                            //both the bmp and jpeg export need transparent background images anyhow for crud in sbar colour transition (ugly whiteness).
+                            mapStr = mapStr + dq + "\">" + lfStr;
+                            //In qdesign and WR the img src is never used.
+                            mapStr = mapStr + "\t\t</div>" + lfStr;
+                        }
+                    }
+                }//for s (shape) collection
+                mapStr = mapStr + "</map>" + lfStr;
+                if (addInputs)
+                    mapStr += inputTags;
+                mapStr = mapStr + "</div>";//corresponds to 'the mapstr div'
+            }
+            return mapStr;
+        }
+
+        /// <summary>
+        /// Called when an image map is displayed or exported to HTML
+        /// </summary>
+        /// <param name="useLocalPaths"></param>
+        public string getPreviewHtml(Boolean useLocalPaths, Boolean resultsMode, string accessName)
+        {
+            fileUtils fUtils = new fileUtils();
+            stringUtils sUtils = new stringUtils();
+            string outputHtml = htmlExportComment + "<html><head></head>\r\n";
+            StringCollection pubImages = new StringCollection();
+            preparePublish(fUtils, useLocalPaths, null, null, null, ref pubImages);
+            outputHtml += "<body leftmargin='0' topmargin='0' ";
+            if (global.appSett.debug_mode==false)
+                outputHtml += "oncontextmenu='return false'";
+            outputHtml += ">\r\n";
+            outputHtml += this.getVariableCodeArea(useLocalPaths, sUtils, 0,false,true,true);
+            outputHtml += "<script language='javascript'>\r\n";
+            outputHtml += "var pageNumber = 1;\r\n";//dummy page nav system for Web:Html, required for init_ImageMaps.
+            outputHtml += this.getGeneralJS(resultsMode, true,false);
+            outputHtml += "function initImapAreas()\r\n";//must call before init_ImageMaps (which runs on page onload ()
+            outputHtml += "{\r\n";
+            outputHtml += this.getVariableJavaScript(fUtils, useLocalPaths, accessName, true,false); //pageiindex = 0
+            outputHtml += "}\r\n";
+            outputHtml += "</script>\r\n";
+            outputHtml += "</body></html>\r\n";
+            return outputHtml;
+        }
+
+        #region Methods that serve getVariableJavaScript, HTML export and cropping.
+        /// <summary>
+        /// For getVariableJavaScript and getVariableCodeArea mouse event strings.
+        /// </summary>
+        /// <param name="s">The shape in question</param>
+        /// <param name="getArgs">
+        /// Should the arguments require removebraces and call args e.g. '1', 2, 
+        /// or inside removebraces 1, 2 - used for distingushing id and click event.
+        /// </param>
+        private string getDivId(IShape s, Int32 i, Boolean getArgs)
+        {//may get shapes from list other than a viewable variable
+            string build = null;
+            string vn = "test";//only need this text for JavaScript compliance
+            if (this.currVariable.vName != null)
+                vn = this.currVariable.vName;
+            string divIdStr = i.ToString() + "x";
+            if (s.varCode.codeValue != null)
+                divIdStr = s.varCode.codeValue;//resolves z-order code conflicts
+            if (s.divListStr != null && (getArgs != false))
+                build = s.divListStr; //write it straight-take it that style='...' is not null.
+            else if (s.divId != null)
+                build = "'" + s.divId + "'";
+            else
+                build = "'d_" + vn + "_" + divIdStr + "'";
+            return build;
+        }
+        /// <summary>
+        /// Wrapper that includes default variable name if none exists.
+        /// </summary>
+        public string getCurrVarName()
+        {
+            if (this.currVariable.vName != null)
+                return this.currVariable.vName;
+            return global.defaultVname;
+        }
+        /// <summary>
+        /// Wrapper that includes default variable name if none exists.
+        /// Get the variable name for the shape / imap and which is used in 
+        /// generating function calls to image map change methods.
+        /// This forces inputs to be a checkbox, unless doing special case.
+        /// </summary>
+        /// <param name="useCompoundLabel">
+        /// Only put compound labels if there are multiple responses into one shape,
+        /// otherwise you don't know which variable input you should refer to.
+        /// </param>
+        private string getCurrVarName(IShape shap, Boolean useCompoundLabel)
+        {
+            if (this.currVariable.vName != null)
+            {
+                if (useCompoundLabel && shap.divId != null)
+                    return shap.divId;
+                else
+                return this.currVariable.vName;
+            }
+            return "test";
+        }
+        /// <summary>
+        /// Wrapper that returns the code value or code value as z-order - use zOrder because
+        /// Web:Html imap_mouseover etc does not take argument into account.
+        /// </summary>
+        private string getCurrVarCodeValue(IShape shap, Int32 i)
+        {
+            if (this.currVariable.vName != null)
+            {
+                if (shap.varCode.codeValue != null)
+                    return shap.varCode.codeValue;
+            }
+            return i.ToString();
+        }
+
+        #endregion Methods that serve getVariableJavaScript, HTML export and cropping.
+        /// <summary>
+        /// Single-response scale using image map, and the scale is marked as inclusive.
+        /// eg 4 bar scale: circles represent 101 - 102, 102 - 103 and 103 - 104.
+        /// </summary>
+        internal bool GetInclusiveSingleBarScale()
+        {
+            return this.isInclusiveSingleBarScale && currVariable.isSingleResponse;
+        }
+    }//imageMap
+}
