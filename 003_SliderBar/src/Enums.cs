@@ -3,18 +3,6 @@ using System.Runtime.InteropServices;
 namespace SliderBar
 {
     [ComVisible(true)]
-    public enum SnVarResponse : int
-    {
-        N_VR_SINGLE = 1,
-        N_VR_MULTI = 2,
-        N_VR_QUANTITY = 3,
-        N_VR_LITERAL = 4,
-        N_VR_NONE = 5,
-        N_VR_DATE = 6,
-        N_VR_TIME = 7,
-    }
-
-    [ComVisible(true)]
     public enum eEditStatus : int
     {
         esOk = 0,

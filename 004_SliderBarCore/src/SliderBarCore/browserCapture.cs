@@ -150,7 +150,7 @@ namespace SliderBarCore
                                     ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 
             int bitmapStride = bitmapData.Stride;
-            System.Drawing.IntPtr bitmapScan0 = bitmapData.Scan0;
+            System.IntPtr bitmapScan0 = bitmapData.Scan0;
             int numRows = 0;
 
 

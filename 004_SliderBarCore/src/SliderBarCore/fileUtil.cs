@@ -295,6 +295,10 @@ namespace SliderBarCore {
 		///<param name="filePath"> Directory or file path. </param>
 		///<param name="URLformat"> file:///C:/folder1 </param>
 		///<returns> C:\ </returns>
+		public string getDirOnly(string filePath) {
+			return getDirOnly(filePath, false, false);
+		}
+
 		public string getDirOnly(string filePath, bool URLformat, bool endWithSlash) {
 			string dirName = null;
 			// Any "/" is treated as URL format, and the input is returned unchanged apart from

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.Globalization;
 
-using sliderBarCode;
+
 
 
 namespace SliderBarCore

@@ -471,7 +471,7 @@ namespace SliderBarCore
 			{
 			  sliderItem sItem = global.prevFile.activeQuestion.slider;
 			  string dir = sItem.codeDirection;
-			  string dirReverse = sItem.codeDirectionReverse;
+			  bool dirReverse = sItem.codeDirectionReverse;
 			  string btn = sItem.defaultButtonPos;
 			  if( sItem.isVertical() )
 			  {

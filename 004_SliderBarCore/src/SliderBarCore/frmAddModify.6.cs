@@ -12,7 +12,6 @@ namespace SliderBarCore{
 	{
 		#region events
 
-		private delegate void msgboxDelayDelegate(string msg, MessageBoxIcon icon);
 
 		#endregion
 

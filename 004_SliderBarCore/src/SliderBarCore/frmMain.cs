@@ -1277,15 +1277,6 @@ namespace SliderBarCore
 			}
 		}
 
-		private void test()
-		{
-			surveyLine line233 = (surveyLine)@global.survFile.lines[88];
-
-			if( line233.hybridSubject == line233.lastLine )
-			{
-			}
-		}
-
 		private void cmdProcess_Click(object sender, System.EventArgs e)
 		{
 			try

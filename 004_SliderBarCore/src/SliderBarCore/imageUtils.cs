@@ -35,7 +35,7 @@ namespace SliderBarCore
                                     ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 
                 int bitmapStride = bitmapData.Stride;
-                System.Drawing.IntPtr bitmapScan0 = bitmapData.Scan0;
+                System.IntPtr bitmapScan0 = bitmapData.Scan0;
                 byte set_R = toColour.R;
                 byte set_G = toColour.G;
                 byte set_B = toColour.B;

@@ -21,7 +21,7 @@ namespace SliderBarCore
             jsLine addedLine = new jsLine();
             for( int idx=0; idx < this.strCollLines.Count; idx++) {
                 addedLine = new jsLine( addedLine, ( string)strCollLines[idx]);
-                this.add( (surveyLine)addedLine);
+                this.add( addedLine);
             }
         }
     }

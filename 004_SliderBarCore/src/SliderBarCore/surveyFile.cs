@@ -142,6 +142,16 @@ namespace SliderBarCore
                 , true, false);
         }
 
+        internal void addNewLine(string lstr, bool isAdded)
+        {
+            addNewLine(lstr, isAdded, false);
+        }
+
+        internal void addNewLine(surveyLine line, bool isAdded)
+        {
+            addNewLine(line, isAdded, false);
+        }
+
         internal virtual void addNewLine(string lstr,bool isAdded,bool isModified)
         {
             surveyLine line = new surveyLine();

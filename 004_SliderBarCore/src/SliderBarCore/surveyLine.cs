@@ -509,6 +509,11 @@ namespace SliderBarCore
                 return false;
             }
 
+            internal string getHtml(bool unEscape)
+            {
+                return getHtml(unEscape, null);
+            }
+
             internal virtual string getHtml(bool unEscape, string scopeStr)
             {
 

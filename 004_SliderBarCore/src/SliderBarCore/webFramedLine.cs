@@ -306,7 +306,7 @@ namespace SliderBarCore{
 
 			// The file type is only decided once. After the first match, later lines leave it
 			// unchanged. The checks run in order, so the first matching pattern wins.
-			if(fType==webSurveyFile.fileType_enum.NotSet)
+			if(fType==webSurveyFile.fileType_enum.none)
 			{
 				if(sUtils.instrAll(lstr, "function", "checkload"))
 				{
