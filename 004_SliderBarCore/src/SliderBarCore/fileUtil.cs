@@ -72,8 +72,8 @@ namespace SliderBarCore {
 		///</summary>
 		public string convertUrlToLocalPath(string urlPath) {
 			if (urlPath != null) {
-				urlPath = urlPath.Replace("file:///", null);
-				urlPath = urlPath.Replace("/", "\\");
+				urlPath = urlPath.Replace("file:///", Path.DirectorySeparatorChar == '/' ? "/" : null);
+				urlPath = urlPath.Replace('/', Path.DirectorySeparatorChar);
 			}
 			return urlPath;
 		}
@@ -301,9 +301,9 @@ namespace SliderBarCore {
 
 		public string getDirOnly(string filePath, bool URLformat, bool endWithSlash) {
 			string dirName = null;
-			// Any "/" is treated as URL format, and the input is returned unchanged apart from
+			// Any "/" (on a system whose separator is "/": any "://") is treated as URL format, and the input is returned unchanged apart from
 			// slash and prefix handling, so a URL that still ends in a file name keeps it.
-			if (filePath != null && filePath.Trim() != "" && filePath.Trim().Length > 0 && filePath.IndexOf("/") < 0) { 	//if input isn't URL format => we can treat it as file path.
+			if (filePath != null && filePath.Trim() != "" && filePath.Trim().Length > 0 && filePath.IndexOf(Path.DirectorySeparatorChar == '/' ? "://" : "/") < 0) { 	//if input isn't URL format => we can treat it as file path.
 				FileInfo fileInfo = new FileInfo(filePath);
 				dirName = fileInfo.DirectoryName;
 			
@@ -323,11 +323,11 @@ namespace SliderBarCore {
 				if (URLformat) {
 					dirName = dirName.Replace("\\", "/");
 					if (dirName.IndexOf("://") < 0)
-						dirName = "file:///" + dirName;
+						dirName = "file:///" + dirName.TrimStart('/');
 				}
 				else {
-					dirName = dirName.Replace("file:///", null);
-					dirName = dirName.Replace("/", "\\");
+					dirName = dirName.Replace("file:///", Path.DirectorySeparatorChar == '/' ? "/" : null);
+					dirName = dirName.Replace('/', Path.DirectorySeparatorChar);
 				}
 			}
 
@@ -392,9 +392,10 @@ namespace SliderBarCore {
 		/// <param name="path">Acceptable relative paths:  "\folder1", "\" </param>
 		public bool isValidPath(string path) {
 			if (path != null) {
-				// Accepts a drive letter ("C:") or a leading backslash, followed by either a
+				// Accepts a drive letter ("C:") or a leading backslash (or this system's separator), followed by either a
 				// single backslash or one or more "\name" segments. Forward slashes, so URL forms,
 				// never match, which makes checkDirExists return false for them.
+				path = path.Replace(Path.DirectorySeparatorChar, '\\');
 				System.Text.RegularExpressions.Regex regex=  new System.Text.RegularExpressions.Regex("^(([a-zA-Z]\\:)|(\\\\))(\\\\{1}|((\\\\{1})[^\\\\]([^/:*?<>\"|]*))+)$");
 				return regex.IsMatch(path);
 			}
@@ -580,12 +581,12 @@ namespace SliderBarCore {
 
 			string tempStrInvalidChars = new string(invalidChars);
 			// As a workaround, I am trying to put all invalid chars (either/both path and file name invalid) in one collection:
-			string FileNameOnlyInvalidChars = "/*?\"<>|";
+			string FileNameOnlyInvalidChars = (Path.DirectorySeparatorChar == '/') ? "*?\"<>|" : "/*?\"<>|";
 			tempStrInvalidChars += FileNameOnlyInvalidChars;
 			invalidChars = tempStrInvalidChars.ToCharArray();
 			// The message string lists every disallowed character separated by spaces, not just
-			// the ones actually found. Because "/" is in the set, URL-style paths always fail
-			// here, and checkFileExists then returns false for them.
+			// the ones actually found. Where "/" is not the path separator it is in the set, so
+			// URL-style paths fail here, and checkFileExists then returns false for them.
 			if (filePath.IndexOfAny(invalidChars) >= 0) {
 				for (int i = 0 ; i < invalidChars.Length; i++) {
 					illegalCharsStrForMessage = illegalCharsStrForMessage + invalidChars[i];

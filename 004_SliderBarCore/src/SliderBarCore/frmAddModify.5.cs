@@ -57,7 +57,7 @@ namespace SliderBarCore
                 // read from the file, and those are written back to the spin boxes further down.
                 if (slid.styleStr != null)
                 {
-                    Bitmap barBitmap = new Bitmap(slid.barImagePath);
+                    Bitmap barBitmap = new Bitmap(slid.barImagePath.Replace('\\', System.IO.Path.DirectorySeparatorChar));
 
                     picBox1.Image = (Image)barBitmap;
 

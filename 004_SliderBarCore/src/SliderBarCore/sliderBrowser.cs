@@ -273,7 +273,7 @@ namespace SliderBarCore
                 // message, so that folder gets no tile.
                 try
                 {
-                    Bitmap bmp = (Bitmap)Bitmap.FromFile(image);
+                    Bitmap bmp = (Bitmap)Bitmap.FromFile(image.Replace('\\', System.IO.Path.DirectorySeparatorChar));
 
                     // Store the subfolder name on the bitmap tag
                     bmp.Tag = f.getDirOnly2(image, false, true);

@@ -297,7 +297,7 @@ namespace SliderBarCore
 				{
 					m_tickImageFilePath = value;
 					// Image.FromFile keeps the file locked for as long as the bitmap is alive.
-					tickImage = (Bitmap)System.Drawing.Image.FromFile(tickImageFilePath);
+					tickImage = (Bitmap)System.Drawing.Image.FromFile(tickImageFilePath.Replace('\\', System.IO.Path.DirectorySeparatorChar));
 					tickSize = tickImage.Size;
 				}
 				else
@@ -654,7 +654,7 @@ namespace SliderBarCore
 			fileUtil futils = new fileUtil();
 			if (futils.checkFileExists(path))
 			{
-				this.barImage = (Bitmap)System.Drawing.Image.FromFile(path);
+				this.barImage = (Bitmap)System.Drawing.Image.FromFile(path.Replace('\\', System.IO.Path.DirectorySeparatorChar));
 				// The first bar image loaded doubles as the preview picture until a real preview
 				// is rendered.
 				if (this.previewBitmap == null)
@@ -698,7 +698,7 @@ namespace SliderBarCore
 			{
 				// When the file does not exist, buttonImage keeps its previous bitmap and its size
 				// is measured again, while buttonImagePath already holds the new path.
-				this.buttonImage = (Bitmap)System.Drawing.Image.FromFile(path);
+				this.buttonImage = (Bitmap)System.Drawing.Image.FromFile(path.Replace('\\', System.IO.Path.DirectorySeparatorChar));
 			}
 			if (this.buttonImage != null)
 			{
