@@ -1,5 +1,7 @@
 using System;
 
+namespace ZalleLia
+{
 internal class appSettings
 {
     public appSettings()
@@ -97,4 +99,5 @@ internal class appSettings
 
     }
 
+}
 }

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 
 
-using SLIDER_CONTROL;
+using SliderBarCore;
 using System.IO;
 
 namespace ZalleLia

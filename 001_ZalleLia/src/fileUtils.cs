@@ -9,10 +9,11 @@ using System.Windows.Forms;
 using System.Security.Cryptography;
 
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 
 using ZalleLia;
 
+using SliderBarCore;
 namespace ZalleLia
 	{
 	public class fileUtils

@@ -1,3 +1,5 @@
+using SliderBarCore;
+
 namespace ZalleLia
 {
     partial class frmFill_Series

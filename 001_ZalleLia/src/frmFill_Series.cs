@@ -8,6 +8,7 @@ using System.Web;
 #pragma warning disable 0219        //for suppressing the level of warning on unused variables while testing
 #pragma warning disable 0168        //for suppressing the level of warning on unused variables while testing
 
+using SliderBarCore;
 namespace ZalleLia
 {
     public partial class frmFill_Series : Form

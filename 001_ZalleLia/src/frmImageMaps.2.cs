@@ -2,10 +2,9 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Imaging;
-using GenLib;
 using System.Web;
 using System.Collections.Generic;
-using slider_Control;
+using SliderBarCore;
 
 namespace ZalleLia
 {

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Drawing.Printing;
 using System.Drawing.Imaging;
-using slider_Control;
+using SliderBarCore;
 using System.Xml.Serialization;
 
 namespace ZalleLia

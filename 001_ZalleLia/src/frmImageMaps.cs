@@ -4,11 +4,64 @@ using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
+using SliderBarCore;
 
 namespace ZalleLia
 {
     public partial class frmImageMaps : System.Windows.Forms.Form
     {
+        private int zoomVal = 1;
+        private int lastZoomVal = 1;
+        private int prevCmbZoomIndex;
+        private int currShapeIndex = -1;
+        private int clickCount;
+        private int mainImageSizePercent = 100;
+        private int lastSizePercent = 100;
+        private int xHandOffset;
+        private int yHandOffset;
+        private int m_styleIndex = -1;
+        private static int s_redrawCount;
+        private float sizeFactor = 1;
+        private Point firstClickPoint;
+        private Point firstClickPointUnFactored;
+        private Point currPoint;
+        private IShape currShape;
+        private handleControl currHandle;
+        private shapeType_enum shapeMode = shapeType_enum.none;
+        private shapeType_enum lastShapMode = shapeType_enum.none;
+        private polygon polygon_temp;
+        private Rectangle rect_temp;
+        private Rectangle imgBounds;
+        private bool isLockShape, isCtrlOn, isShiftOn, isMultiSelectClick, isResizing, isMoving, isHandleSelected;
+        private bool dontUpdate, dontUpdateSize, needRedraw, lockFormatPainter, justClickedFormatPainter;
+        private bool justDoubleClicked, justMouseDowned, hasMouseDowned, blocking_x, blocking_y, m_IsUnsavedChanges;
+        private shapeCollection copiedShapes;
+        private shapeCollection movedShapes;
+        private shapeCollection overlaps;
+        private nonContigList formatPainterStyle;
+        private List<Point> points = new List<Point>();
+        private TabPage lastTab;
+        private string previewFolderPath;
+        private string filePath;
+        private string saveAsImageInitialPath;
+        private Button scrollObjTopLeft;
+        private Button scrollObjBottomRight;
+        private FileDialogExtender _extender;
+
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern int SendMessage(IntPtr hWnd, uint msg, int wParam, int lParam);
+
+        /// <summary>
+        /// The editor; isStandAlone is true when it runs as its own program.
+        /// </summary>
+        public frmImageMaps(bool isStandAlone)
+        {
+            _extender = new FileDialogExtender();
+            copiedShapes = new shapeCollection();
+            movedShapes = new shapeCollection();
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Releasing Ctrl ends the whole modifier state, clearing Shift and multi-select too.
         /// Releasing Shift clears only the Shift flag.
@@ -764,7 +817,7 @@ namespace ZalleLia
             imageMap.eDrawShapeFlags flags = 0;
             if (excludeCurrShape)
             {
-                flags = imageMap.eDrawShapeFlags.excludeCurrShape;
+                flags = imageMap.eDrawShapeFlags.excludeSelected;
             }
             @global.imap.redrawExistingShapes(grap, flags, forceUsePen, false);
 

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Web;
-using slider_Control;
+using SliderBarCore;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Drawing;

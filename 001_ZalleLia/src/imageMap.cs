@@ -9,9 +9,9 @@ using System.Globalization;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
-using SnapUtils;
 using System.Collections.ObjectModel;
 
+using SliderBarCore;
 namespace ZalleLia
 {
     /// <summary>

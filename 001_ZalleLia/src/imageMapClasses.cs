@@ -1,10 +1,8 @@
-using LantarenDlg;
-using BraviVoUtils;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using slider_Control;
+using SliderBarCore;
 
 namespace ZalleLia {
 	[Serializable]

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using ZalleLia;
 
 
+using SliderBarCore;
 namespace ZalleLia
 {
   /// <summary>

@@ -5,6 +5,7 @@ using System.Drawing.Drawing2D;
 using System.Text.RegularExpressions;
 using System.Globalization;
 
+using SliderBarCore;
 namespace ZalleLia {
     [Serializable()]
     public class legendClass {

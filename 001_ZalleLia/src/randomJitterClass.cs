@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 
+using SliderBarCore;
 namespace ZalleLia {
 	[Serializable]
 	public class randomJitterClass : ITransform {

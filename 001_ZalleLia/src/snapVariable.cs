@@ -1,3 +1,5 @@
+using SliderBarCore;
+
 namespace ZalleLia {
 	using System;
 	using System.Collections.Generic;

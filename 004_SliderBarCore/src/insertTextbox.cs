@@ -119,6 +119,29 @@ public class insertTextbox : System.Windows.Forms.UserControl {
         this.textBox1.Margin = new System.Windows.Forms.Padding(0);
         popupMenuLabels = new StringCollection();
         popupMenuInsertedStrings = new StringCollection();
+
+        // Changes of the inner textbox are raised as this control's TextChanged.
+        this.textBox1.TextChanged += new System.EventHandler(this.textBox1_TextChanged);
+    }
+
+    public insertTextbox(bool showButton, bool enabled) : this() {
+        this.ShowButton = showButton;
+        this.Enabled = enabled;
+    }
+
+    //Shows or hides the insert button; a hidden button leaves the whole width to the textbox.
+    public bool ShowButton {
+        get {
+            return this.btnInsert.Visible;
+        }
+        set {
+            this.btnInsert.Visible = value;
+            this.tableLayoutPanel1.ColumnStyles[1].Width = value ? 20F : 0F;
+        }
+    }
+
+    private void textBox1_TextChanged(object sender, EventArgs e) {
+        this.OnTextChanged(e);
     }
 
     //Method to handle painting the little triangle on the button's face.

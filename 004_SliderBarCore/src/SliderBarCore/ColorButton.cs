@@ -22,6 +22,62 @@ namespace SliderBarCore
 			Paint += new PaintEventHandler(ButtonPaint);
 		}
 
+		/// <summary>
+		/// When set, a click lets the user pick the colour (or "Automatic" where allowAuto), sets
+		/// CenterColor and isAuto, then calls this handler with the button as sender.
+		/// </summary>
+		public EventHandler CustomChangeEvent;
+		public bool allowAuto = false;
+		public bool isAuto = false;
+
+		public ColorButton(EventHandler customChangeEvent) : this()
+		{
+			this.CustomChangeEvent = customChangeEvent;
+		}
+
+		protected override void OnClick(EventArgs e)
+		{
+			base.OnClick(e);
+			if (CustomChangeEvent == null)
+				return;
+			if (allowAuto)
+			{
+				ContextMenuStrip menu = new ContextMenuStrip();
+				menu.Items.Add("Automatic", null, new EventHandler(menuAuto_Click));
+				menu.Items.Add("Choose colour...", null, new EventHandler(menuChoose_Click));
+				menu.Show(this, 0, this.Height);
+			}
+			else
+			{
+				pickColour();
+			}
+		}
+
+		private void menuAuto_Click(object sender, EventArgs e)
+		{
+			isAuto = true;
+			CustomChangeEvent(this, EventArgs.Empty);
+		}
+
+		private void menuChoose_Click(object sender, EventArgs e)
+		{
+			pickColour();
+		}
+
+		private void pickColour()
+		{
+			ColorDialog dlg = new ColorDialog();
+			dlg.Color = centerColor;
+			dlg.CustomColors = global.customColours;
+			if (dlg.ShowDialog() == DialogResult.OK)
+			{
+				global.customColours = dlg.CustomColors;
+				CenterColor = dlg.Color;
+				isAuto = false;
+				CustomChangeEvent(this, EventArgs.Empty);
+			}
+		}
+
 		public Color CenterColor
 		{
 			get { return centerColor; }

@@ -1811,6 +1811,97 @@ namespace SliderBarCore
 			return HttpUtility.HtmlEncode(stringToEncode);
 		}
 
+		/// <summary>
+		/// Encodes as encodeHtml, but keeps the msf image placeholder (global.msfImagePlaceholder) as it is.
+		/// </summary>
+		internal string encodeHtmlAvoidMsfTags(string stringToEncode)
+		{
+			if (stringToEncode == null)
+				return null;
+			string[] parts = stringToEncode.Split(new string[] { global.msfImagePlaceholder }, StringSplitOptions.None);
+			for (int i = 0; i < parts.Length; i++)
+			{
+				parts[i] = encodeHtml(parts[i]);
+			}
+			return string.Join(global.msfImagePlaceholder, parts);
+		}
+
+		/// <summary>
+		/// The value of name= in an html tag: a quoted value runs to its closing quote, spaces included
+		/// (coords="1, 2, 3"); an unquoted one as in getTagPropertyValue.
+		/// </summary>
+		internal string getTagPropertyValue2(string htmlTag, string nameStr)
+		{
+			if (htmlTag == null)
+				return null;
+			int pos = htmlTag.IndexOf(nameStr + "=", StringComparison.OrdinalIgnoreCase);
+			if (pos < 0)
+				return null;
+			pos += nameStr.Length + 1;
+			if (pos < htmlTag.Length && (htmlTag[pos] == '"' || htmlTag[pos] == '\''))
+			{
+				int end = htmlTag.IndexOf(htmlTag[pos], pos + 1);
+				return end < 0 ? htmlTag.Substring(pos + 1) : htmlTag.Substring(pos + 1, end - pos - 1);
+			}
+			return getTagPropertyValue(htmlTag, nameStr);
+		}
+
+		/// <summary>
+		/// The fields of one csv line; commas inside double quotes do not split. With removeQuotes
+		/// the quotes round a field go and doubled quotes inside it become one.
+		/// </summary>
+		internal StringCollection getCsvFields(string line, bool removeQuotes)
+		{
+			StringCollection fields = new StringCollection();
+			if (line == null)
+				return fields;
+			System.Text.StringBuilder field = new System.Text.StringBuilder();
+			bool inQuotes = false;
+			for (int i = 0; i < line.Length; i++)
+			{
+				char c = line[i];
+				if (c == '"')
+				{
+					if (inQuotes && i + 1 < line.Length && line[i + 1] == '"')
+					{
+						field.Append(removeQuotes ? "\"" : "\"\"");
+						i++;
+						continue;
+					}
+					inQuotes = !inQuotes;
+					if (!removeQuotes)
+						field.Append(c);
+				}
+				else if (c == ',' && !inQuotes)
+				{
+					fields.Add(field.ToString());
+					field.Length = 0;
+				}
+				else
+				{
+					field.Append(c);
+				}
+			}
+			fields.Add(field.ToString());
+			return fields;
+		}
+
+		/// <summary>
+		/// The string without any white space.
+		/// </summary>
+		internal string removeWhiteSpace(string str)
+		{
+			if (str == null)
+				return null;
+			System.Text.StringBuilder sb = new System.Text.StringBuilder();
+			foreach (char c in str)
+			{
+				if (!char.IsWhiteSpace(c))
+					sb.Append(c);
+			}
+			return sb.ToString();
+		}
+
 		internal string escapeHTML2(string htmlStr)
 		{
 			if (htmlStr != null && htmlStr != string.Empty)
