@@ -421,7 +421,8 @@ namespace ZalleLia
 			if(path != null)
 				{
 				// Accepts only a drive-letter or backslash-rooted path, e.g. "C:\maps" or
-				// "\\server\share"; relative paths and paths with forward slashes fail.
+				// "\\server\share" (this system's separator counts as a backslash); relative paths fail.
+				path = path.Replace(Path.DirectorySeparatorChar, '\\');
 				Regex r = new Regex(@"^(([a-zA-Z]\:)|(\\))(\\{1}|((\\{1})[^\\]([^/:*?<>""|]*))+)$");
 				if(r.IsMatch(path))
 					{
@@ -454,8 +455,9 @@ namespace ZalleLia
 			char[] a = Path.GetInvalidPathChars();
 			string b = new string(a);
 			// Adds wildcard and URL characters to the platform list so that names such as "a*.htm"
-			// or "maps/a.htm" are refused here, before FileInfo sees them.
-			string c = "/*?\"<>|";
+			// or "maps/a.htm" are refused here, before FileInfo sees them ("/" only where it is not
+			// the path separator).
+			string c = (Path.DirectorySeparatorChar == '/') ? "*?\"<>|" : "/*?\"<>|";
 
 			b = b+c;
 			a = b.ToCharArray();
