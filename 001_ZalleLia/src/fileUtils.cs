@@ -420,10 +420,10 @@ namespace ZalleLia
 			{
 			if(path != null)
 				{
-				// Accepts only a drive-letter or backslash-rooted path, e.g. "C:\maps" or
+				// Accepts a drive-letter or backslash-rooted path, e.g. "C:\maps", "\maps" or
 				// "\\server\share" (this system's separator counts as a backslash); relative paths fail.
 				path = path.Replace(Path.DirectorySeparatorChar, '\\');
-				Regex r = new Regex(@"^(([a-zA-Z]\:)|(\\))(\\{1}|((\\{1})[^\\]([^/:*?<>""|]*))+)$");
+				Regex r = new Regex(@"^(([a-zA-Z]\:)|(\\))?(\\{1}|((\\{1})[^\\]([^/:*?<>""|]*))+)$");
 				if(r.IsMatch(path))
 					{
 					return true;

@@ -118,7 +118,7 @@ namespace SliderBar
                 formatter.Serialize(stream, ver);
                 formatter.Serialize(stream, slider);
                 stream.Close();
-                return stream.GetBuffer();
+                return stream.ToArray();
             }
             return null;
         }
@@ -526,10 +526,10 @@ namespace SliderBar
             switch (rType)
             {
                 case SnVarResponse.N_VR_SINGLE:
-                    svar.inputType = snapVariable.inputType_enum.ttt_qu_single;
+                    svar.inputType = snapVariable.inputType_enum.select;
                     break;
                 case SnVarResponse.N_VR_QUANTITY:
-                    svar.inputType = snapVariable.inputType_enum.ttt_qu_quantity;
+                    svar.inputType = snapVariable.inputType_enum.text;
                     svar.inputTagHtml = "<input type='text' name='" + svar.vName + "' id='" + svar.vName + "_1' size='5'>";
                     break;
             }
@@ -833,7 +833,7 @@ namespace SliderBar
             {
                 MemoryStream stream = new MemoryStream();
                 bmp.Save(stream, ImageFormat.Bmp);
-                return stream.GetBuffer();
+                return stream.ToArray();
             }
             return null;
         }

@@ -470,6 +470,9 @@ public class global
 
         string thePath = sDir + assName + sExt;
 
+        // SliderBarCore is built as an .exe, so hosted there is no .dll of that name beside it.
+        if (!File.Exists(thePath)) thePath = sDir + assName + ".exe";
+
         return Assembly.LoadFrom(thePath);
     }
 

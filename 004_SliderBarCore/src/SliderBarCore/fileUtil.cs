@@ -392,11 +392,12 @@ namespace SliderBarCore {
 		/// <param name="path">Acceptable relative paths:  "\folder1", "\" </param>
 		public bool isValidPath(string path) {
 			if (path != null) {
-				// Accepts a drive letter ("C:") or a leading backslash (or this system's separator), followed by either a
-				// single backslash or one or more "\name" segments. Forward slashes, so URL forms,
-				// never match, which makes checkDirExists return false for them.
+				// Accepts an optional drive letter ("C:") or leading backslash, followed by either a
+				// single backslash or one or more "\name" segments (this system's separator counts as a
+				// backslash). Other forward slashes, so URL forms, never match, which makes
+				// checkDirExists return false for them.
 				path = path.Replace(Path.DirectorySeparatorChar, '\\');
-				System.Text.RegularExpressions.Regex regex=  new System.Text.RegularExpressions.Regex("^(([a-zA-Z]\\:)|(\\\\))(\\\\{1}|((\\\\{1})[^\\\\]([^/:*?<>\"|]*))+)$");
+				System.Text.RegularExpressions.Regex regex=  new System.Text.RegularExpressions.Regex("^(([a-zA-Z]\\:)|(\\\\))?(\\\\{1}|((\\\\{1})[^\\\\]([^/:*?<>\"|]*))+)$");
 				return regex.IsMatch(path);
 			}
 			return false;
