@@ -92,8 +92,12 @@ public class global
 
     internal static actionType action = new actionType();
 
+    /// <summary>
+    /// With an argument the published-survey window opens (a survey path fills its file box);
+    /// without one the wizard opens.
+    /// </summary>
     [STAThread]
-    static void Main()
+    static void Main(string[] args)
     {
         global.init();
 
@@ -101,7 +105,10 @@ public class global
         {
             try
             {
-                System.Windows.Forms.Application.Run(new SliderBarCore.frmAddModify(true));
+                if (args.Length > 0)
+                    System.Windows.Forms.Application.Run(new SliderBarCore.frmMain(args[0]));
+                else
+                    System.Windows.Forms.Application.Run(new SliderBarCore.frmAddModify(true));
             }
             catch(Exception e1)
             {

@@ -687,7 +687,10 @@ namespace SliderBarCore {
 			// Encoding.Default matches getFileLines and readBinaryFile, so text round-trips with
 			// the system ANSI code page; the parameterless overload uses CreateText (UTF-8)
 			// instead.
-			StreamWriter w = new StreamWriter(filePath, false, Encoding.Default);
+			// Mono's Encoding.Default is UTF-8 with a byte order mark; the mark is left out so a
+			// file read in and written back keeps its bytes.
+			Encoding enc = Encoding.Default.GetPreamble().Length > 0 ? new UTF8Encoding(false) : Encoding.Default;
+			StreamWriter w = new StreamWriter(filePath, false, enc);
 			for (int i = 0; i < linesStrColl.Count; i++) { 
 				w.WriteLine(linesStrColl[i]);
 			}

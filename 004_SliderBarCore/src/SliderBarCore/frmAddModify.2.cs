@@ -761,7 +761,9 @@ namespace SliderBarCore
         private void initSliderBrowser()
         {
 
-            lstQus.Dispose();
+            // The question list stays when frmMain opened the wizard.
+            if (!_isFromMainForm)
+                lstQus.Dispose();
             gpLoadStyle.Controls.Clear();
 
             sBrowser = new sliderBrowser(this, global.appSett.stylesDirectory);

@@ -59,7 +59,9 @@ namespace SliderBarCore
 			try
 			{
 			   Visible = false;
-			   if( global.isStandAloneMode )
+			   if( global.isStandAloneMode && _isFromMainForm )
+			      initFromMainForm();
+			   else if( global.isStandAloneMode )
 			      initStandalone();
 			   else
 			   {
@@ -75,9 +77,15 @@ namespace SliderBarCore
 			   }
 			
 			   _updateObj = true;
-			    global.fromMainForm = false;
 			   _prevForm = new frmPreview( this );
 			    global.prevFile.fillLines( ref global.survFile );
+			    // Still set here, so the question loaded for editing or as the clone source
+			    // keeps its own slider (previewFile.setActiveQuestion).
+			    if( _isFromMainForm && global.action.isEditing() )
+				    loadModItems();
+			    else if( _isFromMainForm && global.action.isCloning() )
+				    loadCloneItems();
+			    global.fromMainForm = false;
 			
 			    this.Text = global.appSett.programName + " wizard";
 			    if( !global.isStandAloneMode && global.prevFile.getActiveSlider()!= null && 
@@ -113,7 +121,7 @@ namespace SliderBarCore
 			    
 			    this.Visible = true;
 			     openPreview();
-			    if( global.isStandAloneMode)
+			    if( global.isStandAloneMode && !_isFromMainForm )
 				    initStandalone2();
 			}
 			catch (Exception ex)
@@ -168,6 +176,22 @@ namespace SliderBarCore
 			_dontModChangesFlag = false;
 		}
 		
+		/// <summary>
+		/// Opened from frmMain: the survey's preview file and questions stay; the Question page
+		/// comes first and the template page gets the style browser.
+		/// </summary>
+		void initFromMainForm()
+		{
+			_dontModChangesFlag = true;
+			this.cmdCopyPointsToCodes.Visible = false;
+			tab1.SelectedTab = tpQuestion;
+			initSliderBrowser();
+			cmbPositionCodeLabels.SelectedIndex=0;
+			cmbCodeBoxAlign.SelectedIndex=1;
+			cmdBack.Enabled = false;
+			_dontModChangesFlag = false;
+		}
+
 		 void loadDefaultPoints()
 		{
 			global.slider.pointCodes.Add( new styleCode( "Very poor" ) );
@@ -720,7 +744,7 @@ namespace SliderBarCore
 			try
 			{
 				
-				if( global.isStandAloneMode==false) 
+				if( global.isStandAloneMode==false || _isFromMainForm ) 
 				   this.Close();
 				else
 				{
@@ -966,7 +990,7 @@ namespace SliderBarCore
 				{
 				 if( fUtils.checkFileExists(txtButton.Text) ) 
 				 {
-					System.Drawing.Bitmap bmp = new System.Drawing.Bitmap( txtButton.Text );
+					System.Drawing.Bitmap bmp = new System.Drawing.Bitmap( txtButton.Text.Replace( '\\', System.IO.Path.DirectorySeparatorChar ) );
 					picBox1.Image = bmp;
 					// The spin box maxima are raised to the image size first, because setting a
 					// Value above Maximum throws.

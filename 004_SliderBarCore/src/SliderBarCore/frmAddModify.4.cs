@@ -240,7 +240,11 @@ namespace SliderBarCore
                     }
                 if (!errCodesOnly && this.validateAllPages() == true)
                     {
-                    if (global.isStandAloneMode== true)
+                    if (_isFromMainForm)
+                        {
+                        this.setSelectedQuestionSliders();
+                        }
+                    else if (global.isStandAloneMode== true)
                         {
                         this.checkSaveSettings();
                         }
@@ -317,6 +321,55 @@ namespace SliderBarCore
                 
                 }// for
             }//removeDeselectedItems()
+
+        /// <summary>
+        /// Opened from frmMain: the questions selected on the Question page get a copy of the
+        /// wizard's slider (the range of each is its own, as snapVariable.loadDetails sets it), and
+        /// their names go back in global.selectedQNames for frmMain's list. When editing, the
+        /// questions that were deselected lose their slider.
+        /// </summary>
+        private void setSelectedQuestionSliders()
+            {
+            sliderItem active = global.prevFile.getActiveSlider();
+            global.selectedQNames.Clear();
+            for (int i = 0; i < lstQus.SelectedItems.Count; i++)
+                {
+                global.selectedQNames.Add(lstQus.SelectedItems[i].ToString());
+                }
+            if (global.action.isEditing())
+                {
+                removeDeselectedItems();
+                }
+            for (int i = 0; i < global.selectedQNames.Count && active != null; i++)
+                {
+                snapVariable qu = global.survFile.qList.getQuestion(global.selectedQNames[i]);
+                if (qu != null)
+                    {
+                    sliderItem s = active.clone();
+                    // A slider carried over to another question (snapVariable.iniSlider) keeps the
+                    // picture paths and sizes but not the pictures, so they are read again.
+                    if (s.barImage == null && s.barImagePath != null)
+                        {
+                        int w = s.barWidth, h = s.barHeight;
+                        s.setBarBitmapFromPath(s.barImagePath, false);
+                        s.barWidth = w;
+                        s.barHeight = h;
+                        }
+                    if (s.buttonImage == null && s.buttonImagePath != null)
+                        {
+                        int w = s.buttonWidth, h = s.buttonHeight;
+                        s.setButtonBitmapFromPath(s.buttonImagePath);
+                        s.buttonWidth = w;
+                        s.buttonHeight = h;
+                        }
+                    s.setIsSet();
+                    snapVariable settings = qu.getCopy();
+                    settings.slider = s;
+                    qu.loadDetails(settings);
+                    global.isUnSavedChanges = true;
+                    }
+                }
+            }
 
         /// <summary>Opens the preview window. </summary>
         private bool openPreview()

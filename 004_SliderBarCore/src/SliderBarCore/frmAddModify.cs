@@ -1960,9 +1960,12 @@ namespace SliderBarCore
         private List<System.Windows.Forms.Button> pointDeleteButtons = new List<System.Windows.Forms.Button>();
         private sliderBrowser sBrowser;
         private System.Windows.Forms.Timer tim;
+        private bool _isFromMainForm = false;
 
         /// <summary>
         /// The wizard; isStandAlone is true when it runs as its own program or from frmMain.
+        /// frmMain sets global.fromMainForm, global.action and global.selectedQNames before it
+        /// opens the wizard; the Question page then lists the questions that the action may take.
         /// </summary>
         public frmAddModify(bool isStandAlone)
         {
@@ -1971,6 +1974,9 @@ namespace SliderBarCore
             cmdStyleColourise = new ColorButton();
             lblColouriseStyle = new System.Windows.Forms.Label();
             InitializeComponent();
+            _isFromMainForm = global.fromMainForm;
+            if (_isFromMainForm)
+                loadQuestionList();
         }
     }
 }

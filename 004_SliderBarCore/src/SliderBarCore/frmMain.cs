@@ -55,10 +55,23 @@ namespace SliderBarCore
 		private Hashtable _accelHash = new Hashtable();
 		private bool f_ShiftDown = false;
 		internal frmPreview f_prevForm;
+		private string f_startPath;
 
 		public frmMain()
 		{
 			InitializeComponent();
+		}
+
+		/// <summary>
+		/// Started from the command line. An argument that is not an option ("-...") is the survey
+		/// path that fills txtIn once the form has loaded.
+		/// </summary>
+		internal frmMain( string surveyPath ) : this()
+		{
+			if( surveyPath != null && surveyPath.Trim() != string.Empty && !surveyPath.StartsWith( "-" ) )
+			{
+				this.f_startPath = System.IO.Path.GetFullPath( surveyPath );
+			}
 		}
 
 		protected override void Dispose( bool disposing )
@@ -520,6 +533,11 @@ namespace SliderBarCore
 				_accelHash.Add(new AcceleratorKey(Keys.S | Keys.Control), Accelerators.Save);
 				_accelHash.Add(new AcceleratorKey(Keys.T | Keys.Control), Accelerators.Options);
 				_accelHash.Add(new AcceleratorKey(Keys.P | Keys.Shift | Keys.Control), Accelerators.ShiftControlP);
+
+				if( this.f_startPath != null )
+				{
+					this.txtIn.Text = this.f_startPath;
+				}
 			}
 			catch( System.Exception f )
 			{
@@ -612,7 +630,12 @@ namespace SliderBarCore
 						}
 
 						// Assigned even when setDetails reported a bad file, so @global.survFile
-						// always refers to the last file that opened.
+						// always refers to the last file that opened. The survey it replaces
+						// gives up the folder its .zip was extracted to.
+						if( @global.survFile != setFile )
+						{
+							@global.survFile.checkDeleteSOLzipTemp();
+						}
 						@global.survFile = setFile;
 					}
 					else
@@ -839,6 +862,7 @@ namespace SliderBarCore
 						}
 
                         @global.action.setIsEditing();
+                        @global.fromMainForm = true;
 
                         this.f_addModForm = new frmAddModify(true);
                         this.f_addModForm.Left = this.Left;
@@ -944,6 +968,7 @@ namespace SliderBarCore
 						setSelectedQnames();
 
                         @global.action.setIsAdding();
+                        @global.fromMainForm = true;
 
                         this.f_addModForm = new frmAddModify(true);
 
@@ -1309,6 +1334,8 @@ namespace SliderBarCore
 
 						if( quitFail == false )
 						{
+							this.publishSliderImages( addToSurv );
+
 							if( addToSurv.addFunction( ref busMsg ) )
 							{
 								bool copyImages = true;
@@ -1361,6 +1388,58 @@ namespace SliderBarCore
 				// Always reset, so a failure here cannot stop future timer ticks from doing their
 				// work.
 				this.f_processing = false;
+			}
+		}
+
+		/// <summary>
+		/// The slider HTML names the pictures that sliderItem.preparePublish saves
+		/// (sliderbar_&lt;vName&gt;.png, sliderbutton_&lt;vName&gt;.png) under
+		/// global.relativeImgSubPath, so they are saved into the survey's picture folder before
+		/// the code is added. The path is relative to the page, behind the image placeholder for an
+		/// .msf survey, as the hosted publish sets it.
+		/// </summary>
+		private void publishSliderImages( surveyFile addToSurv )
+		{
+			fileUtil fu = new fileUtil();
+			StringCollection pubImages = new StringCollection();
+			string imgDir = addToSurv.getImageDir( false, false ).Replace( '\\', System.IO.Path.DirectorySeparatorChar );
+			string relPath = null;
+
+			if( addToSurv.imgSubPath != null && addToSurv.imgSubPath.Trim() != string.Empty )
+			{
+				relPath = fu.checkAddSlash( addToSurv.imgSubPath, true );
+			}
+			if( addToSurv.GetType() == typeof( msfSurveyFile ) )
+			{
+				relPath = @global.msfImagePlaceholder + relPath;
+			}
+			@global.relativeImgSubPath = relPath;
+
+			for( int i = 0; i < addToSurv.qList.list.Count; i++ )
+			{
+				snapVariable qu = (snapVariable)addToSurv.qList.list[ i ];
+
+				if( qu.slider != null && qu.slider.isSet )
+				{
+					sliderItem sl = qu.slider;
+
+					// Settings loaded from an .sbs file hold the picture paths and sizes only.
+					if( sl.barImage == null && sl.barImagePath != null )
+					{
+						int w = sl.barWidth, h = sl.barHeight;
+						sl.setBarBitmapFromPath( sl.barImagePath, false );
+						sl.barWidth = w;
+						sl.barHeight = h;
+					}
+					if( sl.buttonImage == null && sl.buttonImagePath != null )
+					{
+						int w = sl.buttonWidth, h = sl.buttonHeight;
+						sl.setButtonBitmapFromPath( sl.buttonImagePath );
+						sl.buttonWidth = w;
+						sl.buttonHeight = h;
+					}
+					sl.preparePublish( fu, false, imgDir, relPath, null, qu, ref pubImages );
+				}
 			}
 		}
 
@@ -1665,6 +1744,7 @@ namespace SliderBarCore
                                 setSelectedQnames();
 
                                 @global.action.setIsCloning();
+                                @global.fromMainForm = true;
 
                                 this.f_addModForm = new frmAddModify(true);
                                 this.f_addModForm.Left = this.Left;

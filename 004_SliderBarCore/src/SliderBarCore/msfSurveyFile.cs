@@ -339,7 +339,8 @@ namespace SliderBarCore
 			for (int i=0; i<lines.Count; i++)
 			{
 				msfSurveyLine line = (msfSurveyLine) lines[i];
-				fContents += line.lstr + "\r\n";
+				// Lines are joined as setBinaryFileLines split them, so the file's end is kept.
+				fContents += (i > 0 ? "\r\n" : null) + line.lstr;
 			}
 			
 			byte[] fBytes = null;

@@ -28,6 +28,10 @@ namespace SliderBarCore
 
         internal string filePathTemp;
 
+        // A survey opened from a .zip: the zip, and the folder it was extracted to.
+        internal string zipFilePath;
+        internal string zipTempDir;
+
         internal string scopeStr;
 
         internal ArrayList newLines = new ArrayList();
@@ -253,6 +257,11 @@ namespace SliderBarCore
 
         internal void checkDeleteSOLzipTemp()
         {
+            if (zipTempDir != null)
+            {
+                deleteFolderAndContents(zipTempDir);
+                zipTempDir = null;
+            }
         }
 
         /// <summary>
@@ -277,7 +286,44 @@ namespace SliderBarCore
                 lfs.Add(".png");
                 lfs.Add(".wpg");
                 lfs.Add(".msf");
-                    
+
+                // The listed files are extracted, folders kept, to a new temporary folder; the
+                // first survey file found there becomes this file's path.
+                string tempDir = createTempFolder().TrimEnd('\\');
+                string msfPath = null;
+                try
+                {
+                    using (System.IO.Compression.ZipArchive za = System.IO.Compression.ZipFile.OpenRead(filePath))
+                    {
+                        foreach (System.IO.Compression.ZipArchiveEntry en in za.Entries)
+                        {
+                            string ext = getFileExtensionLower(en.Name);
+                            if (en.Name != String.Empty && ext != null && lfs.Contains(ext))
+                            {
+                                string dest = Path.Combine(tempDir, en.FullName.Replace('/', Path.DirectorySeparatorChar));
+                                Directory.CreateDirectory(Path.GetDirectoryName(dest));
+                                System.IO.Compression.ZipFileExtensions.ExtractToFile(en, dest, true);
+                                if (msfPath == null && ext == @global.appSett.msf_file_extension.ToLower())
+                                {
+                                    msfPath = dest;
+                                }
+                            }
+                        }
+                    }
+                }
+                catch (Exception)
+                {
+                    msfPath = null;
+                }
+                if (msfPath != null)
+                {
+                    zipFilePath = filePath;
+                    zipTempDir = tempDir;
+                    this.filePath = msfPath;
+                    return true;
+                }
+                zipTempDir = tempDir;
+
                 msgStr = "Could not extract the survey file from the ZIP file.\nPlease check this is a valid Snap Online ZIP file.\nSnap Online survey files have the file extension "
                     + "\"" + @global.appSett.msf_file_extension + "\"" + ".";
                 checkDeleteSOLzipTemp();
@@ -290,9 +336,39 @@ namespace SliderBarCore
             return false;
         }
 
+        /// <summary>
+        /// For a survey opened from a .zip, puts the extracted files (the changed survey file and
+        /// any pictures written next to it) back into the zip, replacing the entries of the same
+        /// name. Returns false for any other survey.
+        /// </summary>
         internal bool checkAddMsfToZip(ref string msgStr)
         {
-            return false;
+            if (zipFilePath == null || zipTempDir == null)
+            {
+                return false;
+            }
+            try
+            {
+                using (System.IO.Compression.ZipArchive za = System.IO.Compression.ZipFile.Open(zipFilePath, System.IO.Compression.ZipArchiveMode.Update))
+                {
+                    foreach (string f in Directory.GetFiles(zipTempDir, "*", SearchOption.AllDirectories))
+                    {
+                        string entryName = f.Substring(zipTempDir.Length + 1).Replace(Path.DirectorySeparatorChar, '/');
+                        System.IO.Compression.ZipArchiveEntry old = za.GetEntry(entryName);
+                        if (old != null)
+                        {
+                            old.Delete();
+                        }
+                        System.IO.Compression.ZipFileExtensions.CreateEntryFromFile(za, f, entryName);
+                    }
+                }
+                return true;
+            }
+            catch (Exception e)
+            {
+                msgStr = "Could not update the ZIP file:\n" + e.Message;
+                return false;
+            }
         }
 
         /// <summary>
@@ -363,10 +439,10 @@ namespace SliderBarCore
             {
                 if (removeFunctionFromLines())
                 {
-                    strCollLines = getStringLines();
                     filePathTemp = filePath + ".tmp";
 
-                    if (writeLines(filePathTemp, strCollLines))
+                    // Written in the survey's own format (an .msf as bytes, encoded if it was).
+                    if (writeFile(filePathTemp))
                     {
                             if (renameFiles())
                         {
@@ -831,6 +907,21 @@ namespace SliderBarCore
                     {
                         survFile = new webSurveyFile(filePath, isFramelessHtm());
                     }
+                }
+            }
+            else if (thisExtLower == @global.appSett.msf_file_extension.ToLower()
+                || thisExtLower == @global.appSett.zip_file_extension.ToLower())
+            {
+                this.filePath = filePath;
+                if (checkExtractSOLzip(filePath, ref msgStr) && verifyFile(FileAccess.Read, ref msgStr))
+                {
+                    survFile = new msfSurveyFile(this.filePath);
+                    survFile.zipFilePath = zipFilePath;
+                    survFile.zipTempDir = zipTempDir;
+                }
+                else
+                {
+                    checkDeleteSOLzipTemp();
                 }
             }
 
