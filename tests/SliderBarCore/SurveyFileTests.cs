@@ -134,6 +134,10 @@ namespace Tests.SliderBarCoreTests
                 Assert.True(sf.removeFunction(ref busMsg), busMsg);
                 Assert.False(sf.usesSliderBar);
                 Assert.Equal(Encoding.ASCII.GetString(original), WithoutBom(File.ReadAllBytes(p)));
+
+                // A processed page opened again is known to use the slider, so Remove is offered.
+                Assert.True(sf.addFunction(ref busMsg), busMsg);
+                Assert.True(SurveyTestSetup.Open(p, out msg).usesSliderBar);
             }
         }
 

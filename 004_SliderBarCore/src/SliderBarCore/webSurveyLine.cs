@@ -169,7 +169,7 @@ namespace SliderBarCore
         }
         internal override void getUsesSliderBar(ref bool usesSliderBar)
         {
-            if (sUtils.instrAny(this.lstr, false, "<!--slider bar added", "<!-- slider bar added"))
+            if (sUtils.instrAny(this.lstr, false, "<!--" + global.appSett.programName + " added", "<!-- " + global.appSett.programName + " added"))
             {
                 usesSliderBar = true;
             }
