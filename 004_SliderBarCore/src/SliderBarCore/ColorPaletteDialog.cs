@@ -35,7 +35,7 @@ namespace SliderBarCore
         {
             this.owner = owner;
             this.color = initial;
-            this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
+            this.FormBorderStyle = FormBorderStyle.None;
             this.ControlBox = false;
             this.Text = "";
             this.ShowInTaskbar = false;
@@ -77,7 +77,15 @@ namespace SliderBarCore
         {
             this.color = col;
             this.DialogResult = DialogResult.OK;
+            giveBackFocus();
+        }
+
+        private void giveBackFocus()
+        {
             owner.Activate();
+            // With no window manager nothing becomes active and no Deactivate comes, so it is raised here.
+            if (Form.ActiveForm == null)
+                this.OnDeactivate(EventArgs.Empty);
         }
 
         private void cell_Click(object sender, EventArgs e)
@@ -111,7 +119,7 @@ namespace SliderBarCore
             if (e.KeyCode == Keys.Escape)
             {
                 this.DialogResult = DialogResult.Cancel;
-                owner.Activate();
+                giveBackFocus();
             }
         }
 

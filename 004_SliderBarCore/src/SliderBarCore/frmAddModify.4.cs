@@ -1341,8 +1341,8 @@ namespace SliderBarCore
         private void showHelp(int topicId)
             {
             string knfPath = global.appSett.appPath + "\\";
-            // A local help file is used when present; otherwise the online help address with the
-            // topic number is opened.
+            // A local help file is used when present; otherwise the help page in SliderBar/ opens in
+            // frmHelp, at the part for the topic's wizard page.
             knfPath += (global.isStandAloneMode == true) ? global.appSett.standaloneHelpFileName : global.appSett.snapHelpFileName;
             if (fUtils.checkFileExists(knfPath))
                 {
@@ -1350,17 +1350,19 @@ namespace SliderBarCore
                 }
             else
                 {
-                try
+                if (global.helpForm == null || !global.helpForm.Visible)
                     {
-                    System.Diagnostics.Process process = new System.Diagnostics.Process();
-                    process.StartInfo.FileName =global.appSett.onlineHelpUrl+topicId.ToString() ;
-                    process.Start();
+                    global.helpForm = new frmHelp();
+                    global.helpForm.Show();
                     }
-                catch(Exception ex)
+                else
                     {
-                    msgBox(global.appSett.programName + " encountered a error opening online help:\n" + ex.Message, MessageBoxIcon.Error);
+                    global.helpForm.BringToFront();
                     }
-
+                string[] anchors = { "tab_template", "tab_points", "tab_bar", "tab_markers", "tab_slider", "tab_scale", "tab_labels", "tab_summary" };
+                int a = topicId - 22518;
+                global.helpForm.gotoUrl(fUtils.getDirOnly(Application.ExecutablePath, true, true) + global.appSett.sliderBarSubDir + "/sbar_help.html",
+                    (a >= 0 && a < anchors.Length) ? anchors[a] : "wizard");
                 }
             }
 

@@ -415,6 +415,8 @@ namespace SliderBarCore
 			}
 
 			webBrowser1.DocumentText = htmlStr;
+			// The same page is also written to a file (the temp folder's sbar_preview.htm), for browsers other than this control.
+			try { System.IO.File.WriteAllText(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "sbar_preview.htm"), htmlStr); } catch (Exception) { }
 			
 			Cursor = Cursors.Default;
 			return(true);

@@ -256,7 +256,8 @@ namespace SliderBarCore
 
             // add up 1 level (...)
 
-            if (folderPath != m_topFolder)
+            // Compared with both separators alike: the parent of a folder comes back with this system's separator.
+            if (folderPath.Replace('\\', '/') != m_topFolder.Replace('\\', '/'))
             {
                 Bitmap dotdot = Resources.up1level;
 

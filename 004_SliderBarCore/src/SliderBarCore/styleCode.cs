@@ -462,7 +462,7 @@ namespace SliderBarCore
                     if (!this.isAutoInserted)
                     {
                         string outputFilePath = this.getBitmapOutputLocalFilePath(folderPath, selectedPointVname);
-                        this.getBitmapForDisplay().Save(outputFilePath);
+                        this.getBitmapForDisplay().Save(outputFilePath.Replace('\\', System.IO.Path.DirectorySeparatorChar));
                         pubImages.Add(outputFilePath);
                     }
 		        } 
@@ -481,7 +481,7 @@ namespace SliderBarCore
 				        //'preview changes' button
                         if (savePointBitmaps && !this.isAutoInserted)
                         {
-                            this.getBitmapForDisplay().Save(this.getBitmapOutputLocalFilePath(folderPath, selectedPointVname));
+                            this.getBitmapForDisplay().Save(this.getBitmapOutputLocalFilePath(folderPath, selectedPointVname).Replace('\\', System.IO.Path.DirectorySeparatorChar));
 					        this.isPreviewBitmapSaved=true;
 				        }
                 
@@ -491,7 +491,7 @@ namespace SliderBarCore
                 // rather than selectedPointVname.
                 if (this.noReplyBitmap != null)
                 {
-                    this.noReplyBitmap.Save(this.getNRBitmapLocalFilePath(folderPath, nrVname));
+                    this.noReplyBitmap.Save(this.getNRBitmapLocalFilePath(folderPath, nrVname).Replace('\\', System.IO.Path.DirectorySeparatorChar));
                 }
 	        }
         }
