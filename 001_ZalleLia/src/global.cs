@@ -269,6 +269,9 @@ namespace ZalleLia
             string dllFileName = isStandAloneMode ? ".exe" : ".dll";
             string thePath = path + id + dllFileName;
 
+            // ZalleLia (and SliderBarCore) are built as an .exe, so hosted there is no .dll of that name beside it.
+            if (!File.Exists(thePath)) thePath = path + id + ".exe";
+
             return Assembly.LoadFrom(thePath);
         }
 

@@ -2368,7 +2368,7 @@ namespace ZalleLia
                         if (!useLocalAbsPaths)
                             svf = fUtils.getDirOnly(filePath, true, true) + svf;
                         if (this.m_bmpForPreview != null)
-                            this.m_bmpForPreview.Save(absImagePath + svf);
+                            this.m_bmpForPreview.Save((absImagePath + svf).Replace('\\', Path.DirectorySeparatorChar));
                         pubImages.Add(absImagePath + svf);
                         File.Copy(transPixelPathAbsLocal, absImagePath + global.appSett.transparent_gif_name, true);
                         pubImages.Add(absImagePath + global.appSett.transparent_gif_name);//is global gif

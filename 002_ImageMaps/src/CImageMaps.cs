@@ -10,10 +10,12 @@ using System.Runtime.Serialization.Formatters;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO; 
 using System.Collections.Generic;
-using ZalleLia;
 
 namespace ImageMaps
 {
+	using ZalleLia;
+	using stringUtils = SliderBarCore.stringUtils;
+
 	[ComVisible(true)]
 	public class CImageMaps : IImageMap
 	{

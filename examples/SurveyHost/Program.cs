@@ -3,15 +3,16 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 
-namespace SliderBarHost
+namespace SurveyHost
 {
     // The usings sit inside the namespace, so that SliderBar.ePubType wins over the core's global ePubType.
     using SliderBar;
     using SliderBarCore;
 
     /// <summary>
-    /// A survey host's part, in short: it makes CSliderBar, gives it styles and variables, and publishes one page.
-    /// SliderBarHost [outputFolder] [--sld style.sld] [--edit]
+    /// A survey host's part, in short: it makes CImageMaps and CSliderBar, gives them styles and variables, and
+    /// publishes a page for each.
+    /// SurveyHost [outputFolder] [--sld style.sld] [--edit]
     /// </summary>
     static class Program
     {
@@ -20,7 +21,7 @@ namespace SliderBarHost
         [STAThread]
         static int Main(string[] args)
         {
-            string outDir = "SliderBarHost_out";
+            string outDir = "SurveyHost_out";
             string sldPath = null;
             bool edit = false;
             for (int i = 0; i < args.Length; i++)
@@ -32,6 +33,8 @@ namespace SliderBarHost
             outDir = Path.GetFullPath(outDir);
             string imgDir = Path.Combine(outDir, "images");
             Directory.CreateDirectory(imgDir);
+
+            Host.ImageMapsHostJobs.Run(outDir);
 
             var sb = new CSliderBar();
 
@@ -134,7 +137,7 @@ namespace SliderBarHost
 
             sb.ResetVariables();
             sb.ResetStyles();
-            return 0;
+            return Host.ImageMapsHostJobs.Failed == 0 ? 0 : 1;
         }
 
         static void Report(string what, eVarStatus status)
