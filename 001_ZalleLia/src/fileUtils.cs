@@ -66,11 +66,11 @@ namespace ZalleLia
 				{
 				if (endWithSlash)
 					{
-					// Adds a backslash only when one is not already there, so a root such as "C:\"
+					// Adds a separator only when one is not already there, so a root such as "C:\"
 					// is not doubled.
 					string lastChar = dirPath.Substring(dirPath.Length - 1, 1);
-					if (lastChar != @"\")
-						dirPath = dirPath + @"\";
+					if (lastChar != Path.DirectorySeparatorChar.ToString())
+						dirPath = dirPath + Path.DirectorySeparatorChar;
 					}
 				if (URLformat)
 					{
@@ -130,7 +130,7 @@ namespace ZalleLia
 						urlFormatPath = urlFormatPath.Substring(indx1 + 1);
 						}
 					}
-				urlFormatPath = urlFormatPath.Replace("/", "\\");
+				urlFormatPath = urlFormatPath.Replace('/', Path.DirectorySeparatorChar);
 				}
 			return urlFormatPath;
 			}

@@ -10,6 +10,9 @@ namespace ZalleLia
         {
             try
             {
+                // A right click opens the handle's context menu, and Windows raises no click for
+                // it; Mono does, and the click would hide the menu's point items again.
+                if (e.Button == MouseButtons.Right) return;
                 // The click point is taken from the handle's centre, not the mouse position, so a
                 // polygon point lands exactly on an existing handle; dividing by zoomVal maps
                 // screen pixels back to image coordinates.

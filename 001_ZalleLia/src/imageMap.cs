@@ -1058,7 +1058,7 @@ namespace ZalleLia
             {
                 return false;
             }
-            string txtFilePath = zUtils.tempFolder + "\\settings.txt";
+            string txtFilePath = zUtils.tempFolder + Path.DirectorySeparatorChar + "settings.txt";
             string filenameBuffer = null;
             Boolean codeMatchMade = false;
             Boolean loadedText = false;
@@ -1069,11 +1069,11 @@ namespace ZalleLia
                 string ext = fUtils.getFileExtension(file);
                 if (ext == ".png")
                 {
-                    filenameBuffer = zUtils.tempFolder + "\\" + fUtils.getFileName(file);
+                    filenameBuffer = zUtils.tempFolder + Path.DirectorySeparatorChar + fUtils.getFileName(file);
                 }
                 else if (ext == ".sss")
                 {// this is the code that needs to be flat - for drop down.
-                    surveyPath = zUtils.tempFolder + "\\" + fUtils.getFileName(file);
+                    surveyPath = zUtils.tempFolder + Path.DirectorySeparatorChar + fUtils.getFileName(file);
                 }
             }
 
@@ -1168,9 +1168,9 @@ namespace ZalleLia
             if (this.tempFolderPath == null)
             {
                 this.tempFolderPath = createTempFolder();
-                this.filePath = this.tempFolderPath + "\\" + GetMapImageFileName(true);
+                this.filePath = this.tempFolderPath + Path.DirectorySeparatorChar + GetMapImageFileName(true);
             }
-            string newFP = this.tempFolderPath + "\\" + outputFileName;
+            string newFP = this.tempFolderPath + Path.DirectorySeparatorChar + outputFileName;
 
             if (fUtils.checkFileExists(newFP))
                 File.Delete(newFP);

@@ -505,7 +505,10 @@ namespace ZalleLia {
 					Int32 destHeight = (Int32)(imageHeight * factor);
 
 					returnBmp = new Bitmap(destWidth, destHeight, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-					returnBmp.SetResolution(img.HorizontalResolution, img.VerticalResolution);
+					// libgdiplus reports 0 dpi for pictures that carry none, and SetResolution
+					// refuses 0.
+					if (img.HorizontalResolution > 0 && img.VerticalResolution > 0)
+						returnBmp.SetResolution(img.HorizontalResolution, img.VerticalResolution);
 
 					Graphics grPhoto = Graphics.FromImage(returnBmp);
 					grPhoto.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
