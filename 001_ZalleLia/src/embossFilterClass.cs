@@ -10,80 +10,37 @@ namespace ZalleLia
     /// started from.
     /// </summary>
     [Serializable]
-    public class embossFilterClass : ITransform
+    public class embossFilterClass : opacityHoldingFilter
     {
-        private IShape m_parentShape;
-        private opacityFilterClass m_opacity;
-
         public embossFilterClass()
+            : base(null, 255)
         {
-            m_opacity = new opacityFilterClass(null, 255, this);
         }
 
         public embossFilterClass(IShape shap)
+            : base(shap, 255)
         {
-            m_parentShape = shap;
-            m_opacity = new opacityFilterClass(shap, 255, this);
         }
 
         public embossFilterClass(IShape shap, stringUtils sUtils, string loadSettingsStr)
             : this(shap)
         {
-            string[] tokens = sUtils.split(loadSettingsStr, ",");
-            byte opacityValue;
-            if (tokens.Length > 0 && Byte.TryParse(tokens[0].Trim(), out opacityValue))
-            {
-                m_opacity.opacity = opacityValue;
-            }
+            loadOpacity(sUtils.split(loadSettingsStr, ","), 0);
         }
 
-        public IShape parentShape
+        protected override opacityHoldingFilter copyWithoutOpacity()
         {
-            get { return m_parentShape; }
-            set
-            {
-                m_parentShape = value;
-                m_opacity.parentShape = value;
-            }
+            return new embossFilterClass();
         }
 
-        public opacityFilterClass opacity
+        public override string getSaveSettingsStr()
         {
-            get { return m_opacity; }
+            return "embossFilterClass=" + opacity.opacity;
         }
 
-        public ITransform clone()
+        protected override void applyFilter(Bitmap bmp)
         {
-            // The copy has no parent shape; it must be set before transform is called.
-            embossFilterClass cloneValue = new embossFilterClass();
-            cloneValue.m_opacity.opacity = m_opacity.opacity;
-            return cloneValue;
-        }
-
-        public string getSaveSettingsStr()
-        {
-            return "embossFilterClass=" + m_opacity.opacity;
-        }
-
-        public void update(ITransform tran)
-        {
-            // Nothing to take over: the filter has no setting of its own, and its opacity is kept
-            // (it is changed only through opacity).
-        }
-
-        public bool transform()
-        {
-            if (m_parentShape != null && m_parentShape.bitmap != null)
-            {
-                // Filters a copy; the opacity then mixes it with the unfiltered image and sets the
-                // shape's bitmap.
-                Bitmap original = new Bitmap((Image)m_parentShape.bitmap);
-                Bitmap bmp = new Bitmap((Image)m_parentShape.bitmap);
-                BitmapFilter.Emboss(bmp);
-                m_opacity.parentShape = m_parentShape;
-                return m_opacity.blend(original, bmp);
-            }
-            return false;
+            BitmapFilter.Emboss(bmp);
         }
     }
 }
