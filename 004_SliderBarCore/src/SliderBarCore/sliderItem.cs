@@ -407,8 +407,8 @@ namespace SliderBarCore
 			info.AddValue("scaleOffsetEnd_UI", this.scaleOffsetEnd_UI);
 			info.AddValue("id", this.id);
 			info.AddValue("mercuryBaseOffset", this.mercuryBaseOffset);
-			info.AddValue("barImagePath", this.barImagePath);
-			info.AddValue("buttonImagePath", this.buttonImagePath);
+			info.AddValue("barImagePath", setImageFolderTagInPath(this.barImagePath));
+			info.AddValue("buttonImagePath", setImageFolderTagInPath(this.buttonImagePath));
 			info.AddValue("codeLabelPosition", this.codeLabelPosition);
 			info.AddValue("showCodeLabels", this.showCodeLabels);
 			info.AddValue("defaultButtonPos",this.defaultButtonPos);
@@ -469,7 +469,7 @@ namespace SliderBarCore
 			// and button images.
 			info.AddValue("pointCodes", this.pointCodes.getSaveCopy(this.isSavingToSettings));
 			info.AddValue("tickEndPosition", tickEndPosition);
-			info.AddValue("tickImageFilePath",tickImageFilePath);
+			info.AddValue("tickImageFilePath",setImageFolderTagInPath(tickImageFilePath));
 			info.AddValue("tickSize",tickSize);
 			info.AddValue("tickStartPosition", tickStartPosition);
 			info.AddValue("tickPerpendOffset", tickPerpendOffset);
@@ -520,8 +520,8 @@ namespace SliderBarCore
 			this.scaleOffsetEnd_UI = _savedSI.GetInt32("scaleOffsetEnd_UI");
 			this.id = _savedSI.GetInt32("id");
 			this.mercuryBaseOffset = _savedSI.GetInt32("mercuryBaseOffset");
-			this.m_barImagePath = _savedSI.GetString("barImagePath");
-			this.m_buttonImagePath = _savedSI.GetString("buttonImagePath");
+			this.m_barImagePath = new settingsLine().getAbsPath(_savedSI.GetString("barImagePath"));
+			this.m_buttonImagePath = new settingsLine().getAbsPath(_savedSI.GetString("buttonImagePath"));
 			this.codeLabelPosition = _savedSI.GetString("codeLabelPosition");
 			this.showCodeLabels = _savedSI.GetBoolean("showCodeLabels");
 			this.defaultButtonPos = _savedSI.GetString("defaultButtonPos");
@@ -551,7 +551,7 @@ namespace SliderBarCore
 				}
 				this.tickImage = (Bitmap)_savedSI.GetValue("tickImage", typeof(Bitmap));
 				this.m_tickEndPosition = (_savedSI.GetInt32("tickEndPosition"));
-				this.m_tickImageFilePath = (_savedSI.GetString("tickImageFilePath"));
+				this.m_tickImageFilePath = new settingsLine().getAbsPath(_savedSI.GetString("tickImageFilePath"));
 				this.tickSize = (Size)_savedSI.GetValue("tickSize", typeof(Size));
 				this.m_tickStartPosition = (_savedSI.GetInt32("tickStartPosition"));
 				this.m_tickPerpendOffset = (_savedSI.GetInt32("tickPerpendOffset"));
