@@ -1,3 +1,4 @@
+using System.Windows.Forms;
 using SliderBarCore;
 using Xunit;
 
@@ -16,9 +17,8 @@ namespace Tests.SliderBarCoreTests
             lock (SurveyTestSetup.Lock)
             {
                 SurveyTestSetup.Init();
-                string msg;
-                surveyFile sf = SurveyTestSetup.Open(SurveyTestSetup.CopySample("framedc.htm"), out msg);
-                sf.qList.getQuestion("Q1").slider = SurveyTestSetup.MakeSlider();
+                frmMain main = SurveyTestSetup.OpenMain(SurveyTestSetup.CopySample("framedc.htm"));
+                SurveyTestSetup.Give(main, "addItems", "Grey.sld", "Q1");
 
                 global.action.setIsAdding();
                 global.fromMainForm = true;
@@ -42,6 +42,7 @@ namespace Tests.SliderBarCoreTests
                     Assert.Empty(own.lstQus.Items);
                 }
                 global.selectedQNames.Clear();
+                SurveyTestSetup.Answering(DialogResult.Yes, () => main.Close());
             }
         }
 

@@ -2,7 +2,10 @@ using System;
 using System.Collections;
 using System.Collections.Specialized;
 using System.IO;
+using System.IO.Compression;
+using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using SliderBarCore;
 using Xunit;
@@ -10,8 +13,9 @@ using Xunit;
 namespace Tests.SliderBarCoreTests
 {
     /// <summary>
-    /// The published-survey classes on the sample surveys in tests/data/surveys: framedc.htm (a
-    /// framed web page, "c.htm" kind) and online.msf (an online survey file).
+    /// The published-survey window (frmMain) on the sample surveys in tests/data/surveys:
+    /// framedc.htm (a framed web page, "c.htm" kind), online.msf (an online survey file) and
+    /// online.zip (one holding it), with sliders from the shipped templates.
     /// </summary>
     [Collection("SliderBar global state")]
     public class SurveyFileTests
@@ -22,11 +26,9 @@ namespace Tests.SliderBarCoreTests
             lock (SurveyTestSetup.Lock)
             {
                 SurveyTestSetup.Init();
-                string msg;
-                surveyFile sf = SurveyTestSetup.Open(SurveyTestSetup.CopySample("framedc.htm"), out msg);
+                frmMain main = SurveyTestSetup.OpenMain(SurveyTestSetup.CopySample("framedc.htm"));
 
-                Assert.Null(msg);
-                webSurveyFile web = Assert.IsType<webSurveyFile>(sf);
+                webSurveyFile web = Assert.IsType<webSurveyFile>(global.survFile);
                 Assert.Equal(webSurveyFile.fileType_enum.accessNamec, web.fileType);
                 Assert.True(web.isSnapFile);
                 Assert.Equal(9, web.snapVersion);
@@ -54,6 +56,7 @@ namespace Tests.SliderBarCoreTests
                 Assert.True(LineWith(web, "function startsurvey()").atFunctionsInsertPoint);
                 Assert.True(LineWith(web, "showpage(1);").atIniSlidersCallPoint);
                 Assert.True(LineWith(web, "return objects;").atEventHandlersInsertPoint);
+                main.Close();
             }
         }
 
@@ -97,116 +100,229 @@ namespace Tests.SliderBarCoreTests
                 SurveyTestSetup.Init();
                 string path = Path.Combine(Path.GetDirectoryName(SurveyTestSetup.CopySample("framedc.htm")), "plain.htm");
                 File.WriteAllText(path, "<html><body>hello</body></html>\n");
-                string msg;
+                frmMain main = null;
 
-                Assert.Null(SurveyTestSetup.Open(path, out msg));
-                Assert.Equal("Slider Control can only be used on a Snap 9 survey.", msg);
+                var msgs = SurveyTestSetup.Answering(DialogResult.OK, () => main = SurveyTestSetup.OpenMain(path));
+
+                Assert.Equal(new[] { "Slider Control can only be used on a Snap 9 survey." }, msgs);
+                Assert.False(((Control)SurveyTestSetup.Field(main, "lstList")).Enabled);
                 Assert.False(new surveyFile().isValidFileName("settings.sbs"));
+                main.Close();
             }
         }
 
         [Fact]
-        public void ProcessThenRemoveGivesBackTheFramedPage()
+        public void ProcessWritesEachSliderWithItsLabelsAndPicturesAndRemoveGivesThePageBack()
         {
             lock (SurveyTestSetup.Lock)
             {
                 SurveyTestSetup.Init();
                 string p = SurveyTestSetup.CopySample("framedc.htm");
+                string dir = Path.GetDirectoryName(p);
                 byte[] original = File.ReadAllBytes(p);
-                string msg;
-                surveyFile sf = SurveyTestSetup.Open(p, out msg);
-                sf.qList.getQuestion("Q1").slider = SurveyTestSetup.MakeSlider();
-                sf.qList.getQuestion("Q2").slider = SurveyTestSetup.MakeSlider();
-                string busMsg = null;
+                frmMain main = SurveyTestSetup.OpenMain(p);
 
-                Assert.True(sf.addFunction(ref busMsg), busMsg);
-                Assert.True(sf.usesSliderBar);
+                var msgs = SurveyTestSetup.Answering(DialogResult.Yes, () =>
+                {
+                    SurveyTestSetup.Give(main, "addItems", "Grey.sld", "Q1");
+                    SurveyTestSetup.Give(main, "addItems", "Dots.sld", "Q3");
+                    SurveyTestSetup.Call(main, "cmdProcess_Click", null, EventArgs.Empty);
+                });
+
+                Assert.Equal(new[] { "Slider Control has been added to the survey." }, msgs);
                 string processed = File.ReadAllText(p);
                 Assert.Contains("<!-- Slider Control added on", processed);
-                Assert.Contains("function initSliders()", processed);
-                Assert.Contains("new ck(", processed);
                 Assert.Contains("id='bar_1'", processed);
                 Assert.Contains("id='bar_2'", processed);
                 Assert.Contains("<!--SLIDERCOMMENT<select name=\\\"V1\\\">", processed);
-                Assert.True(sf.copyImages(true));
-                Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(p), "Bar_Grey.gif")));
+                // Each slider has its own labels: the grey one the codes, the dots their pictures.
+                Assert.Contains("www[0]=new Array(\"Poor\", \"Fair\", \"Good\");", processed);
+                Assert.Contains("\"V1\",2,0,-11,188,1,false,false,0,www[0],", processed);
+                Assert.Matches("www\\[1\\]=new Array\\(\"<div[^\n]*src='_V3dot1.png' alt='Never'", processed);
+                Assert.Contains("\"V3\",2,0,-11,188,1,false,false,0,www[1],", processed);
+                // The pictures the page names stand beside it.
+                foreach (string f in new[] { "sliderbar_V1.png", "sliderbutton_V1.png", "sliderbar_V3.png", "_V3dot1.png", "_V3dot5.png", "_V3_NR.png", "Bar_Grey.gif" })
+                    Assert.True(File.Exists(Path.Combine(dir, f)), f);
+                Assert.False(File.Exists(Path.Combine(Directory.GetCurrentDirectory(), "_V3dot1.png")));
 
-                Assert.True(sf.removeFunction(ref busMsg), busMsg);
-                Assert.False(sf.usesSliderBar);
+                msgs = SurveyTestSetup.Answering(DialogResult.Yes, () => SurveyTestSetup.Call(main, "cmdRemove_Click", null, EventArgs.Empty));
+                Assert.Equal(new[] { "Are you sure you want to remove Slider Control?", "Slider Control has been removed from the survey." }, msgs);
+                Assert.False(global.survFile.usesSliderBar);
                 Assert.Equal(Encoding.ASCII.GetString(original), WithoutBom(File.ReadAllBytes(p)));
-
-                // A processed page opened again is known to use the slider, so Remove is offered.
-                Assert.True(sf.addFunction(ref busMsg), busMsg);
-                Assert.True(SurveyTestSetup.Open(p, out msg).usesSliderBar);
+                SurveyTestSetup.Answering(DialogResult.Yes, () => main.Close());
             }
         }
 
         [Fact]
-        public void SavedSettingsLoadBackIntoTheSurvey()
+        public void CloneGivesTheNewQuestionsTheSliderAsItIs()
+        {
+            lock (SurveyTestSetup.Lock)
+            {
+                SurveyTestSetup.Init();
+                frmMain main = SurveyTestSetup.OpenMain(SurveyTestSetup.CopySample("framedc.htm"));
+
+                var msgs = SurveyTestSetup.Answering(DialogResult.No, () =>
+                {
+                    SurveyTestSetup.Give(main, "addItems", "Dots.sld", "Q1");
+                    SurveyTestSetup.Give(main, "cloneItems", "Q1", "Q3", "Q4");
+                });
+
+                Assert.Empty(msgs);
+                Assert.Equal(new object[] { "Q1", "Q3", "Q4" }, ((ListBox)SurveyTestSetup.Field(main, "lstList")).Items.Cast<object>());
+                sliderItem q1 = global.survFile.qList.getQuestion("Q1").slider;
+                foreach (string q in new[] { "Q3", "Q4" })
+                {
+                    sliderItem clone = global.survFile.qList.getQuestion(q).slider;
+                    Assert.NotSame(q1, clone);
+                    Assert.Equal(q1.pointCodes.Cast<styleCode>().Select(c => c.pointLabel), clone.pointCodes.Cast<styleCode>().Select(c => c.pointLabel));
+                    Assert.NotNull(clone.pointCodes[0].pointBitmap);
+                }
+                SurveyTestSetup.Answering(DialogResult.Yes, () => main.Close());
+            }
+        }
+
+        [Fact]
+        public void PreviewShowsTheSelectedQuestionWithItsPicturesAndLabels()
+        {
+            lock (SurveyTestSetup.Lock)
+            {
+                SurveyTestSetup.Init();
+                frmMain main = SurveyTestSetup.OpenMain(SurveyTestSetup.CopySample("framedc.htm"));
+                string page = Path.Combine(Path.GetTempPath(), "sbar_preview.htm");
+
+                var msgs = SurveyTestSetup.Answering(DialogResult.No, () =>
+                {
+                    SurveyTestSetup.Give(main, "addItems", "Grey.sld", "Q1");
+                    SurveyTestSetup.Give(main, "editItems", "Dots.sld", "Q1");
+                    File.Delete(page);
+                    SurveyTestSetup.Call(main, "previewItems");
+                });
+
+                Assert.Empty(msgs);
+                string html = File.ReadAllText(page);
+                Assert.Contains("alt='Poor'", html);
+                var links = Regex.Matches(html, "src='file://([^']*)'").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+                Assert.Contains(links, l => l.EndsWith("/sliderbar_V1.png"));
+                Assert.Contains(links, l => l.EndsWith("/_V1dot1.png"));
+                foreach (string l in links)
+                    Assert.True(File.Exists(l), l);
+                ((Form)SurveyTestSetup.Field(main, "f_prevForm")).Close();
+                SurveyTestSetup.Answering(DialogResult.Yes, () => main.Close());
+            }
+        }
+
+        [Fact]
+        public void SavedSettingsLoadBackAsTheyWere()
         {
             lock (SurveyTestSetup.Lock)
             {
                 SurveyTestSetup.Init();
                 string p = SurveyTestSetup.CopySample("framedc.htm");
-                string msg;
-                surveyFile sf = SurveyTestSetup.Open(p, out msg);
-                sliderItem s1 = SurveyTestSetup.MakeSlider();
-                s1.barWidth = 150;
-                sf.qList.getQuestion("Q1").slider = s1;
-                sf.qList.getQuestion("Q2").slider = SurveyTestSetup.MakeSlider();
+                frmMain main = SurveyTestSetup.OpenMain(p);
                 string sbs = Path.Combine(Path.GetDirectoryName(p), "saved.sbs");
-                new fileUtil(sbs).writeLines(sf.getSaveFileLines());
+                string before = null;
+                SurveyTestSetup.Answering(DialogResult.Yes, () =>
+                {
+                    SurveyTestSetup.Give(main, "addItems", "Dots.sld", "Q1");
+                    SurveyTestSetup.Give(main, "addItems", "Grey.sld", "Q3");
+                    SurveyTestSetup.Call(main, "cmdProcess_Click", null, EventArgs.Empty);
+                    before = SliderScript(p);
+                    // Save: what saveItems writes once its dialog gives the path.
+                    new fileUtil(sbs).writeLines(global.survFile.getSaveFileLines());
+                    SurveyTestSetup.Call(main, "cmdRemove_Click", null, EventArgs.Empty);
+                    main.Close();
+                });
 
-                surveyFile again = SurveyTestSetup.Open(p, out msg);
-                Assert.False(again.qList.isAnySlidersSet());
-                StringCollection lines = new fileUtil().getFileLines(sbs);
-                string busMsg = null;
-                MessageBoxIcon icon = MessageBoxIcon.Information;
+                main = SurveyTestSetup.OpenMain(p);
+                Assert.False(global.survFile.qList.isAnySlidersSet());
+                var msgs = SurveyTestSetup.Answering(DialogResult.Yes, () =>
+                {
+                    // Load: what loadItems does once its dialog gives the path.
+                    string busMsg = null;
+                    MessageBoxIcon icon = MessageBoxIcon.Information;
+                    Assert.True(global.survFile.loadSettings(new fileUtil().getFileLines(sbs), ref busMsg, ref icon));
+                    Assert.Equal("Your settings have been loaded.", busMsg);
+                    SurveyTestSetup.Call(main, "redrawList");
+                    SurveyTestSetup.Call(main, "cmdProcess_Click", null, EventArgs.Empty);
+                });
 
-                Assert.True(again.loadSettings(lines, ref busMsg, ref icon));
-                Assert.Equal("Your settings have been loaded.", busMsg);
-                sliderItem l1 = again.qList.getQuestion("Q1").slider;
-                Assert.True(l1.isSet);
-                Assert.Equal(150, l1.barWidth);
-                Assert.EndsWith("Bar_Grey.gif", l1.barImagePath);
-                Assert.True(again.qList.getQuestion("Q2").slider.isSet);
-                Assert.False(again.qList.getQuestion("Q3").slider.isSet);
-                // The single-response range is the question's own, 1 to its number of codes.
-                Assert.Equal(3, l1.maxValue);
+                Assert.Equal(new[] { "Slider Control has been added to the survey." }, msgs);
+                Assert.Contains("www[0]=new Array(\"<div", before);
+                Assert.Equal(before, SliderScript(p));
+                Assert.False(global.survFile.qList.getQuestion("Q2").slider.isSet);
+                SurveyTestSetup.Answering(DialogResult.Yes, () => main.Close());
             }
         }
 
         [Fact]
-        public void PreviewOfASelectedQuestionIsAPageWithItsSlider()
+        public void ZipSurveyTakesItsSliderAndPicturesAndItsFolderGoesOnClose()
+        {
+            lock (SurveyTestSetup.Lock)
+            {
+                SurveyTestSetup.Init();
+                string zip = SurveyTestSetup.CopySample("online.zip");
+                string msfText = File.ReadAllText(Path.Combine(SurveyTestSetup.RepoDir(), "tests", "data", "surveys", "online.msf"));
+                frmMain main = SurveyTestSetup.OpenMain(zip);
+                msfSurveyFile msf = Assert.IsType<msfSurveyFile>(global.survFile);
+                string tempDir = msf.zipTempDir;
+                Assert.Equal(Path.Combine(tempDir, "online.msf"), msf.filePath);
+                Assert.Equal(new[] { "Q1", "Q2", "Q3" }, Names(msf.qList));
+
+                SurveyTestSetup.Answering(DialogResult.Yes, () =>
+                {
+                    SurveyTestSetup.Give(main, "addItems", "Grey.sld", "Q1");
+                    SurveyTestSetup.Call(main, "cmdProcess_Click", null, EventArgs.Empty);
+                });
+                using (ZipArchive za = ZipFile.OpenRead(zip))
+                {
+                    string processed = new StreamReader(za.GetEntry("online.msf").Open()).ReadToEnd();
+                    Assert.Contains("SLIDER_CODE_START", processed);
+                    // The picture list names the pictures the page uses.
+                    Assert.Contains("/***SLIDER_BAR_IMAGES:sliderbar_V1.png|sliderbutton_V1.png||***/", processed);
+                    Assert.NotNull(za.GetEntry("sliderbar_V1.png"));
+                    Assert.NotNull(za.GetEntry("Bar_Grey.gif"));
+                }
+
+                SurveyTestSetup.Answering(DialogResult.Yes, () =>
+                {
+                    SurveyTestSetup.Call(main, "cmdRemove_Click", null, EventArgs.Empty);
+                    main.Close();
+                });
+                using (ZipArchive za = ZipFile.OpenRead(zip))
+                    Assert.Equal(msfText, new StreamReader(za.GetEntry("online.msf").Open()).ReadToEnd());
+                Assert.False(Directory.Exists(tempDir));
+            }
+        }
+
+        [Fact]
+        public void TheSurveyIsReadAgainAfterACloseIsTakenBack()
         {
             lock (SurveyTestSetup.Lock)
             {
                 SurveyTestSetup.Init();
                 string p = SurveyTestSetup.CopySample("framedc.htm");
-                string msg;
-                surveyFile sf = SurveyTestSetup.Open(p, out msg);
-                sf.qList.getQuestion("Q1").slider = SurveyTestSetup.MakeSlider();
+                frmMain main = SurveyTestSetup.OpenMain(p);
+                SurveyTestSetup.Answering(DialogResult.No, () =>
+                {
+                    SurveyTestSetup.Give(main, "addItems", "Grey.sld", "Q1");
+                    main.Close();
+                });
+                Assert.True(main.Visible);
 
-                // As frmMain: the selection fills the preview data, then the preview loads a name.
-                global.fromMainForm = true;
-                surveyLine line = sf.getLine("Q1");
-                webSurveyLine wsl = new webSurveyLine();
-                wsl.lstr = line.getLineHTML(false);
-                wsl.lineIndex = line.lineIndex;
-                wsl.qu = line.qu.getCopy();
-                global.prevFile.qLines.Add(wsl);
-                global.prevFile.qList.list.Add(wsl.qu);
-                global.prevFile.setActiveQuestion("Q1");
-                string html = global.prevFile.getHTML(false);
-                global.fromMainForm = false;
-
-                string page = Path.Combine(Path.GetDirectoryName(p), "preview.htm");
-                File.WriteAllText(page, html);
-                string read = File.ReadAllText(page);
-                Assert.StartsWith("<html>", read);
-                Assert.Contains("id='bar_1'", read);
-                Assert.Contains("initSliders()", read);
-                Assert.Contains("document.write(htmlStr);", read);
+                // Changed on disk: the next tick reads it again (and asks first to save the items).
+                File.WriteAllText(p, File.ReadAllText(p).Replace(">Poor<", ">Bad<"));
+                File.SetLastWriteTime(p, DateTime.Now.AddMinutes(1));
+                var msgs = SurveyTestSetup.Answering(DialogResult.No, () =>
+                {
+                    for (int i = 0; i < 30 && global.survFile.qList.getQuestion("Q1").codes[1].ToString() != "Bad"; i++)
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(100);
+                    }
+                });
+                Assert.Equal("Bad", global.survFile.qList.getQuestion("Q1").codes[1]);
+                Assert.Single(msgs);
+                main.Close();
             }
         }
 
@@ -224,6 +340,12 @@ namespace Tests.SliderBarCoreTests
                 if (l.lstr != null && l.lstr.Trim() == text)
                     return l;
             throw new Exception("no line " + text);
+        }
+
+        /// <summary>The label arrays and slider calls that Process writes into the page.</summary>
+        private static string SliderScript(string page)
+        {
+            return string.Join("\n", File.ReadAllLines(page).Where(l => l.StartsWith("www[") || l.StartsWith("new ck")));
         }
 
         /// <summary>

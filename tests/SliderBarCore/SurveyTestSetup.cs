@@ -1,13 +1,17 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using SliderBarCore;
 
 namespace Tests.SliderBarCoreTests
 {
     /// <summary>
     /// Sets the program-wide state that the survey classes read (settings, script names, the
-    /// slider script) without the message boxes of global.init, and copies sample surveys into a
-    /// fresh folder so a test can change them.
+    /// slider script) without the message boxes of global.init, copies sample surveys into a
+    /// fresh folder so a test can change them, and works the published-survey window as a user.
     /// </summary>
     internal static class SurveyTestSetup
     {
@@ -37,6 +41,7 @@ namespace Tests.SliderBarCoreTests
             global.fromMainForm = false;
             global.selectedQNames.Clear();
             global.appSett.debug_mode = false;
+            global.accessName = null;
             global.appSett.imagesDirectory = Path.Combine(SliderBarDir(), "images") + Path.DirectorySeparatorChar;
             jsFile jf = new jsFile(Path.Combine(SliderBarDir(), "js_functions_sbar.txt"));
             jf.setLineList();
@@ -54,32 +59,77 @@ namespace Tests.SliderBarCoreTests
             return dest;
         }
 
-        /// <summary>Opens a survey the way frmMain.readInputFile does.</summary>
-        internal static surveyFile Open(string path, out string msg)
+        /// <summary>The published-survey window started with a survey, as Main starts it.</summary>
+        internal static frmMain OpenMain(string path)
         {
-            string busMsg = null;
-            bool invalidVariable = false;
-            surveyFile setFile = new surveyFile().getNewSurveyFile(path, ref busMsg);
-            msg = busMsg;
-            if (setFile == null || busMsg != null)
-                return setFile;
-            global.prevFile = setFile.getNewPreviewFile();
-            bool good = setFile.setDetails(ref busMsg, ref invalidVariable);
-            if (good)
-                global.prevFile.fillLines(ref setFile);
-            global.survFile = setFile;
-            msg = busMsg;
-            return good ? setFile : null;
+            frmMain main = new frmMain(path);
+            main.Show();
+            Application.DoEvents();
+            return main;
         }
 
-        /// <summary>A slider made from the grey bar and button pictures that ship with the program.</summary>
-        internal static sliderItem MakeSlider()
+        /// <summary>
+        /// Add, Clone or Edit from the window's toolbar: the wizard opens over it (modal) and, as a
+        /// user would, selects the questions to get the slider (Add, Clone), loads a shipped
+        /// template with Browse (Add, Edit), then Finish. Edit works on the questions selected in the
+        /// window's list; Clone on the one named in place of the template.
+        /// </summary>
+        internal static void Give(frmMain main, string action, string template, params string[] questions)
         {
-            sliderItem s = new sliderItem();
-            s.setBarBitmapFromPath(Path.Combine(SliderBarDir(), "images", "Bars", "Bar_Grey.gif"), true);
-            s.setButtonBitmapFromPath(Path.Combine(SliderBarDir(), "images", "Sliders", "Slider_Grey.gif"));
-            s.setIsSet();
-            return s;
+            ListBox list = (ListBox)Field(main, "lstList");
+            if (action != "addItems")
+            {
+                list.ClearSelected();
+                foreach (string q in (action == "cloneItems" ? new[] { template } : questions))
+                    list.SetSelected(list.Items.IndexOf(q), true);
+            }
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                frmAddModify wizard = Application.OpenForms.OfType<frmAddModify>().FirstOrDefault(f => f.Visible && f.Modal);
+                if (wizard == null)
+                    return;
+                timer.Stop();
+                if (action != "editItems")
+                    foreach (string q in questions)
+                        wizard.lstQus.SetSelected(wizard.lstQus.Items.IndexOf(q), true);
+                if (action != "cloneItems")
+                    wizard.loadSlider(global.deserialiseSlider(Path.Combine(SliderBarDir(), "templates", template)));
+                Call(wizard, "cmdFinish_Click", wizard.cmdFinish, EventArgs.Empty);
+            };
+            timer.Start();
+            Call(main, action);
+            timer.Dispose();
+        }
+
+        internal static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+                .First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
+        }
+
+        internal static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+        }
+
+        /// <summary>Runs the action; every message box it shows is read and given the answer.</summary>
+        internal static List<string> Answering(DialogResult answer, Action action)
+        {
+            var seen = new List<string>();
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(x => x.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    seen.Add((string)Field(box, "msgbox_text"));
+                    box.DialogResult = answer;
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return seen;
         }
     }
 }

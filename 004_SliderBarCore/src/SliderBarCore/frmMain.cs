@@ -1348,7 +1348,11 @@ namespace SliderBarCore
 									copyImages = this.confirmYesNo("One or more of these pictures already exist in the survey directory.\nWould you like to overwrite these?" );
 								}
 
-								if( addToSurv.copyImages( copyImages ) )
+								// A .zip survey takes the changed file and its pictures back once all
+								// are written.
+								bool copied = addToSurv.copyImages( copyImages );
+								addToSurv.checkAddMsfToZip( ref busMsg );
+								if( copied )
 								{
 									this.msgBox(    "" + @global.appSett.programName + " has been added to the survey.",
 													@global.MSGBOX_INFO );
@@ -1414,6 +1418,7 @@ namespace SliderBarCore
 				relPath = @global.msfImagePlaceholder + relPath;
 			}
 			@global.relativeImgSubPath = relPath;
+			@global.absoluteImagePath = imgDir;
 
 			for( int i = 0; i < addToSurv.qList.list.Count; i++ )
 			{
@@ -1982,6 +1987,8 @@ namespace SliderBarCore
                 if (!this.confirmYesNo("The unsaved items in Slider question list will be lost.\nWould you like to continue?"))
                 {
                     e.Cancel = true;
+                    // frmMain_Closing has stopped the re-reading; the window stays, so it goes on.
+                    this.timer1.Start();
                 }
                 else
                 {

@@ -295,6 +295,8 @@ namespace SliderBarCore
 					if (isFirstLoad)
 					{
 						firstLoadHtml = strHtml;
+						// Under Mono the form itself is never painted, so the file is written now.
+						writePreviewFile(strHtml);
 					}
 					else
 					{
@@ -415,11 +417,19 @@ namespace SliderBarCore
 			}
 
 			webBrowser1.DocumentText = htmlStr;
-			// The same page is also written to a file (the temp folder's sbar_preview.htm), for browsers other than this control.
-			try { System.IO.File.WriteAllText(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "sbar_preview.htm"), htmlStr); } catch (Exception) { }
+			writePreviewFile(htmlStr);
 			
 			Cursor = Cursors.Default;
 			return(true);
+		}
+
+		/// <summary>
+		/// The page is also written to a file (the temp folder's sbar_preview.htm), for browsers
+		/// other than this control.
+		/// </summary>
+		private void writePreviewFile(string htmlStr)
+		{
+			try { System.IO.File.WriteAllText(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "sbar_preview.htm"), htmlStr); } catch (Exception) { }
 		}
 
 		private void redirectWeb(string sUrl)

@@ -319,6 +319,9 @@ namespace SliderBarCore
 				
 			if(!global.fromMainForm)
 			{
+				// A clone takes the whole slider, points included.
+				if(global.action.isCloning())
+					questionLine.qu.slider=tempSlider.clone();
 				questionLine.qu.iniSlider(tempSlider);
 			}
 		}
@@ -357,12 +360,32 @@ namespace SliderBarCore
 				// The preview holds a single slider, so its id is fixed at 1.
 				activeQuestion.slider.id = 1;
 				string sourceLine = global.prevFile.questionLine.lstr;
+				savePreviewImages(activeQuestion.slider);
 				setQuSpecificLines();
 				returnStr=getQuestionHtml(global.survFile);
 				questionLine.lstr = sourceLine;	
 			}
 			activeQuestion.slider.isSet=isSwitched;
 			return returnStr;
+		}
+
+		/// <summary>
+		/// The images are saved as PNGs in a temp folder so the page can load them.
+		/// </summary>
+		internal void savePreviewImages(sliderItem slider)
+		{
+			slider.savedImgVname = slider.vName;
+			fileUtil sFileUtil = new fileUtil();
+			if (slider.pointCodes == null)
+				slider.pointCodes = new styleCodeCollection();
+			if (slider.pointCodes.previewTempDir == null)
+				slider.pointCodes.previewTempDir = sFileUtil.createTempFolder();
+			if (slider.barImageWithTicks != null)
+				slider.barImageWithTicks.Save(slider.barImageWithTicksTempFilePath, System.Drawing.Imaging.ImageFormat.Png);
+			if (slider.colourisedButton != null)
+				slider.colourisedButton.Save(slider.buttonImageTempFilePath, System.Drawing.Imaging.ImageFormat.Png);
+			else if (slider.buttonImage != null)
+				slider.buttonImage.Save(slider.buttonImageTempFilePath, System.Drawing.Imaging.ImageFormat.Png);
 		}
 
 		internal virtual void setQuSpecificLines()

@@ -166,6 +166,9 @@ namespace SliderBarCore
 			// script is regenerated.
 			if ((tempQ != null) && (tempQ.slider != null) && (tempQ.slider.isSet))
 			{
+				// A clone takes the whole slider, points included.
+				if (global.action.isCloning())
+					activeQuestion.slider = tempQ.slider.clone();
 				activeQuestion.iniSlider(tempQ.slider);
 				iniSlidersLine.init(activeQuestion.slider.getIniSlidersText(activeQuestion, true));
 			}
@@ -200,6 +203,7 @@ namespace SliderBarCore
 				}
 			}
 
+			savePreviewImages(activeQuestion.slider);
 			setQuSpecificLines();
 			// The preview holds a single slider, so its id is always 1.
 			activeQuestion.slider.id = 1;

@@ -12,7 +12,7 @@ namespace SliderBarCore
 			sliderItem slider = getActiveSlider();
 			
 			bool saveIsSet = slider.isSet;
-			slider.savedImgVname = slider.vName;
+			savePreviewImages(slider);
 
 			if (showOriginal)
 			{
@@ -27,17 +27,6 @@ namespace SliderBarCore
 			slider.id = 1;	//the position of the slider bar
 
 			surveyFile sFile = new surveyFile();
-			fileUtil sFileUtil = new fileUtil();
-			if (slider.pointCodes == null)
-				slider.pointCodes = new styleCodeCollection();
-			if (slider.pointCodes.previewTempDir == null)
-				slider.pointCodes.previewTempDir = sFileUtil.createTempFolder();
-			if (slider.barImageWithTicks != null)
-				slider.barImageWithTicks.Save(slider.barImageWithTicksTempFilePath, System.Drawing.Imaging.ImageFormat.Png);
-			if (slider.colourisedButton != null)
-				slider.colourisedButton.Save(slider.buttonImageTempFilePath, System.Drawing.Imaging.ImageFormat.Png);
-			else if (slider.buttonImage != null)
-				slider.buttonImage.Save(slider.buttonImageTempFilePath, System.Drawing.Imaging.ImageFormat.Png);
 			if (activeQuestion != null)
 			{
 				replaceHtmlLine.setReplaceHtmlCall(sFile, activeQuestion, true);

@@ -440,12 +440,12 @@ namespace SliderBarCore
                         if (cLabelArrays.Contains(qu.slider.codeLabelArrayStr) == false)
                         {
                             cLabelArrays.Add(qu.slider.codeLabelArrayStr);
-                            qu.slider.codeLabelArrayIndex = thisIndex;
+                            qu.codeLabelArrayIndex = thisIndex;
                             thisIndex++;
                         }
                         else
                         {
-                            qu.slider.codeLabelArrayIndex = cLabelArrays.IndexOf(qu.slider.codeLabelArrayStr);
+                            qu.codeLabelArrayIndex = cLabelArrays.IndexOf(qu.slider.codeLabelArrayStr);
                         }
                     }
 

@@ -2399,6 +2399,12 @@ namespace SliderBarCore
 		{
 			StringCollection strCol = new StringCollection();
 			strCol.Add(START_SLIDER_SETTINGS);
+			if (! styleOnly)
+			{
+				// The whole slider as a style file holds it (points, pictures, colours), ahead of
+				// the settings read from the lines below.
+				strCol.Add("sliderData=" + Convert.ToBase64String(@global.serialiseSlider(@global.version, this)));
+			}
 			strCol.Add("barAltText=" + this.barAltText);
 			strCol.Add("barHeight=" + this.barHeight.ToString());
 			strCol.Add("barImagePath=" + setImageFolderTagInPath(this.barImagePath));		// replace base path with placeholder for styles directoory
@@ -3052,8 +3058,7 @@ namespace SliderBarCore
 				{
 					returnStr += "/";
 				}
-				fileUtil futils = new fileUtil();
-				returnStr += futils.getFileName(this.barImagePath);
+				returnStr += this.barImageName;
 			}
 			if (returnStr != null && returnStr.Length > 0)
 			{
@@ -3081,8 +3086,7 @@ namespace SliderBarCore
 				{
 					returnStr += "/";
 				}
-				fileUtil futils = new fileUtil();
-				returnStr += futils.getFileName(this.buttonImagePath);
+				returnStr += this.buttonImageName;
 			}
 			if (returnStr != null && returnStr.Length > 0)
 			{

@@ -440,6 +440,10 @@ namespace SliderBarCore {
         /// </summary>
         internal void loadSettingsLine(settingsLine line) {
             if (line.isInSliderItemBlock()) {
+                string sliderData = line.getStringProperty("sliderData");
+                if (sliderData != null) {
+                    slider = global.deserialiseSlider(Convert.FromBase64String(sliderData));
+                }
                 slider.loadSettingsLine(line);
             } else if (line.lstr != null && line.lstr != String.Empty) {
                 line.loadStr("gridLabel", ref gridLabel);

@@ -2078,7 +2078,8 @@ namespace SliderBarCore
 			string nameVal = getTagPropertyValue(htmlTag, propertyName);
 			string theWholeProp = getMidStrOrdered(htmlTag, 0, propertyName, nameVal, true, true, true);
 
-			if (nameVal != null && theWholeProp !=null  && theWholeProp!=string.Empty  && nameVal.Length > 0)
+			// An absolute address (file:///..., http://...) is left as it is.
+			if (nameVal != null && theWholeProp !=null  && theWholeProp!=string.Empty  && nameVal.Length > 0 && nameVal.IndexOf("://") < 0)
 			{
 				string changedProp = theWholeProp.Replace(nameVal, stringToPrepend + nameVal);
 				// now replace the prop in the HTMLtag

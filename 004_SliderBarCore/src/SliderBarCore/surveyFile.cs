@@ -397,8 +397,6 @@ namespace SliderBarCore
 
                             setLastModifiedByThisProgram();
 
-                            checkAddMsfToZip(ref msgstr);
-
                             return true;
                         }
                         else
