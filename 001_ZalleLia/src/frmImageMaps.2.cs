@@ -72,6 +72,7 @@ namespace ZalleLia
                 this.copyCtrlCToolStripMenuItem.Visible = true;
                 this.assignToCodeToolStripMenuItem.Visible = true;
                 this.toolStripMenuItem_Rotate.Visible = true;
+                this.rotateToolStripMenuItem.Visible = true;
 
                 // Rotate is offered only for polygons (and any other type not listed); none covers
                 // a mixed or unknown selection.

@@ -1615,15 +1615,15 @@ namespace ZalleLia
                 // Saving happens only from the main tab with an image loaded.
                 if (checkMapImageLoaded(true) && tabControlTop.SelectedTab == tabPageMain)
                 {
-                    if (global.imap.settingsPath == null)
+                    if (!File.Exists(global.imap.settingsPath))
                     {
                         // The first save starts the dialog in My Documents. If the dialog is
-                        // cancelled, settingsPath becomes null and is passed to saveSettings.
+                        // cancelled, settingsPath becomes null, nothing is written and the map stays unsaved.
                         global.imap.settingsPath = global.getMyDocumentsDir();
                         global.imap.settingsPath = getSaveSettingsAsPath(global.imap.settingsPath);
                     }
                     saveSettings(global.imap.settingsPath);
-                    m_IsUnsavedChanges = false;
+                    m_IsUnsavedChanges = m_IsUnsavedChanges && global.imap.settingsPath == null;
                 }
                 isCtrlOn = false;
             }

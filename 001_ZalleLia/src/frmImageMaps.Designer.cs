@@ -549,20 +549,20 @@ namespace ZalleLia
 			//
 			//embossToolStripMenuItem1
 			//
-			this.embossToolStripMenuItem1.Image = ZalleLia.Properties.Resources.edge_btn;
+			this.embossToolStripMenuItem1.Image = ZalleLia.Properties.Resources.emboss_btn;
 			this.embossToolStripMenuItem1.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
 			this.embossToolStripMenuItem1.Name = "embossToolStripMenuItem1";
 			this.embossToolStripMenuItem1.Size = new System.Drawing.Size(193, 28);
-			this.embossToolStripMenuItem1.Text = "Edge &detection";
+			this.embossToolStripMenuItem1.Text = "&Emboss...";
 			this.embossToolStripMenuItem1.Click += new System.EventHandler(this.emboss_btn_Click);
 			//
 			//edgeDetectionToolStripMenuItem1
 			//
-			this.edgeDetectionToolStripMenuItem1.Image = ZalleLia.Properties.Resources.emboss_btn;
+			this.edgeDetectionToolStripMenuItem1.Image = ZalleLia.Properties.Resources.edge_btn;
 			this.edgeDetectionToolStripMenuItem1.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
 			this.edgeDetectionToolStripMenuItem1.Name = "edgeDetectionToolStripMenuItem1";
 			this.edgeDetectionToolStripMenuItem1.Size = new System.Drawing.Size(193, 28);
-			this.edgeDetectionToolStripMenuItem1.Text = "&Emboss...";
+			this.edgeDetectionToolStripMenuItem1.Text = "Edge &detection";
 			this.edgeDetectionToolStripMenuItem1.Click += new System.EventHandler(this.edgeDetection_Click);
 			//
 			//clearFiltersToolStripMenuItem1
@@ -1064,25 +1064,25 @@ namespace ZalleLia
 			//emboss_btn
 			//
 			this.emboss_btn.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-			this.emboss_btn.Image = ZalleLia.Properties.Resources.edge_btn;
+			this.emboss_btn.Image = ZalleLia.Properties.Resources.emboss_btn;
 			this.emboss_btn.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
 			this.emboss_btn.ImageTransparentColor = System.Drawing.Color.Magenta;
 			this.emboss_btn.Name = "emboss_btn";
 			this.emboss_btn.Size = new System.Drawing.Size(27, 26);
 			this.emboss_btn.Text = "toolStripButton1";
-			this.emboss_btn.ToolTipText = "Edge detection";
+			this.emboss_btn.ToolTipText = "Emboss";
 			this.emboss_btn.Click += new System.EventHandler(this.emboss_btn_Click);
 			//
 			//edgeDetection_btn
 			//
 			this.edgeDetection_btn.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-			this.edgeDetection_btn.Image = ZalleLia.Properties.Resources.emboss_btn;
+			this.edgeDetection_btn.Image = ZalleLia.Properties.Resources.edge_btn;
 			this.edgeDetection_btn.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
 			this.edgeDetection_btn.ImageTransparentColor = System.Drawing.Color.Magenta;
 			this.edgeDetection_btn.Name = "edgeDetection_btn";
 			this.edgeDetection_btn.Size = new System.Drawing.Size(27, 26);
 			this.edgeDetection_btn.Text = "toolStripButton12";
-			this.edgeDetection_btn.ToolTipText = "Emboss";
+			this.edgeDetection_btn.ToolTipText = "Edge detection";
 			this.edgeDetection_btn.Click += new System.EventHandler(this.edgeDetection_Click);
 			//
 			//noFilter_btn
