@@ -16,7 +16,7 @@ namespace SliderBarCore
         }
 
         /// <summary>
-        /// Sets areAnyPixGrayscale to false when the picture has no grey pixel to tint.
+        /// Sets areAnyPixGrayscale to whether the picture has a grey pixel to tint.
         /// </summary>
         internal static Bitmap colourise(Bitmap bmp, Color col, ref bool areAnyPixGrayscale)
         {
@@ -38,7 +38,7 @@ namespace SliderBarCore
                     res.SetPixel(x, y, Color.FromArgb(p.A, (int)(col.R * level), (int)(col.G * level), (int)(col.B * level)));
                 }
             }
-            if (!found) areAnyPixGrayscale = false;
+            areAnyPixGrayscale = found;
             return res;
         }
 

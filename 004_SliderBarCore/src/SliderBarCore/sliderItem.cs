@@ -1963,7 +1963,9 @@ namespace SliderBarCore
 		{
 			this.styleColour = col;
 			this.setBarColour(col, isPublishing, ref areAnyPixGrayscale);		//colourise bar and ticks - a copy of the bar which will be used to create analysis images
-			this.setButtonColour(col, isPublishing, ref areAnyPixGrayscale);
+			bool isButtonGray = false;
+			this.setButtonColour(col, isPublishing, ref isButtonGray);
+			areAnyPixGrayscale |= isButtonGray;
 
 			if (this.pointCodes != null)
 			{
