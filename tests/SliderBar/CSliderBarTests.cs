@@ -44,6 +44,9 @@ namespace Tests.SliderBarTests
             var style = new sliderItem();
             style.setBarBitmapFromPath(Path.Combine(std, "H_Bar_5_Black.gif"), false);
             style.setButtonBitmapFromPath(Path.Combine(std, "H_Button_Black.gif"));
+            for (int p = 1; p <= 5; p++)
+                style.pointCodes.Add(new styleCode("point " + p));
+            style.showCodeLabels = true;
             style.isSet = true;
             style.isSavingToSettings = true;
             return global.serialiseSlider(global.version, style);
@@ -169,6 +172,7 @@ namespace Tests.SliderBarTests
                 string js = sb.GetGeneralJavascript(ePubType.pubDynamic, "survey");
                 Assert.Contains("new ck(", js);
                 Assert.Contains("ay(\"Q1_1\"", js);
+                Assert.Contains("www[0]=new Array();", js);
                 Assert.Null(sb.GetPageJavaScript(ePubType.pubDynamic, 1));
 
                 Assert.Equal(ePublishStatus.pbOK, sb.PreparePublish(ePubType.pubMsf, folder, "images", "survey"));

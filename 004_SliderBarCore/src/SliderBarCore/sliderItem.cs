@@ -2769,8 +2769,8 @@ namespace SliderBarCore
 					{
 						// remove last character to make array formatted correctly for js to work
 						jsArrayString = jsArrayString.Substring(0, jsArrayString.Length - 2);
-						jsArrayString += ")";
 					}
+					jsArrayString += ")";
 				}
 					
 			}
