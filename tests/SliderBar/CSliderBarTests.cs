@@ -188,6 +188,28 @@ namespace Tests.SliderBarTests
         }
 
         [Fact]
+        public void QuantityQuestionGetsAPreviewAndAScript()
+        {
+            int s = sb.AddStyle(EditorStyle(), eStyleType.QS_DESIGN);
+            int q = sb.AddVariable(SnVarResponse.N_VR_QUANTITY, "Q2");
+            sb.SetVarMinMax(q, 0, 100);
+            sb.SetVarPage(q, 1);
+            sb.SetVarStyle(q, s);
+            string folder = Path.Combine(Path.GetTempPath(), "sbar_qty_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(folder);
+            using (var boxes = new Timer { Interval = 200 })
+            {
+                // an error box would stop the test: it is closed, and the results below tell of it
+                boxes.Tick += (o, e) => { foreach (Form f in Application.OpenForms) if (f.GetType().Name == "MessageBoxForm") { f.Close(); return; } };
+                boxes.Start();
+                Assert.NotNull(sb.GetPreviewBitmap(q, s, 200, false));
+                Assert.Equal(ePublishStatus.pbOK, sb.PreparePublish(ePubType.pubDynamic, folder, "images", "survey"));
+                Assert.Contains("www[0]=new Array(\"point 1\", ", sb.GetGeneralJavascript(ePubType.pubDynamic, "survey"));
+            }
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
         public void HostedStyleLoadFindsTheCoreWhereItIsBuilt()
         {
             global.isStandAloneMode = false;

@@ -321,11 +321,11 @@ namespace SliderBarCore
 		}
 
 		/// <summary>
-		/// An empty collection is never resized.
+		/// An empty collection is never resized, nor is one resized to no codes (a quantity).
 		/// </summary>
 		public void resizeTo(int targetCount)
 		{
-			if(this.Count>0)
+			if(this.Count>0 && targetCount>0)
 			{
 				if(targetCount>this.Count)
 				{
