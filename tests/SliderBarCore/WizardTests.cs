@@ -258,25 +258,6 @@ namespace Tests.SliderBarCoreTests
         }
 
         [Fact]
-        public void HelpOpensTheHelpPage()
-        {
-            Init();
-            bool shown = false, closed = false;
-            var msgs = Answering(() =>
-            {
-                var f = Open();
-                f.tab1.SelectedTab = f.tpLoadStyle;
-                Call(f, "cmdHelp_Click", f.cmdHelp, EventArgs.Empty);
-                shown = global.helpForm != null && global.helpForm.Visible;
-                Shut(f);
-                closed = global.helpForm != null && !global.helpForm.Visible;
-            });
-            Assert.Empty(msgs);
-            Assert.True(shown && closed);
-            Assert.Contains("name=\"tab_template\"", File.ReadAllText(Path.Combine(Dir, "SliderBar", "sbar_help.html")));
-        }
-
-        [Fact]
         public void FinishCancelAndBadInputGetTheCodesMessages()
         {
             Init();

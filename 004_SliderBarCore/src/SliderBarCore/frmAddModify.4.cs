@@ -1341,8 +1341,8 @@ namespace SliderBarCore
         private void showHelp(int topicId)
             {
             string knfPath = global.appSett.appPath + "\\";
-            // A local help file is used when present; otherwise the help page in SliderBar/ opens in
-            // frmHelp, at the part for the topic's wizard page.
+            // A local help file is used when present; otherwise the online help address with the
+            // topic number is opened.
             knfPath += (global.isStandAloneMode == true) ? global.appSett.standaloneHelpFileName : global.appSett.snapHelpFileName;
             if (fUtils.checkFileExists(knfPath))
                 {
@@ -1350,19 +1350,17 @@ namespace SliderBarCore
                 }
             else
                 {
-                if (global.helpForm == null || !global.helpForm.Visible)
+                try
                     {
-                    global.helpForm = new frmHelp();
-                    global.helpForm.Show();
+                    System.Diagnostics.Process process = new System.Diagnostics.Process();
+                    process.StartInfo.FileName =global.appSett.onlineHelpUrl+topicId.ToString() ;
+                    process.Start();
                     }
-                else
+                catch(Exception ex)
                     {
-                    global.helpForm.BringToFront();
+                    msgBox(global.appSett.programName + " encountered a error opening online help:\n" + ex.Message, MessageBoxIcon.Error);
                     }
-                string[] anchors = { "tab_template", "tab_points", "tab_bar", "tab_markers", "tab_slider", "tab_scale", "tab_labels", "tab_summary" };
-                int a = topicId - 22518;
-                global.helpForm.gotoUrl(fUtils.getDirOnly(Application.ExecutablePath, true, true) + global.appSett.sliderBarSubDir + "/sbar_help.html",
-                    (a >= 0 && a < anchors.Length) ? anchors[a] : "wizard");
+
                 }
             }
 
