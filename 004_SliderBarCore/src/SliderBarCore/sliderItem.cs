@@ -1963,7 +1963,9 @@ namespace SliderBarCore
 		{
 			this.styleColour = col;
 			this.setBarColour(col, isPublishing, ref areAnyPixGrayscale);		//colourise bar and ticks - a copy of the bar which will be used to create analysis images
-			this.setButtonColour(col, isPublishing, ref areAnyPixGrayscale);
+			bool isButtonGray = false;
+			this.setButtonColour(col, isPublishing, ref isButtonGray);
+			areAnyPixGrayscale |= isButtonGray;
 
 			if (this.pointCodes != null)
 			{
@@ -2773,8 +2775,8 @@ namespace SliderBarCore
 					{
 						// remove last character to make array formatted correctly for js to work
 						jsArrayString = jsArrayString.Substring(0, jsArrayString.Length - 2);
-						jsArrayString += ")";
 					}
+					jsArrayString += ")";
 				}
 					
 			}
