@@ -332,8 +332,7 @@ namespace SliderBarCore
 
 		internal byte[] getBinaryFileContents()
 		{
-			// Every line ends in CRLF. Starting from null, an empty line list gives a null string
-			// here.
+			// Starting from null, an empty line list gives a null string here.
 			string fContents = null;
 			
 			for (int i=0; i<lines.Count; i++)

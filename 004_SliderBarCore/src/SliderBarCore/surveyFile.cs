@@ -265,7 +265,7 @@ namespace SliderBarCore
         }
 
         /// <summary>
-        /// On the ZIP branch the extension list is built but not used, and the method always
+        /// On the ZIP branch the survey file is extracted; when the ZIP holds none, the method
         /// reports failure and sets msgStr. Any other file with an extension passes.
         /// </summary>
         internal bool checkExtractSOLzip(string filePath,ref string msgStr)
@@ -888,9 +888,9 @@ namespace SliderBarCore
             return prevFile;
         }
         /// <summary>
-        /// Only the web extension yields a survey, and it does so after a read check and a load of
-        /// the raw lines. This object's filePath is overwritten along the way. Returns null
-        /// otherwise.
+        /// The web extension yields a survey after a read check and a load of the raw lines; an
+        /// .msf, or a .zip holding one, after a read check. This object's filePath is overwritten
+        /// along the way. Returns null otherwise.
         /// </summary>
         internal surveyFile getNewSurveyFile(string filePath, ref string msgStr)
         {
