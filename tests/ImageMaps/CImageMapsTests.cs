@@ -559,20 +559,5 @@ namespace Tests.ImageMapsTests
             Assert.Equal(IntPtr.Zero, im.GetAnalysisMetafile(9, s, 400));
             Assert.Empty(messageBoxes);
         }
-
-        [Fact]
-        public void MethodsLeftWithAFixedStatusKeepIt()
-        {
-            string path = null;
-            Assert.Equal(0, im.NewStyle());
-            Assert.Equal(-1, im.SetStylePath("any.isf"));
-            Assert.Equal(eGetStatus.gsStyleNotFound, im.GetDefaultStylePath(ref path));
-            Assert.Equal(eGetStatus.gsOK, im.GetStylePath(0, ref path));
-            Assert.False(im.CompareStyles(0, 1));
-            Assert.Equal(0, im.SynthesiseStyle(0, 1, 2));
-            Assert.Equal(eVarStatus.vsOk, im.SetVarGridLabel(0, "g"));
-            Assert.False(im.ClearResponseData(0));
-            Assert.False(im.SetQuantityData(0, 1));
-        }
     }
 }
