@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 
@@ -10,8 +11,8 @@ namespace SurveyHost
     using SliderBarCore;
 
     /// <summary>
-    /// A survey host's part, in short: it makes CImageMaps and CSliderBar, gives them styles and variables, and
-    /// publishes a page for each.
+    /// A survey host's part, in short: it makes CImageMaps and CSliderBar, gives them the shipped styles and
+    /// variables, and publishes a page for each, printing what each call returned.
     /// SurveyHost [outputFolder] [--sld style.sld] [--edit]
     /// </summary>
     static class Program
@@ -19,7 +20,7 @@ namespace SurveyHost
         const string ACCESS_NAME = "survey1";
 
         [STAThread]
-        static int Main(string[] args)
+        static void Main(string[] args)
         {
             string outDir = "SurveyHost_out";
             string sldPath = null;
@@ -34,25 +35,31 @@ namespace SurveyHost
             string imgDir = Path.Combine(outDir, "images");
             Directory.CreateDirectory(imgDir);
 
-            Host.ImageMapsHostJobs.Run(outDir);
+            // With --edit the editors are the user's; otherwise no one is there to click the libraries' message boxes
+            // (errors), so the host prints and closes them.
+            Form hostWindow = null;
+            var closer = new Timer { Interval = 250 };
+            closer.Tick += delegate { CloseMessageBoxes(); };
+            if (edit)
+            {
+                hostWindow = new Form { Text = "Host" };
+                hostWindow.Show();
+            }
+            else
+                closer.Start();
+
+            Host.ImageMapsHostJobs.Run(outDir, hostWindow);
 
             var sb = new CSliderBar();
 
-            // 1. Styles
+            // 1. Styles: templates saved by the editor's wizard, shipped in SliderBar/templates
+            string templates = Path.Combine(Application.StartupPath, "SliderBar", "templates");
             if (sldPath == null)
-            {
-                // No style from the editor given: write one as the editor's Save As does (version, then the slider),
-                // from the standard black bar for five points and its button.
-                string std = Path.Combine(Application.StartupPath, "SliderBar", "images", "H_Bar_Black");
-                var style = new sliderItem();
-                style.setBarBitmapFromPath(Path.Combine(std, "H_Bar_5_Black.gif"), false);
-                style.setButtonBitmapFromPath(Path.Combine(std, "H_Button_Black.gif"));
-                sldPath = Path.Combine(outDir, "style.sld");
-                File.WriteAllBytes(sldPath, global.serialiseSlider(global.version, style));
-            }
+                sldPath = Path.Combine(templates, "Grey.sld");
+            string quantityPath = Path.Combine(templates, "Horizontal", "Thermometer.sld");
             int sFile = sb.AddStyle(File.ReadAllBytes(sldPath), eStyleType.QS_DESIGN);
-            int sDefault = sb.AddStyle(new byte[0], eStyleType.QS_DESIGN);
-            Console.WriteLine("AddStyle: from {0} -> {1}, default -> {2}", Path.GetFileName(sldPath), sFile, sDefault);
+            int sQuantity = sb.AddStyle(File.ReadAllBytes(quantityPath), eStyleType.QS_DESIGN);
+            Console.WriteLine("AddStyle: from {0} -> {1}, from {2} -> {3}", Path.GetFileName(sldPath), sFile, Path.GetFileName(quantityPath), sQuantity);
 
             byte[] buf = null;
             int len = 0;
@@ -74,7 +81,7 @@ namespace SurveyHost
             Report("SetVarPage(Q1, 1)", sb.SetVarPage(q1, 1));
             Report("SetVarPage(Q2, 1)", sb.SetVarPage(q2, 1));
             Report("SetVarStyle(Q1, " + sFile + ")", sb.SetVarStyle(q1, sFile));
-            Report("SetVarStyle(Q2, " + sDefault + ")", sb.SetVarStyle(q2, sDefault));
+            Report("SetVarStyle(Q2, " + sQuantity + ")", sb.SetVarStyle(q2, sQuantity));
             Report("validateNumCodes(" + sFile + ", 5)", sb.validateNumCodes(sFile, 5));
             Console.WriteLine("IsVarCodesChanged(Q1) = {0}", sb.IsVarCodesChanged(q1));
 
@@ -85,20 +92,12 @@ namespace SurveyHost
             Report("DeleteVariable(Q3)", sb.DeleteVariable(q3));
 
             // 3. EditStyle: the wizard, modal over the host's window
-            if (edit)
-            {
-                using (var hostWindow = new Form { Text = "Host" })
-                {
-                    hostWindow.Show();
-                    Console.WriteLine("EditStyle: {0}", sb.EditStyle(hostWindow.Handle, sFile, q1));
-                }
-            }
+            if (hostWindow != null)
+                Console.WriteLine("EditStyle: {0}", sb.EditStyle(hostWindow.Handle, sFile, q1));
 
-            // 4. Preview bitmap
-            byte[] bmp = sb.GetPreviewBitmap(q1, sFile, 300, false);
-            if (bmp != null)
-                File.WriteAllBytes(Path.Combine(outDir, "preview.bmp"), bmp);
-            Console.WriteLine("GetPreviewBitmap(Q1): {0} bytes", bmp == null ? 0 : bmp.Length);
+            // 4. Preview bitmaps
+            Preview(outDir, "preview_Q1.bmp", sb.GetPreviewBitmap(q1, sFile, 300, false));
+            Preview(outDir, "preview_Q2.bmp", sb.GetPreviewBitmap(q2, sQuantity, 300, false));
 
             // 5. Publishing
             ePubType pub = ePubType.pubDynamic;
@@ -107,8 +106,6 @@ namespace SurveyHost
             // the folder with its closing separator, so that the images are not joined to it with a '\'
             ePublishStatus prepared = sb.PreparePublish(pub, imgDir + Path.DirectorySeparatorChar, "images", ACCESS_NAME);
             Console.WriteLine("PreparePublish: {0}", prepared);
-            if (prepared != ePublishStatus.pbOK)
-                return 1;
             for (int i = 0; i < sb.getNumPubImages(); i++)
                 Console.WriteLine("  image {0}: {1}", i, sb.GetPubImagePath(i));
 
@@ -128,16 +125,32 @@ namespace SurveyHost
             Console.WriteLine("Wrote {0}", pagePath);
 
             // An MSF survey takes the general script once and a script per page; image paths start with its placeholder.
-            if (sb.PreparePublish(ePubType.pubMsf, imgDir + Path.DirectorySeparatorChar, "images", ACCESS_NAME) == ePublishStatus.pbOK)
-            {
-                string msfPath = Path.Combine(outDir, "page1.msf.js");
-                File.WriteAllText(msfPath, sb.GetGeneralJavascript(ePubType.pubMsf, ACCESS_NAME) + "\r\n" + sb.GetPageJavaScript(ePubType.pubMsf, 1) + "\r\n");
-                Console.WriteLine("Wrote {0}", msfPath);
-            }
+            Console.WriteLine("PreparePublish(pubMsf): {0}", sb.PreparePublish(ePubType.pubMsf, imgDir + Path.DirectorySeparatorChar, "images", ACCESS_NAME));
+            string msfPath = Path.Combine(outDir, "page1.msf.js");
+            File.WriteAllText(msfPath, sb.GetGeneralJavascript(ePubType.pubMsf, ACCESS_NAME) + "\r\n" + sb.GetPageJavaScript(ePubType.pubMsf, 1) + "\r\n");
+            Console.WriteLine("Wrote {0}", msfPath);
 
             sb.ResetVariables();
             sb.ResetStyles();
-            return Host.ImageMapsHostJobs.Failed == 0 ? 0 : 1;
+        }
+
+        internal static void Preview(string dir, string name, byte[] bmp)
+        {
+            if (bmp != null)
+                File.WriteAllBytes(Path.Combine(dir, name), bmp);
+            Console.WriteLine("GetPreviewBitmap -> {0}: {1} bytes", name, bmp == null ? 0 : bmp.Length);
+        }
+
+        static void CloseMessageBoxes()
+        {
+            foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
+            {
+                if (f.GetType().Name != "MessageBoxForm")
+                    continue;
+                FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                Console.WriteLine("  message box: {0}", text != null ? text.GetValue(f) : f.Text);
+                f.Close();
+            }
         }
 
         static void Report(string what, eVarStatus status)
