@@ -96,6 +96,9 @@ namespace Tests.SliderBarCoreTests
                 if (action != "cloneItems")
                     wizard.loadSlider(global.deserialiseSlider(Path.Combine(SliderBarDir(), "templates", template)));
                 Call(wizard, "cmdFinish_Click", wizard.cmdFinish, EventArgs.Empty);
+                // A Finish that is refused leaves the wizard open; it is closed, so the test goes on.
+                if (wizard.Visible)
+                    wizard.Close();
             };
             timer.Start();
             Call(main, action);
