@@ -220,10 +220,8 @@ namespace ZalleLia
                 {
                     global.imap.settingsPath = path;
                     saveSettings(global.imap.settingsPath);
+                    m_IsUnsavedChanges = false;
                 }
-
-                // This is cleared even when the save dialog was cancelled and nothing was written.
-                m_IsUnsavedChanges = false;
             }
         }
 
