@@ -63,6 +63,21 @@ namespace Tests.SliderBarTests
             return v;
         }
 
+        int AddTemplate(string name)
+        {
+            return sb.AddStyle(File.ReadAllBytes(Path.Combine(Dir, "SliderBar", "templates", name)), eStyleType.QS_DESIGN);
+        }
+
+        /// <summary>GetGeneralJavascript after PreparePublish, as a host publishes a dynamic page.</summary>
+        string PublishedScript()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "sbar_js_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(folder);
+            sb.PreparePublish(ePubType.pubDynamic, folder, "images", "survey");
+            Directory.Delete(folder, true);
+            return sb.GetGeneralJavascript(ePubType.pubDynamic, "survey");
+        }
+
         [Fact]
         public void StylesRoundTripCompareAndDeleteDetachesVariables()
         {
@@ -172,7 +187,6 @@ namespace Tests.SliderBarTests
                 string js = sb.GetGeneralJavascript(ePubType.pubDynamic, "survey");
                 Assert.Contains("new ck(", js);
                 Assert.Contains("ay(\"Q1_1\"", js);
-                Assert.Contains("www[0]=new Array();", js);
                 Assert.Null(sb.GetPageJavaScript(ePubType.pubDynamic, 1));
 
                 Assert.Equal(ePublishStatus.pbOK, sb.PreparePublish(ePubType.pubMsf, folder, "images", "survey"));
@@ -207,6 +221,13 @@ namespace Tests.SliderBarTests
                 Assert.Contains("www[0]=new Array(\"point 1\", ", sb.GetGeneralJavascript(ePubType.pubDynamic, "survey"));
             }
             Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void CodesAsManyAsTheTemplatePointsGetTheirLabels()
+        {
+            AddCodedVariable(AddTemplate("Grey.sld"));
+            Assert.Contains("www[0]=new Array(\"code 1\", \"code 2\", \"code 3\", \"code 4\", \"code 5\");", PublishedScript());
         }
 
         [Fact]

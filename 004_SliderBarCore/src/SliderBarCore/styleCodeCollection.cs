@@ -284,7 +284,7 @@ namespace SliderBarCore
 			{
 				numCodes = svar.getNumCodes();
 			}
-			// Runs only when the code count differs from the point count. Auto-inserted points go
+			// Resizes only when the code count differs from the point count. Auto-inserted points go
 			// first, so the remaining user points keep their order before resizeTo rebuilds them.
 			if(numCodes!=this.Count)
 			{
@@ -318,6 +318,10 @@ namespace SliderBarCore
 				}
 				this.resizeTo(numCodes);
 			}
+			// Equal counts keep the stored links, but the points of a style saved by the stand-alone
+			// wizard have none: code c then goes to point c, as frmAddModify.loadSavedVarCodes does.
+			else if (getPointIndexFromCodeIndex(0) < 0)
+				setSequentialSnapIndeces();
 		}
 
 		/// <summary>
