@@ -224,6 +224,20 @@ namespace Tests.SliderBarTests
         }
 
         [Fact]
+        public void QuantityQuestionsOnOneTemplateWriteTheirOwnRange()
+        {
+            int s = AddTemplate(Path.Combine("Horizontal", "Thermometer.sld"));
+            int q2 = sb.AddVariable(SnVarResponse.N_VR_QUANTITY, "Q2");
+            sb.SetVarMinMax(q2, 0, 100);
+            sb.SetVarStyle(q2, s);
+            sb.SetVarStyle(sb.AddVariable(SnVarResponse.N_VR_QUANTITY, "Q4"), s);
+            string js = PublishedScript();
+            Assert.Contains("new ck(0,100,10,false,false,\"Q2\",0,", js);
+            // Q4 has no range of its own: it keeps the template's, not Q2's
+            Assert.Contains("new ck(1,10,10,false,false,\"Q4\",1,", js);
+        }
+
+        [Fact]
         public void CodesAsManyAsTheTemplatePointsGetTheirLabels()
         {
             AddCodedVariable(AddTemplate("Grey.sld"));

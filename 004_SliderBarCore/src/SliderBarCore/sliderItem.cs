@@ -1657,7 +1657,18 @@ namespace SliderBarCore
 			this.vName = svar.vName;
 		    this.putTicksOnBar(false);
 		    this.setNoReplyBitmap();
+			// The style is shared: a quantity question's own range (min and max differ) stands in
+			// for the style's while its slider is written, and the points stay the style's, as
+			// snapVariable.iniSlider gives a survey question its range.
+			double styleMin = this.minValue, styleMax = this.maxValue;
+			if (svar.isQuantityResponse() && svar.min != svar.max)
+			{
+				this.minValue = svar.min;
+				this.maxValue = svar.max;
+			}
 			string iniSliders = this.getIniSlidersText(svar, false);
+			this.minValue = styleMin;
+			this.maxValue = styleMax;
 			this.vName = svar.vName;
 			string replaceHtmlLine = this.getReplaceHtmlLine(svar);
 			string fixPng = this.getFixPngLines();
