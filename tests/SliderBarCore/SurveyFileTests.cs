@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
 using System.IO.Compression;
@@ -324,6 +325,39 @@ namespace Tests.SliderBarCoreTests
                 Assert.Single(msgs);
                 main.Close();
             }
+        }
+
+        [Fact]
+        public void AfterACloneTheSourcePreviewsAsBefore()
+        {
+            lock (SurveyTestSetup.Lock)
+            {
+                SurveyTestSetup.Init();
+                frmMain main = SurveyTestSetup.OpenMain(SurveyTestSetup.CopySample("framedc.htm"));
+                var msgs = SurveyTestSetup.Answering(DialogResult.No, () =>
+                {
+                    SurveyTestSetup.Give(main, "addItems", "Dots.sld", "Q1");
+                    PreviewLinks(main, "Q1");
+                    SurveyTestSetup.Give(main, "cloneItems", "Q1", "Q4");
+                    foreach (string l in PreviewLinks(main, "Q1"))
+                        Assert.True(File.Exists(l), l);
+                });
+                Assert.Empty(msgs);
+                SurveyTestSetup.Answering(DialogResult.Yes, () => main.Close());
+            }
+        }
+
+        /// <summary>Preview of a question of the window's list: the pictures its page links.</summary>
+        private static List<string> PreviewLinks(frmMain main, string q)
+        {
+            ListBox list = (ListBox)SurveyTestSetup.Field(main, "lstList");
+            list.ClearSelected();
+            list.SetSelected(list.Items.IndexOf(q), true);
+            string page = Path.Combine(Path.GetTempPath(), "sbar_preview.htm");
+            File.Delete(page);
+            SurveyTestSetup.Call(main, "previewItems");
+            ((Form)SurveyTestSetup.Field(main, "f_prevForm")).Close();
+            return Regex.Matches(File.ReadAllText(page), "src='file://([^']*)'").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
         }
 
         private static string[] Names(questionList ql)

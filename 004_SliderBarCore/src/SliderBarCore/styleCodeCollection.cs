@@ -36,7 +36,6 @@ namespace SliderBarCore
 				collClone.Add(styleCode.clone());
 			}
 
-			collClone.previewTempDir = this.previewTempDir;
 			collClone.pollModeUrlPlaceHolder = this.pollModeUrlPlaceHolder;
 			return collClone;
 		}
