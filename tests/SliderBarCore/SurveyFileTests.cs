@@ -347,6 +347,76 @@ namespace Tests.SliderBarCoreTests
             }
         }
 
+        [Fact]
+        public void TheClonesPreviewShowsThePicturesProcessPublishes()
+        {
+            lock (SurveyTestSetup.Lock)
+            {
+                SurveyTestSetup.Init();
+                string p = SurveyTestSetup.CopySample("framedc.htm");
+                frmMain main = SurveyTestSetup.OpenMain(p);
+                string wizard = null;
+                List<string> links = null;
+                SurveyTestSetup.Answering(DialogResult.Yes, () =>
+                {
+                    SurveyTestSetup.Give(main, "addItems", "Dots.sld", "Q1");
+                    SurveyTestSetup.Give(main, "cloneItems", "Q1", "Q4");
+                    // The last page written is the wizard's preview of Q4.
+                    wizard = File.ReadAllText(Path.Combine(Path.GetTempPath(), "sbar_preview.htm"));
+                    links = PreviewLinks(main, "Q4");
+                    SurveyTestSetup.Call(main, "cmdProcess_Click", null, EventArgs.Empty);
+                });
+
+                foreach (string l in links)
+                    Assert.True(File.Exists(l), l);
+                var published = Dots(File.ReadAllLines(p).First(l => l.StartsWith("www[1]")));
+                Assert.Equal(published, Dots(wizard));
+                Assert.Equal(published, Dots(string.Join(" ", links)));
+                string bar = links.First(l => l.EndsWith("/sliderbar_V4.png"));
+                Assert.Equal(File.ReadAllBytes(Path.Combine(Path.GetDirectoryName(p), "sliderbar_V4.png")), File.ReadAllBytes(bar));
+                SurveyTestSetup.Answering(DialogResult.Yes, () => main.Close());
+            }
+        }
+
+        [Fact]
+        public void PreviewAfterLoadLinksThePicturesItWrites()
+        {
+            lock (SurveyTestSetup.Lock)
+            {
+                SurveyTestSetup.Init();
+                string p = SurveyTestSetup.CopySample("framedc.htm");
+                string sbs = Path.Combine(Path.GetDirectoryName(p), "saved.sbs");
+                frmMain main = SurveyTestSetup.OpenMain(p);
+                SurveyTestSetup.Answering(DialogResult.Yes, () =>
+                {
+                    SurveyTestSetup.Give(main, "addItems", "Dots.sld", "Q1");
+                    new fileUtil(sbs).writeLines(global.survFile.getSaveFileLines());
+                    main.Close();
+                });
+
+                main = SurveyTestSetup.OpenMain(p);
+                List<string> links = null;
+                SurveyTestSetup.Answering(DialogResult.Yes, () =>
+                {
+                    string busMsg = null;
+                    MessageBoxIcon icon = MessageBoxIcon.Information;
+                    global.survFile.loadSettings(new fileUtil().getFileLines(sbs), ref busMsg, ref icon);
+                    SurveyTestSetup.Call(main, "redrawList");
+                    links = PreviewLinks(main, "Q1");
+                });
+                Assert.Contains(links, l => l.EndsWith("/_V1dot1.png"));
+                foreach (string l in links)
+                    Assert.True(File.Exists(l), l);
+                SurveyTestSetup.Answering(DialogResult.Yes, () => main.Close());
+            }
+        }
+
+        /// <summary>The point pictures the text names, in their order.</summary>
+        private static string[] Dots(string text)
+        {
+            return Regex.Matches(text, "_V\\d+dot\\d+\\.png").Cast<Match>().Select(m => m.Value).ToArray();
+        }
+
         /// <summary>Preview of a question of the window's list: the pictures its page links.</summary>
         private static List<string> PreviewLinks(frmMain main, string q)
         {

@@ -319,9 +319,12 @@ namespace SliderBarCore
 				
 			if(!global.fromMainForm)
 			{
-				// A clone takes the whole slider, points included.
+				// A clone takes the whole slider, points included, made for this question as Finish makes it.
 				if(global.action.isCloning())
+				{
 					questionLine.qu.slider=tempSlider.clone();
+					questionLine.qu.loadDetails(questionLine.qu);
+				}
 				questionLine.qu.iniSlider(tempSlider);
 			}
 		}

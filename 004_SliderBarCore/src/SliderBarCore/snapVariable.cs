@@ -297,6 +297,12 @@ namespace SliderBarCore {
                     slider.maxValue = max;
                     slider.numPoints = getNumPoints();
                 }
+                // Named, ticked and mapped for this question as Process does it, so the preview shows
+                // what Process publishes.
+                slider.vName = vName;
+                slider.currVariable = this;
+                slider.putTicksOnBar(true);
+                slider.pointCodes.setDefaultMapping(this);
                 qu.errorLoading = false;
             }
         }
