@@ -346,8 +346,6 @@ namespace SliderBarCore
                 if (qu != null)
                     {
                     sliderItem s = active.clone();
-                    // The wizard's preview folder goes when the wizard closes.
-                    s.pointCodes.previewTempDir = null;
                     // A slider carried over to another question (snapVariable.iniSlider) keeps the
                     // picture paths and sizes but not the pictures, so they are read again.
                     if (s.barImage == null && s.barImagePath != null)
