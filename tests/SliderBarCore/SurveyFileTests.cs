@@ -411,6 +411,60 @@ namespace Tests.SliderBarCoreTests
             }
         }
 
+        [Fact]
+        public void FramelessPagePreviewHoldsTheQuestionsTableAndSelect()
+        {
+            lock (SurveyTestSetup.Lock)
+            {
+                SurveyTestSetup.Init();
+                frmMain main = SurveyTestSetup.OpenMain(SurveyTestSetup.CopySample("frameless.htm"));
+                List<string> links = null;
+                var msgs = SurveyTestSetup.Answering(DialogResult.No, () =>
+                {
+                    SurveyTestSetup.Give(main, "addItems", "Grey.sld", "Q1");
+                    links = PreviewLinks(main, "Q1");
+                });
+                Assert.Empty(msgs);
+                string html = File.ReadAllText(Path.Combine(Path.GetTempPath(), "sbar_preview.htm"));
+                Assert.Contains("<table id=\"V1\">", html);
+                Assert.Contains("<select name=\"V1\" id=\"V1_1\">", html);
+                Assert.Contains(links, l => l.EndsWith("/sliderbar_V1.png"));
+                foreach (string l in links)
+                    Assert.True(File.Exists(l), l);
+                SurveyTestSetup.Answering(DialogResult.Yes, () => main.Close());
+            }
+        }
+
+        [Fact]
+        public void OnAFramelessPageACloneTakesItsSourcesSliderAndEachQuestionPreviewsItsOwn()
+        {
+            lock (SurveyTestSetup.Lock)
+            {
+                SurveyTestSetup.Init();
+                string p = SurveyTestSetup.CopySample("frameless.htm");
+                frmMain main = SurveyTestSetup.OpenMain(p);
+                List<string> q2 = null, q3 = null;
+                var msgs = SurveyTestSetup.Answering(DialogResult.Yes, () =>
+                {
+                    SurveyTestSetup.Give(main, "addItems", "Grey.sld", "Q1");
+                    SurveyTestSetup.Give(main, "addItems", "Dots.sld", "Q3");
+                    SurveyTestSetup.Give(main, "cloneItems", "Q1", "Q2");
+                    q3 = PreviewLinks(main, "Q3");
+                    q2 = PreviewLinks(main, "Q2");
+                    SurveyTestSetup.Call(main, "cmdProcess_Click", null, EventArgs.Empty);
+                });
+                Assert.Equal(new[] { "Slider Control has been added to the survey." }, msgs);
+                Assert.Contains(q3, l => l.EndsWith("/sliderbar_V3.png"));
+                Assert.Contains(q3, l => l.EndsWith("/_V3dot1.png"));
+                Assert.Contains(q2, l => l.EndsWith("/sliderbar_V2.png"));
+                Assert.Empty(Dots(string.Join(" ", q2)));
+                foreach (string l in q2.Concat(q3))
+                    Assert.True(File.Exists(l), l);
+                Assert.Contains("www[1]=new Array(\"No\", \"Yes\");", File.ReadAllText(p));
+                SurveyTestSetup.Answering(DialogResult.Yes, () => main.Close());
+            }
+        }
+
         /// <summary>The point pictures the text names, in their order.</summary>
         private static string[] Dots(string text)
         {

@@ -79,7 +79,7 @@ namespace SliderBarCore
 					if ((ns != null) && (ns.inPageHtmlSection) && (ns.qu != null) && (ns.qu.name != null) && (activeQuestion != null))
 					{
 						snapVariable currq = activeQuestion;
-						if (((ns.qu.name == currq.name)||(ns.qu.vName == currq.gridLabel)) && ((ns.gridRowVname == null) || ((ns.gridRowVname != null) && (ns.gridRowVname == currq.vName))))
+						if (((ns.qu.name == currq.name)||(ns.qu.vName == currq.gridLabel)) && (string.IsNullOrEmpty(ns.gridRowVname) || (ns.gridRowVname == currq.vName)))
 						{
 							webFramelessLine newLine = new webFramelessLine();
 							newLine.lstr = ns.lstr;
@@ -162,9 +162,9 @@ namespace SliderBarCore
 				activeQuestion = global.survFile.qList.getQuestion(qName);
 			}
 
-			// A slider that is already set carries over to the newly active question, and its init
-			// script is regenerated.
-			if ((tempQ != null) && (tempQ.slider != null) && (tempQ.slider.isSet))
+			// In the wizard, a slider that is already set carries over to the newly active question,
+			// and its init script is regenerated. From the main form each question keeps its own.
+			if ((!global.fromMainForm) && (tempQ != null) && (tempQ.slider != null) && (tempQ.slider.isSet))
 			{
 				// A clone takes the whole slider, points included.
 				if (global.action.isCloning())
