@@ -349,8 +349,9 @@ namespace ZalleLia
                 //hypotenuse is not affected by using ratio as it goes through the origin
                 int length2 = this.containingRectangle.Width/2;
 
-                // If both centres coincide the length is zero, the ratio becomes infinity and the
-                // casts below give undefined large values.
+                // If both centres coincide the length is zero, so the circles overlap and no
+                // ratio is taken.
+                if (length == 0) return true;
                 double ratio = (double)length2 / (double)length;
                 int newX = (int)(difX * ratio);
                 int newY = (int)(difY * ratio);
