@@ -1257,6 +1257,7 @@ namespace ZalleLia
             {
                 gradientFill = new gradientFiller();
                 gradientFill.setDefaultDataGrouping();
+                legend.grad = gradientFill;
             }
 
             m_dontUpdate = true;
