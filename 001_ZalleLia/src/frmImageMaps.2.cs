@@ -328,7 +328,13 @@ namespace ZalleLia
                     _pixboxImageBackup = new Bitmap(picBoxMain.Image);
                 }
 
+                Image oldImage = picBoxMain.Image;
                 picBoxMain.Image = (Image)new Bitmap((Image)_pixboxImageBackup);
+                if (oldImage != null && oldImage == _selectionRecImage && oldImage != _pixboxImageBackup)
+                {
+                    oldImage.Dispose();
+                }
+                _selectionRecImage = picBoxMain.Image;
 
                 Graphics grap = Graphics.FromImage(picBoxMain.Image);
                 Color c = System.Drawing.Color.FromKnownColor(KnownColor.Highlight);
@@ -358,6 +364,9 @@ namespace ZalleLia
                 picBoxMain.Update();
             }
         }
+
+        // The last frame image created by drawSelectionRec, so only that one is disposed.
+        private Image _selectionRecImage = null;
 
         /// <summary>
         /// Treats a gesture as a real drag unless it is both shorter than 200 ms and under 20
@@ -738,6 +747,13 @@ namespace ZalleLia
         {
             try
             {
+                for (int j = 0; j < global.imap.shapes.Count; j++)
+                {
+                    IShape s = global.imap.shapes[j];
+                    this.deleteHandles(ref s);
+                }
+                global.imap.selectedShapes.Clear();
+                currShape = null;
                 global.imap.shapes.Clear();
                 points = new List<Point>();
 
