@@ -142,7 +142,11 @@ namespace ZalleLia
 
                             // The base image is copied beside the HTML, and an existing copy is
                             // overwritten.
-                            File.Copy(global.imap.filePath, previewFolderPath + fileUtilsObj.getFileName(global.imap.filePath), true);
+                            string imageCopyPath = previewFolderPath + fileUtilsObj.getFileName(global.imap.filePath);
+                            if (!string.Equals(Path.GetFullPath(global.imap.filePath), Path.GetFullPath(imageCopyPath), StringComparison.OrdinalIgnoreCase))
+                            {
+                                File.Copy(global.imap.filePath, imageCopyPath, true);
+                            }
 
                             string gifPath = previewFolderPath + global.appSett.transparent_gif_name;
                             // A transparent 1x1 GIF is written under the configured name for the
