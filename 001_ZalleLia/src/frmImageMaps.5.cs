@@ -542,12 +542,12 @@ namespace ZalleLia
                 // unset.
                 if (global.isStandAloneMode == true)
                 {
-                    frm.styleVar = global.imap.styleVar.clone();
+                    frm.styleVar = global.imap.styleVar != null ? global.imap.styleVar.clone() : null;
                 }
                 else
                 {
-                    frm.snapVar = global.imap.snapVar.clone();
-                    frm.styleVar = global.imap.styleVar.clone();
+                    frm.snapVar = global.imap.snapVar != null ? global.imap.snapVar.clone() : null;
+                    frm.styleVar = global.imap.styleVar != null ? global.imap.styleVar.clone() : null;
                 }
 
 
