@@ -270,7 +270,7 @@ namespace ZalleLia
 
             for (int i = 0; i < arr.Count; i++)
             {
-                pnts[i] = (Point)pointList[i];
+                pnts[i] = (Point)arr[i];
             }
             return pnts;
         }
