@@ -964,6 +964,11 @@ namespace ZalleLia
 
                 // The image is copied so a rubber-band rectangle can be drawn and later erased;
                 // this throws if picBoxMain has no image, and the catch below reports it.
+                if (_pixboxImageBackup != null)
+                {
+                    _pixboxImageBackup.Dispose();
+                    _pixboxImageBackup = null;
+                }
                 _pixboxImageBackup = new Bitmap(picBoxMain.Image);
             }
             catch (Exception ex) { @global.msgBox_error(ex.Message); }
@@ -1006,7 +1011,9 @@ namespace ZalleLia
             else if (ct == @global.imap.selectedShapes.Count)
             {
                 makeInactiveToolStripMenuItem.Checked = true;
+                makeInactiveToolStripMenuItem.Enabled = true;
                 makeInactiveToolStripMenuItem2.Checked = true;
+                makeInactiveToolStripMenuItem2.Enabled = true;
             }
             else
             {
