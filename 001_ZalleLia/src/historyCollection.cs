@@ -83,7 +83,7 @@ namespace ZalleLia
             if( this.Count >= this.maxLength )
             {
                 this.RemoveRange( 0, 10 );
-                this.historyIndex = this.historyIndex - 10;
+                this.historyIndex = Math.Max( 0, this.historyIndex - 10 );
             }    
         }
 
