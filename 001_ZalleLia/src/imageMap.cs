@@ -285,7 +285,7 @@ namespace ZalleLia
             pageNum = _savedSI.GetInt32("pageNum");
             isModified = _savedSI.GetBoolean("isModified");
             Version reqVersion4 = new Version(1, 0, 0, 20040);
-            if (global.version.CompareTo(reqVersion4) >= 0)
+            if (global.versionTemp.CompareTo(reqVersion4) >= 0)
             {
                 this.isInclusiveSingleBarScale = _savedSI.GetBoolean("isInclusiveSingleBarScale");
                 this.isGradientSeriesMode = _savedSI.GetBoolean("isGradientSeriesMode");
@@ -719,6 +719,7 @@ namespace ZalleLia
             {
                 double minValue = 0;
                 double maxValue = 0;
+                bool hasMinMax = false;
                 //start field 2 to ignore columns header in loop
                 for (Int32 i2 = 1; i2 < sar.Count; i2++)
                 {
@@ -733,9 +734,9 @@ namespace ZalleLia
                         {
                             codeLabel = codeLabel.Trim();
                             dataStr = dataStr.Trim();
-                            double val = Convert.ToDouble(dataStr);
                             if (codeLabel.Length > 0 && dataStr.Length > 0)
                             {
+                                double val = Convert.ToDouble(dataStr);
                                 shapeCollection foundShapes = shapes.getByCodeLabel(codeLabel,false);
                                 if (foundShapes.Count > 0)
                                 {
@@ -746,10 +747,11 @@ namespace ZalleLia
                                         if (s.varCode != null)
                                             s.varCode.analysisData = val;
                                     }
-                                    if (i2 == 1 || val < minValue)
+                                    if (!hasMinMax || val < minValue)
                                         minValue = val;
-                                    if (i2 == 1 || val > maxValue)
+                                    if (!hasMinMax || val > maxValue)
                                         maxValue = val;
+                                    hasMinMax = true;
                                 }
                                 else
                                 {//no match
@@ -871,7 +873,7 @@ namespace ZalleLia
                         {
                             if (typeAttr == "single" || typeAttr == "multiple")
                             {
-                                if (buffer.IndexOf("<value ") > 0)
+                                if (buffer.IndexOf("<value ") >= 0)
                                 {
                                     val = sUtils.getHtmlTag(buffer, 0, "<value", ">");
                                     string codeVal = sUtils.getTagPropertyValue(val, "code");
