@@ -165,7 +165,7 @@ namespace ZalleLia {
 					}
 					// Values outside the range clamp to the first or last point colour, tested
 					// against the first point's fromValue and the last point's toValue.
-					if(dataPoints.Count > 0) {
+					if(x == dataPoints.Count - 1) {
 						if(dataPoints[0].codeValue.fromValue >= dataValue) {
 							return dataPoints[0].color;
 						} else if(dataPoints[dataPoints.Count - 1].codeValue.toValue <= dataValue) {
@@ -225,14 +225,15 @@ namespace ZalleLia {
 					dataPoints.Add(new dataPoint(minDataValue, minDataValue, MINIMUM_VALUE_TS_TAG));
 					dataPoints.Add(new dataPoint(maxDataValue, maxDataValue, MAXIMUM_VALUE_TS_TAG));
 				} else if(this.responseType == responseTypeEnum.quantity) {
+					dataPoints.Clear();
 					Double range = maxDataValue - minDataValue;
 					// For the default two bins, e.g. min 1 and max 10: range 9, first floor 4,
-					// leftover 1, then bin width floor(1/2) = 0 and remainder 1.
+					// leftover 1, then extra width floor(1/2) = 0 and remainder 1.
 					Int32 fromOnlyBinWithNoRound = (Int32)Math.Floor(range / numBins);
 					Double anyRemainingVal = (range - (fromOnlyBinWithNoRound*numBins));
 					Int32 binWithNoRound = (Int32)Math.Floor(anyRemainingVal / numBins);
 					Double remainingVal = (anyRemainingVal - (binWithNoRound*numBins));
-					fromOnlyBinWithNoRound = binWithNoRound;
+					fromOnlyBinWithNoRound += binWithNoRound;
 					Double currentlyAt = minDataValue;
 					for(Int32 x = 1; x <= numBins; x++) {
 						Double toVal = currentlyAt + fromOnlyBinWithNoRound;
@@ -241,9 +242,8 @@ namespace ZalleLia {
 						}
 						dataPoint newPoint = new dataPoint(currentlyAt, toVal, null);
 						dataPoints.Add(newPoint);
-						// Adding width - 1 makes neighbouring bins share or overlap their edges by
-						// one unit.
-						currentlyAt += fromOnlyBinWithNoRound - 1;
+						// Adding the width makes neighbouring bins share their edge value.
+						currentlyAt += fromOnlyBinWithNoRound;
 					}
 				}
 			}
@@ -353,9 +353,9 @@ namespace ZalleLia {
 			this.color = copyFrom.color;
 			this.isSetByUser = copyFrom.isSetByUser;
 			this.m_codeLabelExpression = copyFrom.m_codeLabelExpression;
-			// Shares the same dataDef instance, so later changes to one point's value also change
-			// the copy.
-			this.m_codeValue = copyFrom.m_codeValue;
+			// Copies the values into a new dataDef, so the copy is independent of the original.
+			this.codeValue.fromValue = copyFrom.codeValue.fromValue;
+			this.codeValue.toValue = copyFrom.codeValue.toValue;
 			this.m_expression = copyFrom.m_expression;
 		}
 
@@ -440,17 +440,15 @@ namespace ZalleLia {
 		public void setCodeValueFromText(String s, Double min, Double max) {
 			if(s != null) {
 				this.expression = s;
-				// The "to" position is found before tags are replaced, so it is only right when no
-				// tag comes before "to".
-				Int32 toPos = s.IndexOf("to");
-				s = s.Replace(gradientFiller.MINIMUM_VALUE_TS_TAG, min.ToString(System.Globalization.NumberFormatInfo.InvariantInfo));
-				s = s.Replace(gradientFiller.MAXIMUM_VALUE_TS_TAG, max.ToString(System.Globalization.NumberFormatInfo.InvariantInfo));
+				s = s.Replace(gradientFiller.MINIMUM_VALUE_TS_TAG, min.ToString(System.Globalization.NumberFormatInfo.CurrentInfo));
+				s = s.Replace(gradientFiller.MAXIMUM_VALUE_TS_TAG, max.ToString(System.Globalization.NumberFormatInfo.CurrentInfo));
 				// Replacing the mid tag with null removes it from the text.
 				s = s.Replace(gradientFiller.MID_VALUE_TS_TAG, null);
+				// The "to" position is found after tags are replaced, so it matches the parsed text.
+				Int32 toPos = s.IndexOf("to");
 				if(s != null && s != String.Empty) {
 					if(toPos >= 0) {
-						// Parsing uses the current culture while min and max are written with the
-						// invariant culture.
+						// Parsing uses the current culture, as do the min and max written above.
 						this.codeValue.fromValue = Convert.ToDouble(s.Substring(0, toPos));
 						this.codeValue.toValue = Convert.ToDouble(s.Substring(toPos + 2));
 					} else {
@@ -757,14 +755,14 @@ namespace ZalleLia {
 				Color col = Color.FromArgb(Convert.ToInt32(arrParams[0]));
 				//2nd param - the width of the pen
 				Single currBrsh = (Single)Convert.ToDouble(arrParams[1]);
-				this.m_pen = new Pen(col, currBrsh);
+				this.pen = new Pen(col, currBrsh);
 			}
 		}
 
 		public String getSaveSettingsStr() {
-			// Uses the backing field directly, so this needs a pen built by the constructor or
-			// setter.
-			return "outlineClass=" + this.m_pen.Color.ToArgb() + "," + this.m_pen.Width;
+			// Uses the pen property, which rebuilds the pen from the stored colour and width when
+			// needed.
+			return "outlineClass=" + this.pen.Color.ToArgb() + "," + this.pen.Width;
 		}
 
 		public ITransform clone() {
