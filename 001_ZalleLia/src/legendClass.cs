@@ -174,7 +174,7 @@ namespace ZalleLia {
         private Font getFontFromNameAndSize(string fName, Int32 fSize) {
             System.ComponentModel.TypeConverter converter = System.ComponentModel.TypeDescriptor.GetConverter(typeof(Font));
             // Builds a string such as "Arial, 10pt" for the Font type converter.
-            return ((Font)converter.ConvertFromString(fName + ", " + fSize + "pt"));
+            return ((Font)converter.ConvertFromInvariantString(fName + ", " + fSize.ToString(CultureInfo.InvariantCulture) + "pt"));
         }
         private Font getFont() {
             Font retFont = getFontFromNameAndSize(fontName, fontSize);
@@ -213,7 +213,7 @@ namespace ZalleLia {
                 clean = Regex.Match(floatString, @"[-+]?([0-9]*\.[0-9]+|[0-9]+)").ToString();
             else
                 clean = Regex.Match(floatString, @"([0-9]*\.[0-9]+|[0-9]+)").ToString();
-            if (clean != null && clean != string.Empty) return Convert.ToDouble(clean);
+            if (clean != null && clean != string.Empty) return Convert.ToDouble(clean, CultureInfo.InvariantCulture);
             else return 0;
         }
         /// <summary>
