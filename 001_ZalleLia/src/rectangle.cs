@@ -669,8 +669,7 @@ namespace ZalleLia
             GraphicsPath path = new GraphicsPath();
             Rectangle rec = containingRectangle;
             int presiz = (int)pen.Width / 2;
-            rec.X -= presiz;
-            rec.Y -= presiz;
+            rec.Inflate(presiz, presiz);
             path.AddRectangle(rec);
             return path;
         }
