@@ -182,7 +182,7 @@ namespace ZalleLia {
             if(codes != null && svar.codes == null) {
                 return false;
             }
-            if(svar.codes == null && codes != null) {
+            if(codes == null && svar.codes != null) {
                 return false;
             }
             if(svar.codes == null && codes == null) {
