@@ -64,7 +64,7 @@ namespace ImageMaps
 
 			if (StyleIndex>=0 && StyleIndex < global.imaps.Count)
 			{
-				if(global.imaps[StyleIndex].bmpOriginal != null) isOk = true;
+				if(global.imaps[StyleIndex] != null && global.imaps[StyleIndex].bmpOriginal != null) isOk = true;
 			}
 
 			return isOk;
