@@ -25,6 +25,9 @@ namespace SliderBarCore
         [DllImport("user32.dll")]
         private static extern bool PrintWindow(IntPtr hwnd, IntPtr hdcBlt, UInt32 nFlags);
 
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         private WebBrowser m_browser;
         private IntPtr m_windowHandle;
 
@@ -115,11 +118,14 @@ namespace SliderBarCore
                     gfx.ReleaseHdc(gfxbitmaphandle);
                     gfx.Flush();
 
-                    newimage = Image.FromHbitmap(bitmap.GetHbitmap());
+                    IntPtr hBitmap = bitmap.GetHbitmap();
+                    newimage = Image.FromHbitmap(hBitmap);
+                    DeleteObject(hBitmap);
                     // Each fragment is written to a fixed path on disk, so that directory has to
                     // exist or Save throws.
                     newimage.Save("C:\\IECapture\\imgScreenfrag.bmp", System.Drawing.Imaging.ImageFormat.Bmp);
                     gfx2.DrawImage(newimage, left2, top2);
+                    newimage.Dispose();
                 }
                 iCurPageX++;
             }
