@@ -474,20 +474,20 @@ namespace SliderBarCore {
 				}
 		
 				else if (accessType == FileAccess.Write) {
-					// if we can't open it for write access throw exception
-					FileStream stream = new FileStream(this.filePath, FileMode.Open, FileAccess.Write);
+					// if we can't open it for write access report it in msgStr
+					FileStream stream = null;
 					try {
-						// This writes a zero byte at offset 0 of an existing file, overwriting its
-						// first byte. A file that does not exist makes the constructor above
-						// throw, since it is outside the try.
-						stream.WriteByte((byte) 0);
+						// Opening with write access proves access without changing the file's
+						// contents. A file that does not exist is reported in msgStr.
+						stream = new FileStream(this.filePath, FileMode.Open, FileAccess.Write);
 						stream.Close();
 					}
 					catch (Exception exc) {
 						msgStr = "Cannot open file for write access:\\n" + exc.Message;
 					}
 					finally {
-						stream.Close();
+						if (stream != null)
+							stream.Close();
 					}
 				}
 			}
@@ -784,7 +784,7 @@ namespace SliderBarCore {
 		internal string readBinaryFile(string filePath) {
 			string contents = null;
 			if (filePath != null && filePath != string.Empty) {
-				using(BinaryReader br = new BinaryReader(File.Open(filePath, FileMode.Open))) {
+				using(BinaryReader br = new BinaryReader(File.Open(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))) {
 					try {
 						byte[] letter = null;
 						// PeekChar decodes a character with the reader's encoding, so the loop
