@@ -1053,7 +1053,7 @@ namespace SliderBarCore
                     loadSlider(s);
                 }
             }
-            catch (Exception ex) { };
+            catch (Exception ex) { global.msgBox_error(ex); };
 
         }
 
