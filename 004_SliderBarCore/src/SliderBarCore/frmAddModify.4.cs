@@ -376,9 +376,9 @@ namespace SliderBarCore
             {
             try
                 {
-                // A new preview window is only created when the old one exists, is not disposed
-                // and is hidden; a visible one is just brought to front.
-                if (_prevForm != null && _prevForm.IsDisposed == false && _prevForm.Visible == false && this.IsDisposed == false)
+                // A new preview window is created when none exists, the old one is disposed or
+                // it is hidden; a visible one is just brought to front.
+                if ((_prevForm == null || _prevForm.IsDisposed == true || _prevForm.Visible == false) && this.IsDisposed == false)
                     {
                     _prevForm = new frmPreview(this);
                     _prevForm.Owner = this;
