@@ -466,7 +466,7 @@ namespace SliderBarCore
                                                         global.appSett.stylesDirectory, defaultFileName);
                     if (path != null)
                     {
-                        fUtils.writeLines(lines);
+                        fUtils.writeLines(path, lines);
 
                         msgBox("Your template has been saved.", MSGBOX_INFO);
                     }
