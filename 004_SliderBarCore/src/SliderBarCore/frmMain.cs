@@ -396,6 +396,8 @@ namespace SliderBarCore
 					return( processed );
 				}
 
+				try
+				{
 				switch( accelCmd )
 				{
 					case (	Accelerators.Unspecified ) :
@@ -462,6 +464,12 @@ namespace SliderBarCore
 						previewSurvey();
 						break;
 					}
+				}
+				}
+				catch( System.Exception f )
+				{
+					this.handleFormError(	f,
+											"ProcessCmdKey" );
 				}
 			}
 			return( processed );
