@@ -646,6 +646,9 @@ namespace SliderBarCore
                 case TYPE_TIME : 
                     return SnVarResponse.N_VR_TIME;
 
+                case TYPE_DATE :
+                    return SnVarResponse.N_VR_DATE;
+
                 default :
                     return SnVarResponse.N_VR_NONE;
             }
