@@ -40,11 +40,11 @@ namespace SliderBarCore
 			{
 				surveyLine surveyLine=global.survFile.getLine(questionName);
 				questionLineIndex=global.survFile.getLineIndex(surveyLine);
-				if(surveyLine.GetType()==typeof(webSurveyLine))
+				if(surveyLine!=null && surveyLine.GetType()==typeof(webSurveyLine))
 				{
 					surveyLine=(webSurveyLine)surveyLine;
 				}
-				else if(surveyLine.GetType()==typeof(msfSurveyLine))
+				else if(surveyLine!=null && surveyLine.GetType()==typeof(msfSurveyLine))
 				{
 					surveyLine=(msfSurveyLine)surveyLine;
 				}
@@ -122,11 +122,11 @@ namespace SliderBarCore
 			{
 				e=global.survFile.getLine(questionName);
 				questionLine.lineIndex=global.survFile.getLineIndex(e);
-				if(e.GetType()==typeof(webSurveyLine))
+				if(e!=null && e.GetType()==typeof(webSurveyLine))
 				{
 					e=(webSurveyLine)e;
 				}
-				else if(e.GetType()==typeof(msfSurveyLine))
+				else if(e!=null && e.GetType()==typeof(msfSurveyLine))
 				{
 					e=(msfSurveyLine)e;
 				}
