@@ -134,7 +134,7 @@ namespace SliderBarCore
                     return false;
             }
             else
-                return true;
+                return this.lastLine!=null && this.lastLine.isInSliderItemBlock();
         }
 
         internal bool isInQuestionBlock()
@@ -151,7 +151,7 @@ namespace SliderBarCore
                     return false;
             }
             else
-                return true;
+                return this.lastLine!=null && this.lastLine.isInQuestionBlock();
         }
 
         internal bool isInQuestionListBlock()
@@ -168,7 +168,7 @@ namespace SliderBarCore
                     return false;
             }
             else
-                return true;
+                return this.lastLine!=null && this.lastLine.isInQuestionListBlock();
         }
 
 	}
