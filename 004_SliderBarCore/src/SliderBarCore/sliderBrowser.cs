@@ -513,7 +513,24 @@ namespace SliderBarCore
 
         private void initPanel(FlowLayoutPanel panel)
         {
+            List<Control> oldControls = new List<Control>();
+            foreach (Control c in panel.Controls)
+            {
+                oldControls.Add(c);
+            }
             panel.Controls.Clear();
+            foreach (Control c in oldControls)
+            {
+                tip.SetToolTip(c, null);
+                PictureBox pb = c as PictureBox;
+                if ((pb != null) && (pb.Image != null))
+                {
+                    Image img = pb.Image;
+                    pb.Image = null;
+                    img.Dispose();
+                }
+                c.Dispose();
+            }
 
             panel.BackColor = System.Drawing.Color.White;
             panel.AutoScroll = true;
