@@ -1289,6 +1289,8 @@ namespace SliderBarCore
 		{
 			bool isOkay = false;
 			@global.isPollMode = true;
+			try
+			{
 			id = 1;							// styles have an id of 1, for backwards compatibility
 			string dummyErrMsg = null;
 			this.pollNumCodesTsTag = numCodesTsTag;
@@ -1326,8 +1328,8 @@ namespace SliderBarCore
 				this.barImageWithTicks.Save(localFolderPath + this.barImageName, System.Drawing.Imaging.ImageFormat.Png);
 				this.buttonImage.Save(localFolderPath + this.buttonImageName, System.Drawing.Imaging.ImageFormat.Png);
 				savePreviewBitmap(localFolderPath, previewBitmapMaxSize, previewImageFileName, Color.White, ref dummyErrMsg);
-				// This is reset only on the success path; when the code-count check fails,
-				// @global.isPollMode stays true.
+				// This is reset here on the success path; the finally block below also resets
+				// @global.isPollMode on every other path.
 				@global.isPollMode = false;
 				pointLabelsInTsv = getPointLabelsInTSV();
                 widgetWidth = this.sliderWidth;
@@ -1336,6 +1338,11 @@ namespace SliderBarCore
 			else
 			{
 				errMsg = "This style has " + numCodes.ToString() + " codes. It must have " + maxCodesAllowed.ToString() + " or less to be used in a poll.";
+			}
+			}
+			finally
+			{
+				@global.isPollMode = false;
 			}
 			return isOkay;
 		}
