@@ -114,10 +114,10 @@ namespace SliderBarCore {
         }
 
         public void checkUpdateCodes(sliderItem sItem) {
-            // Codes are rebuilt from the slider's points when this question has no codes but the
-            // slider has point codes, or when the previous file's active question had its codes
+            // Codes are rebuilt from the slider's points when the slider has point codes and either
+            // this question has no codes or the previous file's active question had its codes
             // edited. The snap indices are then renumbered in sequence to match the new list.
-            if ((isCodesEmpty() && sItem.pointCodes!=null) || (@global.prevFile!=null && @global.prevFile.activeQuestion!=null && @global.prevFile.activeQuestion.haveCodesBeenEdited)) {
+            if (sItem.pointCodes!=null && (isCodesEmpty() || (@global.prevFile!=null && @global.prevFile.activeQuestion!=null && @global.prevFile.activeQuestion.haveCodesBeenEdited))) {
                 copyCodesFromPoints(sItem);
                 sItem.pointCodes.setSequentialSnapIndeces();
             }
