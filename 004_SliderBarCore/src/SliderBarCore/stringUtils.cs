@@ -278,7 +278,7 @@ namespace SliderBarCore
 					posOfSearchStr = wholeStr.IndexOf(searchStrLower, startPos);
 					if (posOfSearchStr >= 0 && avoidStrLower != null && avoidStrLower.Length > 0)
 					{
-						while (!searchStrFoundNotAvoidStr)
+						while (!searchStrFoundNotAvoidStr && posOfSearchStr >= 0)
 						{
 							// This is the window of avoidStr's length that ends just before the
 							// match.
@@ -666,15 +666,18 @@ namespace SliderBarCore
 		/// </summary>
 		internal bool instrAny(string wholeStr, bool caseSensitive, string[] strs)
 		{
-			SortedList positions = getPosStr(wholeStr, 0, strs);
-			if (positions.Count > 0)
+			for (int i=0; i<strs.Length; i++)
 			{
-				return true;
+				if (caseSensitive && wholeStr != null && strs[i] != null && strs[i] != string.Empty && wholeStr.IndexOf(strs[i]) >= 0)
+				{
+					return true;
+				}
+				if (!caseSensitive && getSearchStrPos(wholeStr, strs[i], 0) >= 0)
+				{
+					return true;
+				}
 			}
-			else
-			{
-				return false;
-			}
+			return false;
 		}
 
 		internal bool instrAll(string wholeStr, string str1)
@@ -1153,7 +1156,7 @@ namespace SliderBarCore
 			for (int i=0; i<tempTags.Count; i++)
 			{
 				thisTag = getMidStr(wholeStr, tempTags, true, true);
-				if (thisTag != null && thisTag != string.Empty && getTagPropertyValue(thisTag, name1) != value1)
+				if (thisTag != null && thisTag != string.Empty && string.Compare(getTagPropertyValue(thisTag, name1), value1, true) == 0)
 				{
 					fields.Add(tempTags.GetKey(i), thisTag);
 				}
@@ -1227,6 +1230,8 @@ namespace SliderBarCore
 							temp = tagA;
 							tagA = tagB;
 							tagB = temp;
+							sList[i] = tagA;
+							sList[j] = tagB;
 						}
 					}
 				}
@@ -1283,7 +1288,14 @@ namespace SliderBarCore
 			alInputTypeStrs.Add(getHtmlTag_SL(wholeStr, startPos, "<input", ">", "type", "radio"));
 			alInputTypeStrs.Add(getHtmlTag_SL(wholeStr, startPos, "<input", ">", "type", "checkbox"));
 			alInputTypeStrs.Add(getHtmlTag_SL(wholeStr, startPos, "<input", ">", "type", "text"));
-			alInputTypeStrs.Add(getHtmlTag_SL(wholeStr, startPos, "<textarea", "</textarea>"));
+			SortedList textareaPos = getHtmlTag_SL(wholeStr, startPos, "<textarea", "</textarea>");
+			SortedList textareaTags = new SortedList();
+			string textareaTag = getMidStr(wholeStr, textareaPos, true, true);
+			if (textareaTag != null)
+			{
+				textareaTags.Add(textareaPos.GetKey(0), textareaTag);
+			}
+			alInputTypeStrs.Add(textareaTags);
 			alInputTypeStrs.Add(getHtmlTag_SL(wholeStr, startPos, "<select", ">", "multiple", true));
 			alInputTypeStrs.Add(getHtmlTag_SL(wholeStr, startPos, "<select", ">", "multiple", false));
 
@@ -1320,7 +1332,7 @@ namespace SliderBarCore
 			// Selects containing "<<s" or "<<e>>" return no options.
 			if (options != null && options != string.Empty && options.ToLower().IndexOf("<<s")<0 && options.ToLower().IndexOf("<<e>>")<0)
 			{
-				string optionLabel = getMidStrOrdered(options, 0, "<option", "</option>", false, false, true);
+				string optionLabel = getMidStrOrdered(options, 0, "<option", "</option>", true, true, true);
 				while (optionLabel != null && optionLabel != string.Empty)
 				{
 					// With orderedUptoIndex 1, the value ends at whichever comes first, a space or
@@ -1378,7 +1390,7 @@ namespace SliderBarCore
 					}
 					else
 					{
-						string optionLabel = getMidStrOrdered(options, 0, "<option", "</option>", false, false, true);
+						string optionLabel = getMidStrOrdered(options, 0, "<option", "</option>", true, true, true);
 						while (optionLabel != null && optionLabel != string.Empty)
 						{
 							string valueStr = getMidStrOrderedUpTo(optionLabel, 0, "value=", " ", ">",  false, false, 1);
@@ -1599,7 +1611,7 @@ namespace SliderBarCore
 			{
 				string tempStr = lstr.ToLower();
 				
-				if (leftString != null && leftString != string.Empty && tempStr.Substring(0, leftString.Length) == leftString.ToLower())
+				if (leftString != null && leftString != string.Empty && tempStr.Length >= leftString.Length && tempStr.Substring(0, leftString.Length) == leftString.ToLower())
 				{
 					int pos =0;
 					if (rightString != null && rightString != string.Empty && tempStr.IndexOf(rightString.ToLower()) > 0)
@@ -1638,7 +1650,7 @@ namespace SliderBarCore
 					{
 						if (countLeftDelSeen == 1)
 						{
-							if (leftString != null && leftString != string.Empty && currStr.ToLower() != leftString.ToLower() || leftString != currStr)
+							if (leftString != null && leftString != string.Empty && string.Compare(currStr, leftString, true) != 0 || leftString != currStr)
 							{
 						
 								strIsInvalid = true;
@@ -2032,13 +2044,13 @@ namespace SliderBarCore
 			if (wholeStr != null && stringToTrim != null && wholeStr.Length > 0 && stringToTrim.Length > 0)
 			{
 				
-				while (wholeStr != null && wholeStr != string.Empty && wholeStr.Substring(0, stringToTrim.Length).ToLower() == stringToTrim.ToLower())
+				while (wholeStr != null && wholeStr.Length >= stringToTrim.Length && wholeStr.Substring(0, stringToTrim.Length).ToLower() == stringToTrim.ToLower())
 				{
-					wholeStr = wholeStr.Substring(1);
+					wholeStr = wholeStr.Substring(stringToTrim.Length);
 				}
-				while (wholeStr != null && wholeStr != string.Empty && wholeStr.Substring(wholeStr.Length - 1, 1).ToLower() == stringToTrim.ToLower())
+				while (wholeStr != null && wholeStr.Length >= stringToTrim.Length && wholeStr.Substring(wholeStr.Length - stringToTrim.Length).ToLower() == stringToTrim.ToLower())
 				{
-					wholeStr = wholeStr.Substring(0, wholeStr.Length - 1);
+					wholeStr = wholeStr.Substring(0, wholeStr.Length - stringToTrim.Length);
 				}
 				
 			}
@@ -2065,7 +2077,7 @@ namespace SliderBarCore
 				{
 					posOfThisProp += ChangedTag.Length;
 				}
-				thisTag = getHtmlTag(htmlStr, posOfThisProp, tagName, ">");
+				thisTag = getHtmlTag(htmlStr, posOfThisProp, "<" + tagName, ">");
 			}
 			return htmlStr;
 		}
@@ -2122,15 +2134,15 @@ namespace SliderBarCore
 						}
 						replaceSlashesBy /=2;
 						replaceBackSlashes ="";
-						for (i=1; i<replaceSlashesBy; i++)
+						for (i=0; i<replaceSlashesBy; i++)
 						{
 							replaceBackSlashes += "\\";
 						}
-						fieldStr = fieldStr.Substring(0, pos - countPrecedingSlashes) + replaceBackSlashes + fieldStr.Substring(pos+1);
+						fieldStr = fieldStr.Substring(0, pos + 1 - countPrecedingSlashes) + replaceBackSlashes + fieldStr.Substring(pos+1);
 						pos -= countPrecedingSlashes;
-						if (pos > 0)
+						if (pos >= 0)
 						{
-							pos = fieldStr.LastIndexOf("\\", fieldStr.Length);
+							pos = fieldStr.LastIndexOf("\\", pos);
 						}
 
 					}
@@ -2148,7 +2160,7 @@ namespace SliderBarCore
 			i = startPos;
 			if (i > preceedingStr.Length-1)
 			{
-				while (lstr.Substring(i - 1, 1) != preceedingStr)
+				while (lstr.Substring(i - 1, 1) == preceedingStr)
 				{
 					count++;
 					i -= preceedingStr.Length;
