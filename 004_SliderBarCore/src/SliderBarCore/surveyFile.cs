@@ -75,8 +75,8 @@ namespace SliderBarCore
             {
                 tag = sUtils.getHtmlTag(htmlStr, 0, tagName, ">");
 
-                // Only the tag text goes to prependToTagProperty, so on this branch the return
-                // value is whatever that helper builds from the tag, not from the whole htmlStr.
+                // Only the tag text goes to prependToTagProperty; its result takes the place of
+                // that tag within htmlStr.
                 if ((tag != null) && (htmlStr != String.Empty))
                 {
                     dir = getDirOnly(filePath, true, false);
@@ -84,7 +84,8 @@ namespace SliderBarCore
                     {
                         if (tag.IndexOf(dir) < 0)
                         {
-                            htmlStr = sUtils.prependToTagProperty(tag, propName, dir);
+                            int tagPos = htmlStr.IndexOf(tag);
+                            htmlStr = htmlStr.Substring(0, tagPos) + sUtils.prependToTagProperty(tag, propName, dir) + htmlStr.Substring(tagPos + tag.Length);
                         }
                     }
                 }
@@ -945,14 +946,16 @@ namespace SliderBarCore
             for (int i = 0; i < lines.Count; i++)
             {
                 surveyLine line = (surveyLine)lines[i];
-                // Every following line on the same page is marked as using SurveyPlus. If those
-                // lines run to the end of the list, lines[i] goes past the last index.
+                // Every following line on the same page is marked as using SurveyPlus. The scan
+                // stops at the end of the list.
                 if (line.isCommentedCgridLine)
                 {
                     int pageNum = line.pageNumber;
                     while(line.pageNumber == pageNum){
                         line.qu.usesSurveyPlus = true;
-                        i += 1; line = (surveyLine)lines[i];
+                        i += 1;
+                        if (i >= lines.Count) { break; }
+                        line = (surveyLine)lines[i];
                     }
                 }
             }
