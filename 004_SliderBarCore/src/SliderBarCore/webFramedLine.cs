@@ -238,7 +238,7 @@ namespace SliderBarCore{
 			{
 				return true;
 			}
-			else if (inPageHtmlSection && sUtils.instrAll(lstr,
+			else if (lastLine!=null && lastLine.inPageHtmlSection && sUtils.instrAll(lstr,
 				"return", "objects"))//must allow only 'return objects' and
                                     // not 'return objects.length' which is used
                                     // in a for loop.
