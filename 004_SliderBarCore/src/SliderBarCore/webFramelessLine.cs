@@ -365,9 +365,9 @@ namespace SliderBarCore {
 					}
 					if (FIELD_INDEX_GRID_ROTATION < paramList.Count) {
 						try {
-							// The grid rotation argument overwrites the code rotation flag set
-							// just above.
-							qu.usesCodeRotation = Convert.ToBoolean(paramList[FIELD_INDEX_GRID_ROTATION]);
+							// The grid rotation argument can set the code rotation flag but never
+							// clears it.
+							qu.usesCodeRotation = qu.usesCodeRotation || Convert.ToBoolean(paramList[FIELD_INDEX_GRID_ROTATION]);
 						} catch (Exception) {
 						}
 					}
