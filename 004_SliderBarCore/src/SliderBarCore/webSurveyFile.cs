@@ -46,7 +46,7 @@ namespace SliderBarCore {
 		}
 		internal override bool writeFile(string filePath) {
 			strCollLines = getStringLines();
-			return writeLines(filePathTemp, strCollLines);
+			return writeLines(filePath, strCollLines);
 		}
 		internal webSurveyFile(string filePath, bool isFrameless): base() {
 			this.filePath = filePath;
