@@ -61,13 +61,13 @@ namespace SliderBarCore
 
         }
         /// <summary>
-        /// The file layout chooses the subclass the same way as above: framed gives webFramedLine,
-        /// anything else gives webFramelessLine.
+        /// The file layout chooses the subclass the same way as above: frameless gives webFramelessLine,
+        /// anything else gives webFramedLine.
         /// </summary>
         internal static webSurveyLine getNewLine(webSurveyFile file)
         {
 
-            if (file.isFramedDynamic())
+            if (!file.isFramelessDynamic())
             {
                 return new webFramedLine();
             }
