@@ -129,9 +129,9 @@ public class convert
     {
         Int64 retVal = 0;
 
-        // Pads with 12 zero digits (6 bytes) so that short input still gives the 8 bytes ReadInt64
+        // Pads with 14 zero digits (7 bytes) so that short input still gives the 8 bytes ReadInt64
         // needs. The first byte is least significant, so "01" gives 1 and "0001" gives 256.
-        hex = hex + "000000000000";
+        hex = hex + "00000000000000";
         using (MemoryStream ms = new System.IO.MemoryStream())
         {
 
