@@ -247,13 +247,12 @@ namespace ZalleLia
 					}
 				else if(accessType == FileAccess.Write)
 					{
-					// Opening with FileMode.Open throws before the try when the file is missing,
-					// so a write check on a missing file reaches the caller as an exception.
-					FileStream stream = new FileStream(filePath, FileMode.Open, FileAccess.Write);
+					FileStream stream = null;
 					try
 						{
-						// Writing a test byte overwrites the first byte of the file with zero.
-						stream.WriteByte((byte)0);
+						// Opening with write access proves access without changing the file's
+						// contents. A file that does not exist is reported in msgStr.
+						stream = new FileStream(filePath, FileMode.Open, FileAccess.Write);
 						stream.Close();
 						}
 					catch(Exception exc)
@@ -262,7 +261,8 @@ namespace ZalleLia
 						}
 					finally
 						{
-						stream.Close();
+						if(stream != null)
+							stream.Close();
 						}
 					}
 				}
@@ -327,7 +327,7 @@ namespace ZalleLia
 			byte[] bytesBuf = null;
 			if(filePath != null && filePath != String.Empty)
 				{
-				using (BinaryReader reader = new BinaryReader(File.Open(filePath, FileMode.Open, FileAccess.Read)))
+				using (BinaryReader reader = new BinaryReader(File.Open(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
 					{
 					try
 						{
@@ -360,7 +360,7 @@ namespace ZalleLia
 			string fileStr = null;
 			if(filePath != null && filePath != String.Empty)
 				{
-				using (BinaryReader reader = new BinaryReader(File.Open(filePath, FileMode.Open, FileAccess.Read)))
+				using (BinaryReader reader = new BinaryReader(File.Open(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
 					{
 					try
 						{
