@@ -292,6 +292,7 @@ namespace Tests.ImageMapsTests
             Assert.Equal(s, ZalleLia.global.variables[v].styleIndex);
             Assert.Equal(eGetStatus.gsOK, im.DeleteStyle(s));
             Assert.Equal(-1, ZalleLia.global.variables[v].styleIndex);
+            Assert.False(im.IsValid(s));
             Assert.Equal(eGetStatus.gsStyleNotFound, im.DeleteStyle(s));
             Assert.Equal(eVarStatus.vsStyleNotFound, im.SetVarStyle(v, s));
         }

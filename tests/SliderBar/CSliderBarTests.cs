@@ -121,6 +121,7 @@ namespace Tests.SliderBarTests
             Assert.Equal(100, global.variables[q].max);
             Assert.Equal(eVarStatus.vsOk, sb.SetVarResponseType(q, (int)SnVarResponse.N_VR_SINGLE));
             Assert.Equal(SnVarResponse.N_VR_SINGLE, global.variables[q].responseType);
+            Assert.Equal(snapVariable.inputType_enum.select, global.variables[q].inputType);
 
             Assert.Equal(eVarStatus.vsOk, sb.DeleteVariable(q));
             Assert.Equal(-1, sb.GetNumCodes(q));

@@ -58,6 +58,19 @@ namespace Tests.SliderBarCoreTests
                 Assert.True(LineWith(web, "showpage(1);").atIniSlidersCallPoint);
                 Assert.True(LineWith(web, "return objects;").atEventHandlersInsertPoint);
                 main.Close();
+
+                // A commented compound grid on the last page does not stop the load; a select
+                // without an empty first option keeps its first label, and a textarea is a question.
+                string p = SurveyTestSetup.CopySample("framedc.htm");
+                File.WriteAllText(p, File.ReadAllText(p).Replace("\tV5=", "\t// CGRID_COMMENT_BLOCK_START\n\t// CGRID_COMMENT_BLOCK_END\n\tV5=")
+                    .Replace("<option value=\\\"\\\"></option>", "")
+                    .Replace("<input type=\\\"text\\\" name=\\\"V2\\\" size=\\\"4\\\">", "<textarea name=\\\"V2\\\"></textarea>"));
+                string msg = null;
+                bool disable = false;
+                global.survFile = new surveyFile().getNewSurveyFile(p, ref msg);
+                Assert.True(global.survFile.setDetails(ref msg, ref disable), msg);
+                Assert.Equal("Poor", global.survFile.qList.getQuestion("Q1").codes[1]);
+                Assert.True(global.survFile.qList.getQuestion("Q2").isQuantityResponse());
             }
         }
 
@@ -90,6 +103,13 @@ namespace Tests.SliderBarCoreTests
 
                 Assert.True(((msfSurveyLine)LineWith(msf, "SURVEYPLUS_END")).atProgramTagInsertPoint);
                 Assert.True(((msfSurveyLine)LineWith(msf, "JAVA_END")).atFunctionsInsertPoint);
+
+                // A survey that another program holds open for reading is read too.
+                using (new FileStream(msf.filePath, FileMode.Open, FileAccess.Read, FileShare.Read))
+                {
+                    global.survFile = new msfSurveyFile(msf.filePath);
+                    Assert.True(global.survFile.setDetails(ref msg, ref disable), msg);
+                }
             }
         }
 
@@ -252,6 +272,21 @@ namespace Tests.SliderBarCoreTests
                 Assert.Equal(before, SliderScript(p));
                 Assert.False(global.survFile.qList.getQuestion("Q2").slider.isSet);
                 SurveyTestSetup.Answering(DialogResult.Yes, () => main.Close());
+
+                // A blank line after a slider's end leaves the sliders after it to load.
+                List<string> saved = File.ReadAllLines(sbs).ToList();
+                saved.Insert(saved.FindIndex(l => l.Contains("SLIDER_END")) + 1, "");
+                File.WriteAllLines(sbs, saved);
+                main = SurveyTestSetup.OpenMain(SurveyTestSetup.CopySample("framedc.htm"));
+                SurveyTestSetup.Answering(DialogResult.Yes, () =>
+                {
+                    string busMsg = null;
+                    MessageBoxIcon icon = MessageBoxIcon.Information;
+                    Assert.True(global.survFile.loadSettings(new fileUtil().getFileLines(sbs), ref busMsg, ref icon));
+                    Assert.Equal("Your settings have been loaded.", busMsg);
+                    Assert.True(global.survFile.qList.getQuestion("Q3").slider.isSet);
+                    main.Close();
+                });
             }
         }
 

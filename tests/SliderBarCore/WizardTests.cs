@@ -210,6 +210,13 @@ namespace Tests.SliderBarCoreTests
                 Assert.Contains(s.barImageWithTicksTempFilePathUrl, page);
                 Assert.True(File.Exists(s.barImageWithTicksTempFilePath));
                 Assert.True(File.Exists(s.buttonImageTempFilePath));
+
+                // Preview opens the window again after it was closed.
+                Call(f, "cmdPreview_Click", f.cmdPreview, EventArgs.Empty);
+                ((Form)Field(f, "_prevForm")).Close();
+                Call(f, "cmdPreview_Click", f.cmdPreview, EventArgs.Empty);
+                Form preview = (Form)Field(f, "_prevForm");
+                Assert.True(preview.Visible && !preview.IsDisposed);
                 Shut(f);
             });
             Assert.Empty(msgs);
