@@ -20,7 +20,7 @@ namespace Tests.SliderBarCoreTests
         internal static string RepoDir()
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (dir != null && !Directory.Exists(Path.Combine(dir, "004_SliderBarCore")))
+            while (dir != null && !Directory.Exists(Path.Combine(dir, "SliderBarCore", "SliderBar")))
             {
                 dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
             }
@@ -29,7 +29,7 @@ namespace Tests.SliderBarCoreTests
 
         internal static string SliderBarDir()
         {
-            return Path.Combine(RepoDir(), "004_SliderBarCore", "SliderBar");
+            return Path.Combine(RepoDir(), "SliderBarCore", "SliderBar");
         }
 
         internal static void Init()
