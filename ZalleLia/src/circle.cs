@@ -782,18 +782,18 @@ namespace ZalleLia
         /// <param name="isCurrentlySelected">Widens the hit area when the shape is selected.</param>
         public bool isPointInShape(Point pt, bool isCurrentlySelected)
         {
-            Rectangle cengContainingRectangle = this.containingRectangle; //copy of the containing rectangle, inflated by the pen width
+            Rectangle hitTestRectangle = this.containingRectangle; //copy of the containing rectangle, inflated by the pen width
             // The pen is centred on the ellipse edge, so half its width spills outside the
             // rectangle and still counts as a hit.
-            cengContainingRectangle.Inflate((int)(pen.Width / 2), (int)(pen.Width / 2));
+            hitTestRectangle.Inflate((int)(pen.Width / 2), (int)(pen.Width / 2));
             if (isCurrentlySelected)
             {
-                cengContainingRectangle.Inflate(global.shape_hittest_increment, global.shape_hittest_increment);
+                hitTestRectangle.Inflate(global.shape_hittest_increment, global.shape_hittest_increment);
             }
-            if (cengContainingRectangle.Contains(pt))
+            if (hitTestRectangle.Contains(pt))
             {
                 System.Drawing.Drawing2D.GraphicsPath tempPath = new System.Drawing.Drawing2D.GraphicsPath();
-                tempPath.AddEllipse(cengContainingRectangle);
+                tempPath.AddEllipse(hitTestRectangle);
                 // The exact ellipse path is tried first; the inflated ellipse then accepts clicks
                 // on the outline and, when selected, a wider margin around it.
                 if (this.m_grapPath != null

@@ -376,10 +376,10 @@ namespace ZalleLia
 						// Requires at least 8 bytes: a shorter or empty file makes this copy
 						// throw, and the exception is rethrown to the caller after the reader is
 						// closed.
-						byte[] eyeEm = new byte[8];
+						byte[] headerBytes = new byte[8];
 						for (int ii = 0; ii < 8; ii++)
 							{
-							eyeEm[ii] = bytesBuf[ii];
+							headerBytes[ii] = bytesBuf[ii];
 							}
 						Encoding d = System.Text.Encoding.Default;
 						// Decodes with the system ANSI code page, the same encoding the text

@@ -305,9 +305,9 @@ namespace ZalleLia
         {
             for (int h = 0; h < shap.handles.Count; h++)
             {//remove handles from picturebox
-                handleControl hndlCoon = shap.handles[h];
+                handleControl handle = shap.handles[h];
                 // Disposing a control also removes it from its parent's control list.
-                hndlCoon.Dispose();
+                handle.Dispose();
             }
         }
 

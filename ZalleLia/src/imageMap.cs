@@ -2251,61 +2251,61 @@ namespace ZalleLia
         /// </summary>
         public imageMap clone()
         {
-            imageMap ieft = new imageMap();
-            ieft.antiAliaseLine = this.antiAliaseLine;
+            imageMap copy = new imageMap();
+            copy.antiAliaseLine = this.antiAliaseLine;
             if (this.m_bmpForPreview != null)
-                ieft.m_bmpForPreview = new Bitmap(this.m_bmpForPreview);
+                copy.m_bmpForPreview = new Bitmap(this.m_bmpForPreview);
             this.m_ImgForShapes = null;
             if (this.currShape != null)
-                ieft.currShape = currShape.clone(false);
+                copy.currShape = currShape.clone(false);
             if (this.snapVar != null)
-                ieft.snapVar = this.snapVar.clone();
+                copy.snapVar = this.snapVar.clone();
             if (this.styleVar != null)
-                ieft.styleVar = this.styleVar.clone();
+                copy.styleVar = this.styleVar.clone();
             if (this.customColours != null)
-                ieft.customColours = (Int32[])this.customColours.Clone();
-            ieft.drawLine = this.drawLine;
+                copy.customColours = (Int32[])this.customColours.Clone();
+            copy.drawLine = this.drawLine;
             if (this.originalBytes != null)
-                ieft.originalBytes = (byte[])this.originalBytes.Clone();
-            ieft.filePath = this.filePath;
-            ieft.gradientFill = (gradientFiller)global.cloneObjectBySerialize(this.gradientFill);
-            if (ieft.gradientFill != null && ieft.gradientFill.legend != null)
+                copy.originalBytes = (byte[])this.originalBytes.Clone();
+            copy.filePath = this.filePath;
+            copy.gradientFill = (gradientFiller)global.cloneObjectBySerialize(this.gradientFill);
+            if (copy.gradientFill != null && copy.gradientFill.legend != null)
             {
-                ieft.gradientFill.legend.grad = ieft.gradientFill;
-                ieft.gradientFill.legend.unknownLocation = true;
+                copy.gradientFill.legend.grad = copy.gradientFill;
+                copy.gradientFill.legend.unknownLocation = true;
             }
-            ieft.imageSubPath = this.imageSubPath;
-            ieft.imagePercentSize = this.imagePercentSize;
-            ieft.imFormat = this.imFormat;
-            ieft.isInclusiveSingleBarScale = this.isInclusiveSingleBarScale;
-            ieft.isReversedScale = this.isReversedScale;
-            ieft.isModified = false;
-            ieft.isResultsMode = this.isResultsMode;
-            ieft.isGradientSeriesMode = this.isGradientSeriesMode;
-            ieft.loadedSSSfromSettings = this.loadedSSSfromSettings;
+            copy.imageSubPath = this.imageSubPath;
+            copy.imagePercentSize = this.imagePercentSize;
+            copy.imFormat = this.imFormat;
+            copy.isInclusiveSingleBarScale = this.isInclusiveSingleBarScale;
+            copy.isReversedScale = this.isReversedScale;
+            copy.isModified = false;
+            copy.isResultsMode = this.isResultsMode;
+            copy.isGradientSeriesMode = this.isGradientSeriesMode;
+            copy.loadedSSSfromSettings = this.loadedSSSfromSettings;
             if (this.bmpOriginal != null)
-                ieft.bmpOriginal = new Bitmap(this.bmpOriginal);
-            ieft.mapHeight = this.mapHeight;
-            ieft.mapWidth = this.mapWidth;
-            ieft.pageNum = this.pageNum;
-            ieft.qNames = new List<string>(this.qNames);
+                copy.bmpOriginal = new Bitmap(this.bmpOriginal);
+            copy.mapHeight = this.mapHeight;
+            copy.mapWidth = this.mapWidth;
+            copy.pageNum = this.pageNum;
+            copy.qNames = new List<string>(this.qNames);
             if (this.qNameVNameLookup != null)
-                ieft.qNameVNameLookup = (Hashtable)this.qNameVNameLookup.Clone();
-            ieft.selectedQname = this.selectedQname;
-            ieft.selectedShapes = new shapeCollection();
-            ieft.settingsPath = this.settingsPath;
-            ieft.shapeColl = null;//recreated in publish.
+                copy.qNameVNameLookup = (Hashtable)this.qNameVNameLookup.Clone();
+            copy.selectedQname = this.selectedQname;
+            copy.selectedShapes = new shapeCollection();
+            copy.settingsPath = this.settingsPath;
+            copy.shapeColl = null;//recreated in publish.
             if (this.shapes != null)
-                ieft.shapes = this.shapes.clone(true, false);
-            ieft.showShapeOnHover = this.showShapeOnHover;
-            ieft.showTooltipsOnHover = this.showTooltipsOnHover;
-            ieft.surveyPath = this.surveyPath;
-            ieft.tempFolderPath = null;//wont be needed for other im map in single settings file
-            ieft.transPixelPathAbsLocal = null;//recreated with shapes.setDivListStr
+                copy.shapes = this.shapes.clone(true, false);
+            copy.showShapeOnHover = this.showShapeOnHover;
+            copy.showTooltipsOnHover = this.showTooltipsOnHover;
+            copy.surveyPath = this.surveyPath;
+            copy.tempFolderPath = null;//wont be needed for other im map in single settings file
+            copy.transPixelPathAbsLocal = null;//recreated with shapes.setDivListStr
             if (this.variablesHashTable != null)
-                ieft.variablesHashTable = (Hashtable)this.variablesHashTable.Clone();
-            ieft.legendDecimalPlaces = legendDecimalPlaces;
-            return ieft;
+                copy.variablesHashTable = (Hashtable)this.variablesHashTable.Clone();
+            copy.legendDecimalPlaces = legendDecimalPlaces;
+            return copy;
         }
 
 

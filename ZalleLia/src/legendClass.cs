@@ -674,7 +674,7 @@ namespace ZalleLia {
             }
         }
         private void drawContent(Graphics dc) {
-            Pen TaxaFrPen = new Pen(Color.Black, 1f);
+            Pen framePen = new Pen(Color.Black, 1f);
             int numRows = getNumRows(numCols);
             int y = outerRec.Top + vertSpacing;
             // Framed styles wider than a single line push the first row down past the inner frame
@@ -683,7 +683,7 @@ namespace ZalleLia {
             if (horizSpacing < 0) horizSpacing = 0;
             int x = outerRec.X + horizSpacing;
             // The box is shrunk by the pen width so its outline stays within colourBoxHeight.
-            int st = colourBoxHeight - (int)TaxaFrPen.Width;
+            int st = colourBoxHeight - (int)framePen.Width;
             for (int i = 0; i < grad.dataPoints.Count; i++) {
                 // A new column starts every numRows items, resetting to the top row.
                 if (i % numRows == 0) {
@@ -700,7 +700,7 @@ namespace ZalleLia {
                 Color colour = grad.dataPoints[i].color;
                 Rectangle oneRec = new Rectangle(x, y, st, st);
                 dc.FillRectangle(new SolidBrush(colour), oneRec);
-                dc.DrawRectangle(TaxaFrPen, oneRec);
+                dc.DrawRectangle(framePen, oneRec);
                 // The label starts half a box width to the right of its colour box.
                 PointF tP = new PointF(oneRec.Right + (oneRec.Width / 2), oneRec.Y);
                 dc.DrawString(codeLabel, getFont(), new SolidBrush(fontColour), tP);

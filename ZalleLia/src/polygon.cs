@@ -1036,11 +1036,11 @@ namespace ZalleLia
                 return false;
             }
 
-            Point[] mine = getVertices(0, 0);
+            Point[] vertices = getVertices(0, 0);
             if (shap is circle)
             {
                 circle cir = (circle)shap;
-                foreach (Point pt in mine)
+                foreach (Point pt in vertices)
                 {
                     if (cir.isPointInShape(pt, false)) return true;
                 }
@@ -1049,7 +1049,7 @@ namespace ZalleLia
             else if (shap is rectangle)
             {
                 Rectangle rec = shap.containingRectangle;
-                foreach (Point pt in mine)
+                foreach (Point pt in vertices)
                 {
                     if (rec.Contains(pt)) return true;
                 }
@@ -1070,7 +1070,7 @@ namespace ZalleLia
                 {
                     if (this.isPointInShape(pt, false)) return true;
                 }
-                foreach (Point pt in mine)
+                foreach (Point pt in vertices)
                 {
                     if (poly.isPointInShape(pt, false)) return true;
                 }

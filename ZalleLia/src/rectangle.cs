@@ -668,8 +668,8 @@ namespace ZalleLia
         {
             GraphicsPath path = new GraphicsPath();
             Rectangle rec = containingRectangle;
-            int presiz = (int)pen.Width / 2;
-            rec.Inflate(presiz, presiz);
+            int halfPenWidth = (int)pen.Width / 2;
+            rec.Inflate(halfPenWidth, halfPenWidth);
             path.AddRectangle(rec);
             return path;
         }

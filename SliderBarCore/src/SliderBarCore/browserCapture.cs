@@ -134,11 +134,11 @@ namespace SliderBarCore
 
             int newWidth = (int)(docWidth*imageOversizePercentage);
             int newHeight = (int)(docHeight * imageOversizePercentage);
-            Bitmap botherBitmap = new Bitmap(newWidth, newHeight, PixelFormat.Format16bppRgb555);
-            Graphics botherGraphic = Graphics.FromImage(botherBitmap);
+            Bitmap resizedBitmap = new Bitmap(newWidth, newHeight, PixelFormat.Format16bppRgb555);
+            Graphics resizedGraphics = Graphics.FromImage(resizedBitmap);
 
-            botherGraphic.DrawImage(fullscreenshot, 0, 0, newWidth, newHeight);
-            return botherBitmap;
+            resizedGraphics.DrawImage(fullscreenshot, 0, 0, newWidth, newHeight);
+            return resizedBitmap;
         }
         private Bitmap trimBitmap(Bitmap bmp)
         {

@@ -803,13 +803,13 @@ namespace SliderBarCore {
 						// anything else is passed through msfSurveyFile.encode2 and flagged
 						// isEncodedMsf. A file shorter than 8 bytes, or an empty file (letter
 						// stays null), throws here and the catch rethrows it to the caller.
-						byte[] impBarr =  new byte[8];
+						byte[] headerBytes =  new byte[8];
 						int i;
 						for (i = 0; i < 8; i ++) {
-							impBarr[i] = letter[i];
+							headerBytes[i] = letter[i];
 						}
 
-						string str = Encoding.Default.GetString(impBarr);
+						string str = Encoding.Default.GetString(headerBytes);
 						if (str != "VERSION=") {
 							this.isEncodedMsf = true;
 							msfSurveyFile msf = new msfSurveyFile();

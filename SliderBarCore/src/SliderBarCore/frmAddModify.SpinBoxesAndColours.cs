@@ -225,11 +225,11 @@ namespace SliderBarCore{
 			sliderItem sItem = @global.prevFile.getActiveSlider();
 			if(checkPrevObj())
 			{//mercuryBaseOffset
-				int newMeraseVal=(int)nud_MercuryBaseOffset.Value;
+				int newMercuryBaseOffset=(int)nud_MercuryBaseOffset.Value;
 				// The control shows a positive number, but for vertical sliders the stored base
 				// offset has the opposite sign. For example, an input of 5 stores -5.
-				if(sItem.isVertical()) newMeraseVal *= -1;
-				sItem.mercuryBaseOffset=newMeraseVal;
+				if(sItem.isVertical()) newMercuryBaseOffset *= -1;
+				sItem.mercuryBaseOffset=newMercuryBaseOffset;
 				updatePreview();
 			}
 		}

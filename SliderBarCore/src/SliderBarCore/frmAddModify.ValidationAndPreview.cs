@@ -1340,13 +1340,13 @@ namespace SliderBarCore
 
         private void showHelp(int topicId)
             {
-            string knfPath = global.appSett.appPath + "\\";
+            string helpFilePath = global.appSett.appPath + "\\";
             // A local help file is used when present; otherwise the online help address with the
             // topic number is opened.
-            knfPath += (global.isStandAloneMode == true) ? global.appSett.standaloneHelpFileName : global.appSett.snapHelpFileName;
-            if (fUtils.checkFileExists(knfPath))
+            helpFilePath += (global.isStandAloneMode == true) ? global.appSett.standaloneHelpFileName : global.appSett.snapHelpFileName;
+            if (fUtils.checkFileExists(helpFilePath))
                 {
-                Help.ShowHelp(this, knfPath, HelpNavigator.TopicId, topicId.ToString());
+                Help.ShowHelp(this, helpFilePath, HelpNavigator.TopicId, topicId.ToString());
                 }
             else
                 {

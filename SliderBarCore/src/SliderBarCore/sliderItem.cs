@@ -3051,11 +3051,11 @@ namespace SliderBarCore
 			}
 			else
 			{
-				double tmpouble1 = Convert.ToDouble(this.maxValue);
-				double tmpouble2 = Convert.ToDouble(this.minValue);
+				double maxDouble = Convert.ToDouble(this.maxValue);
+				double minDouble = Convert.ToDouble(this.minValue);
 				// The midpoint is counted from min - 1: min 1 and max 10 give round(5.5) + 0 = 6
 				// with 0 decimals.
-				val = Math.Round((tmpouble1 - (tmpouble2 - 2))/2, this.decimalPlaces) + (tmpouble2 - 1);
+				val = Math.Round((maxDouble - (minDouble - 2))/2, this.decimalPlaces) + (minDouble - 1);
 			}		
 			return val;
 		}

@@ -202,9 +202,9 @@ namespace SliderBarCore
 			SortedList labelsSortedList = new SortedList();
 			for (int i = 0; i < Count; i++)
 			{
-				styleCode txPkt = this[i];
+				styleCode pkt = this[i];
 				// Keys are 1-based point positions.
-				labelsSortedList.Add(i + 1, txPkt.pointLabel);
+				labelsSortedList.Add(i + 1, pkt.pointLabel);
 			}
 			return labelsSortedList;
 		}
@@ -258,8 +258,8 @@ namespace SliderBarCore
 		{
 			for(int i=0;i<Count;i++)
 			{
-				styleCode txPkt = (styleCode)this[i];
-				txPkt.snapCodeIndex = i;
+				styleCode pkt = (styleCode)this[i];
+				pkt.snapCodeIndex = i;
 			}
 		}
 

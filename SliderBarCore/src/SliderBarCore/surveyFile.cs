@@ -645,7 +645,7 @@ namespace SliderBarCore
         {
             settingsLine line = null;
             snapVariable qu = new snapVariable();
-            settingsLine lasLoopLine = new settingsLine();
+            settingsLine lastLoopLine = new settingsLine();
             questionList newQList = new questionList();
 
             for (int i = 0; i < lines.Count; i++)
@@ -659,7 +659,7 @@ namespace SliderBarCore
                     if (line.isInQuestionBlock())
                     {
 
-                        if (!lasLoopLine.isInQuestionBlock())
+                        if (!lastLoopLine.isInQuestionBlock())
                         {
                             qu = new snapVariable();
                         }
@@ -679,7 +679,7 @@ namespace SliderBarCore
                 {
                     loadSettingsLine(line);
                 }
-                lasLoopLine = line;
+                lastLoopLine = line;
             }
 
             qList.copySettings(newQList, ref msgStr);

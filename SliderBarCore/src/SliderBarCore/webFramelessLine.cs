@@ -381,16 +381,16 @@ namespace SliderBarCore {
 				} else if (sUtils.instrAll(lstr, "snapVarMask")) {
 					string name = sUtils.getMidStrOrdered(lstr, 0, "snapVarMask(\"", "\"", false, false, true);
 					if (name != null) {
-						webSurveyLine thel = lastLine;
+						webSurveyLine earlierLine = lastLine;
 						bool done = false; 
 						// Walks back through earlier lines to the nearest question with this name.
 						// It stops at the first match or at the first line.
-						while (thel != null && !done) {
-							if (thel.qu != null && thel.qu.vName == name) {
-								thel.qu.usesMask = true;
+						while (earlierLine != null && !done) {
+							if (earlierLine.qu != null && earlierLine.qu.vName == name) {
+								earlierLine.qu.usesMask = true;
 								done = true;
-							} else if (thel.lastLine != null){
-								thel = thel.lastLine;
+							} else if (earlierLine.lastLine != null){
+								earlierLine = earlierLine.lastLine;
 							} else {
 								done = true;
 							}
@@ -399,14 +399,14 @@ namespace SliderBarCore {
 				} else if (sUtils.instrAll(lstr, "snapVarRotation(")) {
 					string name = sUtils.getMidStrOrdered(lstr, 0,"snapVarRotation(\"", "\"", false, false, true);
 					if (name != null) {
-						webSurveyLine thel = lastLine;
+						webSurveyLine earlierLine = lastLine;
 						bool done = false; 
-						while (thel != null && !done) {
-							if (thel.qu != null && thel.qu.vName == name) {
-								thel.qu.usesCodeRotation = true;
+						while (earlierLine != null && !done) {
+							if (earlierLine.qu != null && earlierLine.qu.vName == name) {
+								earlierLine.qu.usesCodeRotation = true;
 								done = true;
-							} else if (thel.lastLine != null){
-								thel = thel.lastLine;
+							} else if (earlierLine.lastLine != null){
+								earlierLine = earlierLine.lastLine;
 							} else {
 								done = true;
 							}
