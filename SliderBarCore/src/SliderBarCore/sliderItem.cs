@@ -744,7 +744,7 @@ namespace SliderBarCore
 			}
 			else if (numCodeOrPoints % 2 == 0)
 			{
-				defaultIndex = (int)Math.Ceiling((double)numCodeOrPoints / 2);		// described in redmine as - if even, the higher value of the two in the middle is the middle code
+				defaultIndex = (int)Math.Ceiling((double)numCodeOrPoints / 2);		// if even, the higher value of the two in the middle is the middle code
 			}
 			else 
 			{
@@ -777,7 +777,7 @@ namespace SliderBarCore
 			}
 			else if (!isReversed && numCodeOrPoints % 2 == 0)
 			{
-				defaultIndex = (int)Math.Ceiling((double)numCodeOrPoints / 2);		// described in redmine as - if even, the higher value of the two in the middle is the middle code
+				defaultIndex = (int)Math.Ceiling((double)numCodeOrPoints / 2);		// if even, the higher value of the two in the middle is the middle code
 
 			}
 			else if (isReversed && (this.defaultButtonPos == POSITION_BOTTOM || this.defaultButtonPos == POSITION_LEFT))
@@ -790,7 +790,7 @@ namespace SliderBarCore
 			}
 			else if (isReversed && numCodeOrPoints % 2 == 0)
 			{
-				defaultIndex = (int)Math.Ceiling((double)numCodeOrPoints / 2);		// described in redmine as - if even, the higher value of the two in the middle is the middle code
+				defaultIndex = (int)Math.Ceiling((double)numCodeOrPoints / 2);		// if even, the higher value of the two in the middle is the middle code
 			}
 			else 
 			{
@@ -1068,8 +1068,8 @@ namespace SliderBarCore
 					Bitmap sliderBitmap = barWithSlider;
 					// The value set on this line is replaced by horizSpacing on the next line, so
 					// only horizSpacing is used.
-					int redmineIssue1125SpaceBetweenLabelandSliderOnRight = this.getBoundingTableWidth() - codeLabelBitmap.Width - sliderBitmap.Width;
-					redmineIssue1125SpaceBetweenLabelandSliderOnRight = horizSpacing;
+					int spaceBetweenLabelAndSliderOnRight = this.getBoundingTableWidth() - codeLabelBitmap.Width - sliderBitmap.Width;
+					spaceBetweenLabelAndSliderOnRight = horizSpacing;
 					bool isRightPosition = (this.codeLabelPosition == POSITION_RIGHT);
 					int twiceButtonHeightAndBarHeight = this.barHeight + this.buttonHeight;				// height between center of bar up and button bottom
 					int halfScaleAndButtonHeight = twiceButtonHeightAndBarHeight / 2;
@@ -1104,7 +1104,7 @@ namespace SliderBarCore
 					{						
 						// With labels on the right, the label is shifted right so that the slider
 						// fits on its left.
-						int extendLeftEdge = sliderBitmap.Width - this.barLeft + redmineIssue1125SpaceBetweenLabelandSliderOnRight;
+						int extendLeftEdge = sliderBitmap.Width - this.barLeft + spaceBetweenLabelAndSliderOnRight;
 						if (extendLeftEdge < 0)
 						{
 							extendLeftEdge = 0;
@@ -1114,19 +1114,19 @@ namespace SliderBarCore
 						{
 							extendRightEdge = 0;
 						}
-						redmineIssue1125SpaceBetweenLabelandSliderOnRight -= this.barLeft;		// this is so no extra space at end if label extention covers this space
-						if (redmineIssue1125SpaceBetweenLabelandSliderOnRight < 0)
+						spaceBetweenLabelAndSliderOnRight -= this.barLeft;		// this is so no extra space at end if label extention covers this space
+						if (spaceBetweenLabelAndSliderOnRight < 0)
 						{
-							redmineIssue1125SpaceBetweenLabelandSliderOnRight = 0;
+							spaceBetweenLabelAndSliderOnRight = 0;
 						}
-						int totalWidth = codeLabelBitmap.Width + extendLeftEdge + extendRightEdge + redmineIssue1125SpaceBetweenLabelandSliderOnRight;
+						int totalWidth = codeLabelBitmap.Width + extendLeftEdge + extendRightEdge + spaceBetweenLabelAndSliderOnRight;
 						barButtonCodeBmpRight = new Bitmap(totalWidth, totalHeight);
 						Graphics gr = Graphics.FromImage(barButtonCodeBmpRight);
-						gr.FillRectangle(new SolidBrush(Color.FromArgb(0, Color.White)), new Rectangle(0,0, barButtonCodeBmpRight.Width + redmineIssue1125SpaceBetweenLabelandSliderOnRight, barButtonCodeBmpRight.Height));
+						gr.FillRectangle(new SolidBrush(Color.FromArgb(0, Color.White)), new Rectangle(0,0, barButtonCodeBmpRight.Width + spaceBetweenLabelAndSliderOnRight, barButtonCodeBmpRight.Height));
 						gr.DrawImage(codeLabelBitmap, new Rectangle(extendLeftEdge, extendTopEdge, codeLabelBitmap.Width, codeLabelBitmap.Height));
 
 						int imageLeftAdjustment = 0;
-						if (redmineIssue1125SpaceBetweenLabelandSliderOnRight == 0)
+						if (spaceBetweenLabelAndSliderOnRight == 0)
 						{
 							imageLeftAdjustment = this.barLeft - sliderBitmap.Width;
 						}
@@ -1144,11 +1144,11 @@ namespace SliderBarCore
 						int bw2 = this.buttonLeft + this.buttonWidth;
 						int s = (bw > bw2 ? bw : bw2);
 						int extendRightEdge = s + barLenAdjSizeForExtendedScale;
-						if (redmineIssue1125SpaceBetweenLabelandSliderOnRight < 0)
+						if (spaceBetweenLabelAndSliderOnRight < 0)
 						{
-							redmineIssue1125SpaceBetweenLabelandSliderOnRight = 0;
+							spaceBetweenLabelAndSliderOnRight = 0;
 						}
-						int extendLeftEdge = -l - codeLabelBitmap.Width - redmineIssue1125SpaceBetweenLabelandSliderOnRight;
+						int extendLeftEdge = -l - codeLabelBitmap.Width - spaceBetweenLabelAndSliderOnRight;
                         if (extendLeftEdge < 0)
                         {
                             extendLeftEdge = 0;
@@ -1157,7 +1157,7 @@ namespace SliderBarCore
 						{
 							extendRightEdge = 0;
 						}
-						int adjWidth = codeLabelBitmap.Width + extendLeftEdge + extendRightEdge + redmineIssue1125SpaceBetweenLabelandSliderOnRight;
+						int adjWidth = codeLabelBitmap.Width + extendLeftEdge + extendRightEdge + spaceBetweenLabelAndSliderOnRight;
 						if (this.isThermStyle && this.isVertical())
 						{
 							adjWidth += this.buttonWidth;
@@ -1166,8 +1166,8 @@ namespace SliderBarCore
 						Graphics gr = Graphics.FromImage(barButtonCodeBmpRight);
 						gr.FillRectangle(new SolidBrush(Color.FromArgb(0, Color.White)), new Rectangle(0,0, barButtonCodeBmpRight.Width, barButtonCodeBmpRight.Height));
 						gr.DrawImage(codeLabelBitmap, new Rectangle(extendLeftEdge, extendTopEdge, codeLabelBitmap.Width, codeLabelBitmap.Height));
-						int x = codeLabelBitmap.Width + l + redmineIssue1125SpaceBetweenLabelandSliderOnRight;		
-						if (this.isThermStyle && this.isVertical() && redmineIssue1125SpaceBetweenLabelandSliderOnRight > 0)
+						int x = codeLabelBitmap.Width + l + spaceBetweenLabelAndSliderOnRight;		
+						if (this.isThermStyle && this.isVertical() && spaceBetweenLabelAndSliderOnRight > 0)
 						{
 							x += this.buttonWidth * 2;
 						}
@@ -1269,7 +1269,6 @@ namespace SliderBarCore
 			barFocusEvents += "A().onmouseup = bW;";		// ..
 
 			barFocusEvents += "};";
-			// below is part of the fix for redmine #1203 
 			barFocusEvents += "function snapAddEvent(obj, evType, fn){var result=false;if (obj){if (obj.attachEvent){\tresult=obj.attachEvent('on'+evType, fn);} else if (obj.addEventListener){obj.addEventListener(evType, fn, true);result=true;}}return result;}";
 
 			js = initSliderFunction + preloadImage + iniSliders + fixPng + barFocusEvents; 
@@ -3455,7 +3454,7 @@ namespace SliderBarCore
 
 			if (useAbsPaths && tableShiftLeft == 0 && this.isThermStyle && this.isVertical())
 			{
-				tableShiftLeft = (this.barWidth + this.buttonWidth) / 4;				// REDMINE ISSUE 1045
+				tableShiftLeft = (this.barWidth + this.buttonWidth) / 4;
 			}
 			// Records the widget width that savePollFiles returns.
 			this.sliderWidth = renderedWidth;
