@@ -205,7 +205,7 @@ namespace ZalleLia
         /// </summary>
         public static Bitmap Blend(Bitmap original, Bitmap filtered, byte opacity)
         {
-            Bitmap result = new Bitmap((Image)filtered);
+            Bitmap result = new Bitmap(filtered);
             if (original == null || original.Width != filtered.Width || original.Height != filtered.Height || opacity == 255 || isEmpty(filtered))
             {
                 return result;

@@ -70,7 +70,7 @@ namespace ZalleLia
             if (m_parentShape != null && m_parentShape.bitmap != null)
             {
                 // Filters a copy and then replaces the shape's bitmap.
-                Bitmap bmp = new Bitmap((Image)m_parentShape.bitmap);
+                Bitmap bmp = new Bitmap(m_parentShape.bitmap);
                 BitmapFilter.Brightness(bmp, m_brightnessValue);
                 m_parentShape.bitmap = bmp;
                 return true;

@@ -71,7 +71,7 @@ namespace ZalleLia
             if (m_parentShape != null && m_parentShape.bitmap != null)
             {
                 // Fills a copy, which then replaces the shape's bitmap.
-                m_parentShape.bitmap = new Bitmap((Image)m_parentShape.bitmap);
+                m_parentShape.bitmap = new Bitmap(m_parentShape.bitmap);
                 m_parentShape.fill(m_color);
                 return true;
             }

@@ -110,9 +110,9 @@ namespace ZalleLia
             // already faded one.
             if (m_sourceImg == null || m_parentShape.bitmap != m_resultImg)
             {
-                m_sourceImg = new Bitmap((Image)m_parentShape.bitmap);
+                m_sourceImg = new Bitmap(m_parentShape.bitmap);
             }
-            Bitmap bmp = new Bitmap((Image)m_sourceImg);
+            Bitmap bmp = new Bitmap(m_sourceImg);
             BitmapFilter.Opacity(bmp, m_opacity);
             m_resultImg = bmp;
             m_parentShape.bitmap = bmp;

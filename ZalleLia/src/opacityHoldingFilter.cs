@@ -80,8 +80,8 @@ namespace ZalleLia
             {
                 // Filters a copy; the opacity then mixes it with the unfiltered image and sets the
                 // shape's bitmap.
-                Bitmap original = new Bitmap((Image)m_parentShape.bitmap);
-                Bitmap bmp = new Bitmap((Image)m_parentShape.bitmap);
+                Bitmap original = new Bitmap(m_parentShape.bitmap);
+                Bitmap bmp = new Bitmap(m_parentShape.bitmap);
                 applyFilter(bmp);
                 m_opacity.parentShape = m_parentShape;
                 return m_opacity.blend(original, bmp);

@@ -681,9 +681,8 @@ namespace ZalleLia
         /// </summary>
         public handleControl insertHandle(int zoomVal, handleControl h)
         {
-            int n = vertexCount;
             int idx = getVertexIndex(h);
-            if (idx < 0 || idx >= n)
+            if (idx < 0 || idx >= vertexCount)
             {
                 return null;
             }
@@ -964,7 +963,7 @@ namespace ZalleLia
             this.m_pointsBeforeScaling = new List<Point>(m_points.Count);
             foreach (Point p in m_points)
             {
-                this.m_pointsBeforeScaling.Add(new Point((int)((float)p.X / sizeFactor), (int)((float)p.Y / sizeFactor)));
+                this.m_pointsBeforeScaling.Add(new Point((int)(p.X / sizeFactor), (int)(p.Y / sizeFactor)));
             }
         }
 
