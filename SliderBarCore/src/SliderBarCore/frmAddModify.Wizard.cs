@@ -20,7 +20,7 @@ namespace SliderBarCore
 			nud_ButtonHoffset.Value = 0;
 			nud_ButtonVoffset.Value = 0;
 			nud_DecimalPlaces.Value=0;
-			nud_CodeLabelTab.Value=50;
+			nud_CodeLabelTab.Value=sliderItem.DEFAULT_CODE_LABEL_TAB;
 			nud_ScaleStartOffset.Value = 0;
 			nud_ScaleEndOffset.Value = 0;
 			this.spinBaseOffset.Value = 0;
@@ -138,7 +138,7 @@ namespace SliderBarCore
 			this.chkUseStops.Checked = true;
 			this.chkShowCodeLabels.Checked = true;
 			txtMin.Text = "1";
-			txtMax.Text = "10";
+			txtMax.Text = DEFAULT_MAX_VALUE.ToString( System.Globalization.NumberFormatInfo.InvariantInfo );
 			_dontModChangesFlag = false;
 		}
 		void openPreviewUsingTimer()

@@ -261,49 +261,49 @@ namespace SliderBarCore
         internal string getField_type()
         {
             // The type field holds "name=code", so only the text right of "=" is returned.
-            if( fields.Count > 0 ) {
+            if( fields.Count > FIELD_INDEX_TYPE ) {
                 return sUtils.getRightStr( fields[FIELD_INDEX_TYPE], "=" );
             }
             return null;
         }
         internal string getField_varIndex()
         {
-            if( fields.Count > 1 ) {
+            if( fields.Count > FIELD_INDEX_VARINDEX ) {
                 return fields[FIELD_INDEX_VARINDEX];
             }
             return null;
         }
         internal string getField_length()
         {
-            if( fields.Count > 2 ) {
+            if( fields.Count > FIELD_INDEX_LENGTH ) {
                 return fields[FIELD_INDEX_LENGTH];
             }
             return null;
         }
         internal string getField_routing()
         {
-            if( fields.Count > 3 ) {
+            if( fields.Count > FIELD_INDEX_ROUTING ) {
                 return fields[FIELD_INDEX_ROUTING];
             }
             return null;
         }
         internal string getField_validation()
         {
-            if( fields.Count > 4 ) {
+            if( fields.Count > FIELD_INDEX_VALIDATION ) {
                 return fields[FIELD_INDEX_VALIDATION];
             }
             return null;
         }
         internal string getField_answerType()
         {
-            if( fields.Count > 5 ) {
+            if( fields.Count > FIELD_INDEX_ANSWERTYPE ) {
                 return fields[FIELD_INDEX_ANSWERTYPE];
             }
             return null;
         }
         internal string getField_rawLength()
         {
-            if( fields.Count > 6 ) {
+            if( fields.Count > FIELD_INDEX_RAW_LENGTH ) {
                 return fields[FIELD_INDEX_RAW_LENGTH];
             }
             return null;
@@ -311,7 +311,7 @@ namespace SliderBarCore
 
         internal string getField_codingMethod()
         {
-            if( fields.Count > 7 ) {
+            if( fields.Count > FIELD_INDEX_CODING_METHOD ) {
                 return fields[FIELD_INDEX_CODING_METHOD];
             }
             return null;
@@ -319,7 +319,7 @@ namespace SliderBarCore
 
         internal string getField_rawData()
         {
-            if( fields.Count > 8 ) {
+            if( fields.Count > FIELD_INDEX_RAW_DATA ) {
                 return fields[FIELD_INDEX_RAW_DATA];
             }
             return null;
@@ -327,7 +327,7 @@ namespace SliderBarCore
 
         internal string getField_defaultValue()
         {
-            if( fields.Count > 9 ) {
+            if( fields.Count > FIELD_INDEX_DEFAULT_VALUE ) {
                 return fields[FIELD_INDEX_DEFAULT_VALUE];
             }
             return null;
