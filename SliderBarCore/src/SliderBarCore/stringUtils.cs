@@ -1124,7 +1124,16 @@ namespace SliderBarCore
 		}
 		internal SortedList getHtmlTag_SL(string wholeStr, int startPos, string startString, string endString)
 		{
-			return getPosStrOrdered(wholeStr, startPos, startString, endString, true);
+			// Like the overloads below, the tag is keyed by its position; the positions alone
+			// hold the search strings as values.
+			SortedList positions = getPosStrOrdered(wholeStr, startPos, startString, endString, true);
+			SortedList tags = new SortedList();
+			string tag = getMidStr(wholeStr, positions, true, true);
+			if (tag != null)
+			{
+				tags.Add(positions.GetKey(0), tag);
+			}
+			return tags;
 		}
 
 		/// <summary>
@@ -1288,14 +1297,7 @@ namespace SliderBarCore
 			alInputTypeStrs.Add(getHtmlTag_SL(wholeStr, startPos, "<input", ">", "type", "radio"));
 			alInputTypeStrs.Add(getHtmlTag_SL(wholeStr, startPos, "<input", ">", "type", "checkbox"));
 			alInputTypeStrs.Add(getHtmlTag_SL(wholeStr, startPos, "<input", ">", "type", "text"));
-			SortedList textareaPos = getHtmlTag_SL(wholeStr, startPos, "<textarea", "</textarea>");
-			SortedList textareaTags = new SortedList();
-			string textareaTag = getMidStr(wholeStr, textareaPos, true, true);
-			if (textareaTag != null)
-			{
-				textareaTags.Add(textareaPos.GetKey(0), textareaTag);
-			}
-			alInputTypeStrs.Add(textareaTags);
+			alInputTypeStrs.Add(getHtmlTag_SL(wholeStr, startPos, "<textarea", "</textarea>"));
 			alInputTypeStrs.Add(getHtmlTag_SL(wholeStr, startPos, "<select", ">", "multiple", true));
 			alInputTypeStrs.Add(getHtmlTag_SL(wholeStr, startPos, "<select", ">", "multiple", false));
 
