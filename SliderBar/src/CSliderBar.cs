@@ -575,7 +575,6 @@ namespace SliderBar
                         snapVariable snapvar = @global.variables[varIndex];
                         setResponseType(ref snapvar, rType);
                         setInputType(ref snapvar, rType);
-                        @global.variables[varIndex] = snapvar;
                         retVal = eVarStatus.vsOk;
                     }
                 }
