@@ -330,7 +330,7 @@ namespace ZalleLia
 
                 Image oldImage = picBoxMain.Image;
                 picBoxMain.Image = (Image)new Bitmap((Image)_pixboxImageBackup);
-                if (oldImage != null && oldImage == _selectionRecImage && oldImage != _pixboxImageBackup)
+                if (oldImage != null && oldImage == _selectionRecImage)
                 {
                     oldImage.Dispose();
                 }
