@@ -451,6 +451,8 @@ public class global
 
             IFormatter formatter = new BinaryFormatter();
 
+            formatter.Binder = new SliderBarCore.styleFileBinder(typeof(global).Assembly);
+
             Stream stream1 = new MemoryStream(data);
 
             global.versionOfLoadedStyle = (System.Version)formatter.Deserialize(stream1);

@@ -366,6 +366,7 @@ namespace ZalleLia
                 if (validateBuffer(data))
                 {
                     IFormatter formatter = new BinaryFormatter();
+                    formatter.Binder = new styleFileBinder(typeof(global).Assembly);
                     versionTemp = (Version)formatter.Deserialize(sr);
                     imap2 = (imageMap)formatter.Deserialize(sr);
                     imap2.version = versionTemp;
