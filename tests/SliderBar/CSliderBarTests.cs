@@ -1,6 +1,8 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using SliderBarCore;
 using Xunit;
@@ -92,6 +94,15 @@ namespace Tests.SliderBarTests
             Assert.Equal(eGetStatus.gsOK, sb.GetStyle(s, ref buf, ref len));
             Assert.Equal(eGetStatus.gsOK, sb.SetStyle(d, buf));
             Assert.True(sb.CompareStyles(s, d));
+            // the same style with a bar picture of another size is another style
+            global.sliders[d].barImage = new Bitmap(global.sliders[d].barImage, 7, 7);
+            Assert.False(sb.CompareStyles(s, d));
+
+            // a buffer that holds another type than a style is refused before that type is built
+            var other = new MemoryStream();
+            new BinaryFormatter().Serialize(other, global.version);
+            new BinaryFormatter().Serialize(other, new FileInfo("style.sld"));
+            Assert.Throws<SerializationException>(() => global.deserialiseSlider(other.ToArray()));
 
             int v = AddCodedVariable(d);
             Assert.Equal(eGetStatus.gsOK, sb.DeleteStyle(d));

@@ -164,8 +164,8 @@ namespace SliderBarCore
             return bmpResized;
         }
         /// <summary>
-        /// Two nulls count as equal and one null as unequal. Bitmaps of different size are left at
-        /// the initial true result. Equal sizes are compared byte by byte on their encoded form.
+        /// Two nulls count as equal; one null, or bitmaps of different size, as unequal.
+        /// Equal sizes are compared byte by byte on their encoded form.
         /// </summary>
         internal static bool CompareBitmaps(Bitmap bmp1, Bitmap bmp2)
         {
@@ -201,6 +201,10 @@ namespace SliderBarCore
                                 }
                             }
                         }
+                    }
+                    else
+                    {
+                        result = false;
                     }
                 }
             }
