@@ -1626,8 +1626,10 @@ namespace ZalleLia
                         global.imap.settingsPath = global.getMyDocumentsDir();
                         global.imap.settingsPath = getSaveSettingsAsPath(global.imap.settingsPath);
                     }
-                    saveSettings(global.imap.settingsPath);
-                    m_IsUnsavedChanges = m_IsUnsavedChanges && global.imap.settingsPath == null;
+                    if (saveSettings(global.imap.settingsPath))
+                    {
+                        m_IsUnsavedChanges = false;
+                    }
                 }
                 isCtrlOn = false;
             }

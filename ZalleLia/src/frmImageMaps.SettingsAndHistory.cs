@@ -219,8 +219,10 @@ namespace ZalleLia
                 if (path != null)
                 {
                     global.imap.settingsPath = path;
-                    saveSettings(global.imap.settingsPath);
-                    m_IsUnsavedChanges = false;
+                    if (saveSettings(global.imap.settingsPath))
+                    {
+                        m_IsUnsavedChanges = false;
+                    }
                 }
             }
         }
@@ -238,19 +240,21 @@ namespace ZalleLia
         }
 
 
-        private void saveSettings(string path)
+        private bool saveSettings(string path)
         {
             try
             {
                 if (path != null && global.saveSettings(global.imap, path))
                 {
                     global.msgBox("Your settings have been saved.", MessageBoxIcon.Information);
+                    return true;
                 }
             }
             catch (Exception err)
             {
                 global.msgBox_error("Error: " + err.Message);
             }
+            return false;
         }
 
 
