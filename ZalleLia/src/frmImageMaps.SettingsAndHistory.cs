@@ -822,12 +822,12 @@ namespace ZalleLia
 
         private void loadVarCodes()
         {
-            // The menus are rebuilt only when the variable has codes. Otherwise the existing
-            // assign-to-code entries stay as they are.
+            // The menus are emptied first, so a variable without codes leaves no assign-to-code
+            // entries of the previous one.
+            assignToCodeToolStripMenuItem.DropDownItems.Clear();
+            assignToCodeToolStripMenuItem1.DropDownItems.Clear();
             if (!global.imap.currVariable.isCodesEmpty())
             {
-                assignToCodeToolStripMenuItem.DropDownItems.Clear();
-                assignToCodeToolStripMenuItem1.DropDownItems.Clear();
                 for (int c = 0; c < global.imap.currVariable.codes.Count; c++)
                 {
                     // Codes with no label get no menu entry, so they cannot be assigned from the
