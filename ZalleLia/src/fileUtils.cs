@@ -365,7 +365,7 @@ namespace ZalleLia
 					try
 						{
 						int bytePeeked;
-						byte[] bytesBuf=null;
+						byte[] bytesBuf=new byte[0];
 						while ((bytePeeked = reader.PeekChar()) != -1)
 							{
 							// Reads the full stream in one pass; the loop runs once and exits when
@@ -373,11 +373,10 @@ namespace ZalleLia
 							bytesBuf = new byte[reader.BaseStream.Length];
 							bytesBuf = reader.ReadBytes((int) reader.BaseStream.Length);
 							}
-						// Requires at least 8 bytes: a shorter or empty file makes this copy
-						// throw, and the exception is rethrown to the caller after the reader is
-						// closed.
+						// Copies at most the first 8 bytes, so a shorter or empty file is read
+						// as it is.
 						byte[] headerBytes = new byte[8];
-						for (int ii = 0; ii < 8; ii++)
+						for (int ii = 0; ii < 8 && ii < bytesBuf.Length; ii++)
 							{
 							headerBytes[ii] = bytesBuf[ii];
 							}
