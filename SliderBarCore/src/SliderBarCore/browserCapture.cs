@@ -121,9 +121,6 @@ namespace SliderBarCore
                     IntPtr hBitmap = bitmap.GetHbitmap();
                     newimage = Image.FromHbitmap(hBitmap);
                     DeleteObject(hBitmap);
-                    // Each fragment is written to a fixed path on disk, so that directory has to
-                    // exist or Save throws.
-                    newimage.Save("C:\\IECapture\\imgScreenfrag.bmp", System.Drawing.Imaging.ImageFormat.Bmp);
                     gfx2.DrawImage(newimage, left2, top2);
                     newimage.Dispose();
                 }
