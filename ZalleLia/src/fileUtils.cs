@@ -630,9 +630,9 @@ namespace ZalleLia
 		
 		internal bool writeLines(StringCollection linesStrColl)
 			{
-			// Uses File.CreateText, which writes UTF-8, while the overload that takes a path
-			// writes in the system ANSI code page.
-			StreamWriter sw = File.CreateText(this.filePath);
+			// Writes in the system ANSI code page, as the overload that takes a path does, so
+			// getFileLines reads the lines back as they were.
+			StreamWriter sw = new StreamWriter(this.filePath, false, System.Text.Encoding.Default);
 			for(int ii=0; ii<linesStrColl.Count; ii++)
 				{
 				sw.WriteLine(linesStrColl[ii]);
@@ -660,7 +660,7 @@ namespace ZalleLia
 		
 		internal bool writeLines(List<string> linesStrColl)
 			{
-			StreamWriter sw = File.CreateText(this.filePath);
+			StreamWriter sw = new StreamWriter(this.filePath, false, System.Text.Encoding.Default);
 			for(int ii=0; ii<linesStrColl.Count; ii++)
 				{
 				sw.WriteLine(linesStrColl[ii]);

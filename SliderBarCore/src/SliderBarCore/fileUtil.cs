@@ -675,7 +675,7 @@ namespace SliderBarCore {
 		}
 
 		internal bool writeLines(StringCollection linesStrColl) {
-			StreamWriter w = File.CreateText(this.filePath);
+			StreamWriter w = new StreamWriter(this.filePath, false, Encoding.Default);
 			for (int i = 0; i < linesStrColl.Count; i++) { 
 				w.WriteLine(linesStrColl[i]);
 			}
@@ -685,8 +685,7 @@ namespace SliderBarCore {
 
 		internal bool writeLines(string filePath, StringCollection linesStrColl) {
 			// Encoding.Default matches getFileLines and readBinaryFile, so text round-trips with
-			// the system ANSI code page; the parameterless overload uses CreateText (UTF-8)
-			// instead.
+			// the system ANSI code page, as with the overload that takes no path.
 			// Mono's Encoding.Default is UTF-8 with a byte order mark; the mark is left out so a
 			// file read in and written back keeps its bytes.
 			Encoding enc = Encoding.Default.GetPreamble().Length > 0 ? new UTF8Encoding(false) : Encoding.Default;
