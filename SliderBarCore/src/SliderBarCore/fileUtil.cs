@@ -675,17 +675,12 @@ namespace SliderBarCore {
 		}
 
 		internal bool writeLines(StringCollection linesStrColl) {
-			StreamWriter w = new StreamWriter(this.filePath, false, Encoding.Default);
-			for (int i = 0; i < linesStrColl.Count; i++) { 
-				w.WriteLine(linesStrColl[i]);
-			}
-			w.Close();
-			return true;
+			return writeLines(this.filePath, linesStrColl);
 		}
 
 		internal bool writeLines(string filePath, StringCollection linesStrColl) {
 			// Encoding.Default matches getFileLines and readBinaryFile, so text round-trips with
-			// the system ANSI code page, as with the overload that takes no path.
+			// the system ANSI code page; the overload that takes no path writes through this one.
 			// Mono's Encoding.Default is UTF-8 with a byte order mark; the mark is left out so a
 			// file read in and written back keeps its bytes.
 			Encoding enc = Encoding.Default.GetPreamble().Length > 0 ? new UTF8Encoding(false) : Encoding.Default;
